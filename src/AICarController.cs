@@ -1,0 +1,838 @@
+using UnityEngine;
+
+public class AICarController : CarBase
+{
+	private const float HitDistance = 2.5f;
+
+	internal AIStatus aiStatus;
+
+	public AIType aiType;
+
+	private GameType gametype;
+
+	internal Transform ballTrans;
+
+	internal Rigidbody ballRigidbody;
+
+	internal Transform carTrans;
+
+	internal Rigidbody carRigidbody;
+
+	internal Vector3 ballPos3D;
+
+	internal Vector3 carPos3D;
+
+	internal Vector3 carForward3D;
+
+	internal Vector3 ballVec3D;
+
+	internal Vector2 ballPos2D;
+
+	internal Vector2 carPos2D;
+
+	internal Vector2 carForward2D;
+
+	internal Vector2 ballVec2D;
+
+	internal Vector2 ballDir2D;
+
+	internal Vector2 carToBall2D_N;
+
+	internal Vector2 targetDoorPos = new Vector2(0f, 106f);
+
+	internal Vector2 myDoorPos = new Vector2(0f, -106f);
+
+	internal Vector2 ballToDoor_N;
+
+	internal Vector2 myDoorForward;
+
+	internal float ballSpeed;
+
+	internal float carBallDist;
+
+	internal Vector2 targetPos;
+
+	internal float targetSpeed;
+
+	internal CubicBezierCurve_final pathCurve;
+
+	internal int goalKeeper;
+
+	internal Vector2 pos;
+
+	internal int changeStateFrame;
+
+	internal bool aggressive;
+
+	private bool isInTut;
+
+	private FSMSystem fsmSystem;
+
+	private float reactionTime = 0.1f;
+
+	private float nextActionTime;
+
+	internal float decisionTime;
+
+	private float nextDecisionTime;
+
+	private bool isMovingBackDoor = true;
+
+	private Transform targetCar;
+
+	private CarBase targetCarController;
+
+	private Vector3 targetPos3D;
+
+	private float checkGap = 3f;
+
+	private float nextCheckTime;
+
+	private float nextGetPropTime;
+
+	private float getPropGap;
+
+	private PropType[] easyProps = new PropType[4]
+	{
+		PropType.Shield,
+		PropType.Claw,
+		PropType.Missile,
+		PropType.Ice
+	};
+
+	private PropType[] midProps = new PropType[6]
+	{
+		PropType.Shield,
+		PropType.Claw,
+		PropType.Missile,
+		PropType.Ice,
+		PropType.Wave,
+		PropType.Mine
+	};
+
+	private PropType[] hardProps = new PropType[8]
+	{
+		PropType.Shield,
+		PropType.Claw,
+		PropType.Missile,
+		PropType.Ice,
+		PropType.Wave,
+		PropType.Mine,
+		PropType.SeekMissile,
+		PropType.SolidDoor
+	};
+
+	private PropType[] hellProps = new PropType[8]
+	{
+		PropType.Shield,
+		PropType.Claw,
+		PropType.Missile,
+		PropType.Ice,
+		PropType.Wave,
+		PropType.Mine,
+		PropType.SeekMissile,
+		PropType.SolidDoor
+	};
+
+	private void Start()
+	{
+		InitCar();
+		InitCarProp();
+		gametype = GameManager.instance.gameType;
+		switch (gametype)
+		{
+		case GameType.NormalMatch:
+		case GameType.p1:
+			ballTrans = Singleton<PitchManager>.Instance.ballTrans;
+			if (aiStatus == AIStatus.GoalKeeper)
+			{
+				InitGoalKeeperState();
+				break;
+			}
+			InitAttackPlayerState();
+			if (teamColor == TeamColor.Red && npcIdx == 0)
+			{
+				aggressive = true;
+			}
+			if (teamColor == TeamColor.Blue && npcIdx == 1)
+			{
+				aggressive = true;
+			}
+			break;
+		case GameType.ShotBallsMatch:
+			ballTrans = Singleton<PitchManager>.Instance.FindNearestBall(mTransform, teamColor);
+			InitAttackPlayerState();
+			break;
+		case GameType.Deathmatch:
+			targetCar = Singleton<CarManager>.Instance.GetNearestEnemyCar(this);
+			if ((bool)targetCar)
+			{
+				targetCarController = targetCar.GetComponent<CarBase>();
+			}
+			break;
+		}
+		if (gametype != GameType.Deathmatch)
+		{
+			pathCurve = new CubicBezierCurve_final();
+			ballRigidbody = ballTrans.GetComponent<Rigidbody>();
+		}
+		switch (aiType)
+		{
+		case AIType.Easy:
+			reactionTime = 0.24f;
+			break;
+		case AIType.Mid:
+			reactionTime = 0.2f;
+			break;
+		case AIType.Hard:
+			reactionTime = 0.16f;
+			break;
+		case AIType.Hell:
+			reactionTime = 0.12f;
+			break;
+		}
+		reactionTime += Random.Range(-0.06f, 0.06f);
+	}
+
+	private void InitCar()
+	{
+		carTrans = base.transform;
+		carRigidbody = carTrans.rigidbody;
+		steerSpeed = 0.4f;
+		steerReleaseSpeed = 0.3f;
+		steerSpeedOnVel = 0.1f;
+		steerReleaseSpeedOnVel = 0f;
+		if (teamColor == TeamColor.Blue)
+		{
+			targetDoorPos = new Vector2(0f, 95f);
+			myDoorPos = new Vector2(0f, -95f);
+			myDoorForward = new Vector2(0f, 1f);
+		}
+		else
+		{
+			targetDoorPos = new Vector2(0f, -95f);
+			myDoorPos = new Vector2(0f, 95f);
+			myDoorForward = new Vector2(0f, -1f);
+		}
+	}
+
+	private void InitGoalKeeperState()
+	{
+		fsmSystem = new FSMSystem();
+		GoalKeeperBasicState fSMState = new GoalKeeperBasicState(this);
+		fsmSystem.AddState(fSMState);
+	}
+
+	private void InitAttackPlayerState()
+	{
+		fsmSystem = new FSMSystem();
+		AttackPlayerState_final fSMState = new AttackPlayerState_final(this);
+		fsmSystem.AddState(fSMState);
+	}
+
+	public override void OnGoaled(Transform ball)
+	{
+		if (GameManager.instance.gameType == GameType.ShotBallsMatch && ballTrans == ball)
+		{
+			Transform transform = Singleton<PitchManager>.Instance.FindNearestBall(mTransform, teamColor);
+			if ((bool)transform)
+			{
+				ballTrans = transform;
+				ballRigidbody = ballTrans.GetComponent<Rigidbody>();
+			}
+		}
+	}
+
+	protected override void DoUpdate()
+	{
+		if (!Singleton<Replay>.Instance.isReplay)
+		{
+			if (isInTut)
+			{
+				CalcValue();
+				TutMove();
+			}
+			else if (IsTimeToAction() || throttleInput < 0.01f)
+			{
+				CalcValue();
+				if (gametype == GameType.Deathmatch)
+				{
+					UpdateDeathmatch();
+				}
+				else
+				{
+					fsmSystem.Update();
+				}
+				CheckProp();
+				SetInput();
+			}
+			base.DoUpdate();
+		}
+	}
+
+	private void CalcValue()
+	{
+		carPos3D = carTrans.position;
+		carForward3D = carTrans.forward;
+		carPos2D.x = carPos3D.x;
+		carPos2D.y = carPos3D.z;
+		carForward2D.x = carForward3D.x;
+		carForward2D.y = carForward3D.z;
+		carForward2D.Normalize();
+		if (gametype != GameType.Deathmatch)
+		{
+			ballPos3D = ballTrans.position;
+			ballVec3D = ballRigidbody.velocity;
+			ballPos2D.x = ballPos3D.x;
+			ballPos2D.y = ballPos3D.z;
+			ballVec2D.x = ballVec3D.x;
+			ballVec2D.y = ballVec3D.z;
+			ballSpeed = ballVec2D.magnitude;
+			ballDir2D = ballVec2D / ballSpeed;
+			carBallDist = (ballPos2D - carPos2D).magnitude;
+			carToBall2D_N = (ballPos2D - carPos2D) / carBallDist;
+			ballToDoor_N = (targetDoorPos - ballPos2D).normalized;
+		}
+	}
+
+	internal bool IsTimeToAction()
+	{
+		bool result = nextActionTime < Time.time;
+		if (result)
+		{
+			nextActionTime = Time.time + reactionTime;
+		}
+		return result;
+	}
+
+	internal bool IsTimeToDecision()
+	{
+		bool result = nextDecisionTime < Time.time;
+		if (result)
+		{
+			nextDecisionTime = Time.time + decisionTime;
+		}
+		return result;
+	}
+
+	private void SetInput()
+	{
+		if (targetSpeed < 0.1f)
+		{
+			steerInput = (throttleInput = 0f);
+		}
+		Vector2 normalized = (targetPos - carPos2D).normalized;
+		float value = Vector2.Angle(carForward2D, normalized);
+		float num = 1f;
+		if (value > 160f)
+		{
+			num = Mathf.Sign(steerInput);
+		}
+		else
+		{
+			float num2 = Cross2D(carForward2D, normalized);
+			num = ((!(num2 >= 0f)) ? 1 : (-1));
+		}
+		if (value > 170f && num * steerInput < 0f)
+		{
+			num = 0f - num;
+		}
+		steerInput = num * Mathf.Clamp01(value / carSetup.WheelData.MaxSteeringAngle);
+		float num3 = 1f;
+		num3 = ((!(Mathf.Abs(steerInput) > 0.99f)) ? Mathf.Lerp(0.8f, 1f, 1f - Mathf.Abs(steerInput)) : 0.6f);
+		float num4 = carSetup.EngineData.LimitSpeedTo * num3;
+		if (targetSpeed > num4)
+		{
+			targetSpeed = num4;
+		}
+		float num5 = carEngine.SpeedAsKM - targetSpeed;
+		if (num5 > 0f)
+		{
+			if (num5 > 10f)
+			{
+				throttleInput = 0f;
+			}
+			else
+			{
+				throttleInput = 0.1f;
+			}
+		}
+		else if (num5 < -10f)
+		{
+			throttleInput = 1f;
+		}
+		else
+		{
+			throttleInput = (10f - num5) / 20f;
+		}
+	}
+
+	internal void CurveKickBall()
+	{
+		targetPos = ballPos2D;
+		if (ballSpeed > 2f && carBallDist > 5f)
+		{
+			PredictBallPos();
+		}
+		targetSpeed = carSetup.EngineData.LimitSpeedTo;
+		if (carBallDist > 10f && Mathf.Abs(targetPos.y) < 95f)
+		{
+			float num = (carPos2D - targetPos).magnitude;
+			pathCurve.p0 = carPos2D;
+			pathCurve.p1 = carPos2D + carForward2D * num * 0.1f;
+			pathCurve.p2 = targetPos + ballDir2D * num * 0.1f;
+			pathCurve.p1 += (pathCurve.p2 - pathCurve.p1) * 0.2f;
+			pathCurve.p3 = targetPos;
+			float t = Mathf.Max(0.1f, 1f - carBallDist / 50f);
+			pathCurve.Interpolate(t, out targetPos);
+		}
+	}
+
+	public float GetBallDoorMDist()
+	{
+		float num = 0f;
+		float num2 = 0f;
+		if (ballPos2D.x < -18f)
+		{
+			num = -18f - ballPos2D.x;
+		}
+		else if (ballPos2D.x > 18f)
+		{
+			num = ballPos2D.x - 18f;
+		}
+		if (myDoorPos.y > 0f)
+		{
+			if (ballPos2D.y < 95f)
+			{
+				num2 = 95f - ballPos2D.y;
+			}
+		}
+		else if (ballPos2D.y > -95f)
+		{
+			num2 = ballPos2D.y + 95f;
+		}
+		return Mathf.Sqrt(num * num + num2 * num2);
+	}
+
+	public void SideKickBall()
+	{
+		targetPos = ballPos2D - ballToDoor_N * 2.5f;
+		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
+		float num = Vector2.Dot(right, carToBall2D_N);
+		pathCurve.p0 = carPos2D;
+		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(num) * right * 0.5f) * carBallDist * 0.1f;
+		pathCurve.p2 = targetPos - Mathf.Sign(num) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
+		pathCurve.p2 += (pathCurve.p1 - pathCurve.p2) * 0.4f;
+		pathCurve.p3 = targetPos;
+		float t = Mathf.Max(0.1f, 1f - carBallDist / 30f);
+		targetSpeed = carSetup.EngineData.LimitSpeedTo;
+	}
+
+	internal bool MoveToDoor()
+	{
+		targetPos = myDoorPos;
+		float sqrMagnitude = (myDoorPos - carPos2D).sqrMagnitude;
+		if (sqrMagnitude < 1f)
+		{
+			return true;
+		}
+		if (sqrMagnitude >= 100f)
+		{
+			targetSpeed = 70f;
+		}
+		else
+		{
+			targetSpeed = Mathf.Max(Mathf.Abs(myDoorPos.y - carPos2D.y) * 1.2f, 25f);
+		}
+		return false;
+	}
+
+	internal bool GoalKeeperMoveToDoor()
+	{
+		targetPos = myDoorPos;
+		float num = carPos2D.y - targetPos.y;
+		float num2 = Vector2.Dot(carForward2D, myDoorForward);
+		if (Mathf.Abs(num) < 10f && num2 > 0.3f)
+		{
+			goalKeeper = 2;
+			targetSpeed = 0f;
+			return true;
+		}
+		float magnitude = (targetPos - carPos2D).magnitude;
+		Vector2 vector = new Vector2(1f, 0f);
+		Vector2 vector2;
+		Vector2 p;
+		if (Mathf.Abs(carPos2D.y) > Mathf.Abs(targetPos.y))
+		{
+			goalKeeper = 3;
+			vector2 = targetPos;
+			vector2.y += 10f * Mathf.Sign(myDoorPos.y);
+			p = carPos2D + carForward2D;
+		}
+		else
+		{
+			goalKeeper = 4;
+			if (carPos2D.x > 0f)
+			{
+				vector.x = -1f;
+			}
+			p = carPos2D;
+			vector2 = targetPos;
+			vector2.y += 10f * Mathf.Sign(myDoorPos.y);
+			vector2 -= vector * magnitude * 0.5f;
+		}
+		pathCurve.p0 = carPos2D;
+		pathCurve.p1 = p;
+		pathCurve.p2 = vector2;
+		pathCurve.p3 = targetPos;
+		float t = Mathf.Max(0.1f, 1f - magnitude / 50f);
+		pathCurve.Interpolate(t, out targetPos);
+		float sqrMagnitude = (myDoorPos - carPos2D).sqrMagnitude;
+		if (sqrMagnitude >= 225f)
+		{
+			targetSpeed = 70f;
+		}
+		else
+		{
+			targetSpeed = Mathf.Max(Mathf.Abs(myDoorPos.y - carPos2D.y) * 1.2f, 25f);
+		}
+		return false;
+	}
+
+	internal void Ready()
+	{
+		PredictBallPos();
+		float magnitude = (myDoorPos - carPos2D).magnitude;
+		targetPos = myDoorPos + (targetPos - myDoorPos).normalized * (magnitude + 3f);
+		magnitude = (carPos2D - targetPos).magnitude;
+		if (magnitude < 1f)
+		{
+			targetSpeed = 0f;
+		}
+		else
+		{
+			targetSpeed = 3.5f;
+		}
+	}
+
+	private bool IsBallStopInMiddle()
+	{
+		return ballSpeed < 5f && Mathf.Abs(ballPos2D.y) < 20f;
+	}
+
+	internal bool IsCarBetweenDoorBall()
+	{
+		return Mathf.Abs(ballPos2D.y - targetDoorPos.y) + 2f >= Mathf.Abs(carPos2D.y - targetDoorPos.y);
+	}
+
+	internal bool IsBallMoveToDoor()
+	{
+		return ballToDoor_N.y * ballVec2D.y > 0f;
+	}
+
+	internal void BackKickBall()
+	{
+		targetPos = ballPos2D - ballToDoor_N * 2.5f;
+		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
+		float num = Vector2.Dot(right, carToBall2D_N);
+		pathCurve.p0 = carPos2D;
+		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(num) * right * 0.5f) * carBallDist * 0.1f;
+		pathCurve.p2 = targetPos - Mathf.Sign(num) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
+		pathCurve.p3 = targetPos;
+		float t = Mathf.Max(0.1f, 1f - carBallDist / 30f);
+		pathCurve.Interpolate(t, out targetPos);
+	}
+
+	internal void AttackHitFromSide()
+	{
+		PredictBallPos();
+		Vector2 vector = -new Vector2(1f, 0f) * Mathf.Sign(carToBall2D_N.x);
+		targetPos += vector * 2.5f;
+		pathCurve.p0 = carPos2D;
+		pathCurve.p1 = carPos2D + carForward2D * carBallDist * 0.1f;
+		pathCurve.p2 = targetPos + vector * 0.5f * carBallDist;
+		pathCurve.p1 += (pathCurve.p2 - pathCurve.p1) * 0.3f;
+		pathCurve.p3 = targetPos;
+		float t = Mathf.Max(0.1f, 1f - carBallDist / 50f);
+		pathCurve.Interpolate(t, out targetPos);
+	}
+
+	internal void PrepareToAttack()
+	{
+		PredictBallPos();
+		if (targetPos.x > 40f)
+		{
+			targetPos.x = 40f;
+		}
+		else if (targetPos.x < -40f)
+		{
+			targetPos.x = -40f;
+		}
+		if (teamColor == TeamColor.Blue)
+		{
+			targetPos.y = Mathf.Min(targetPos.y - 25f, carPos2D.y);
+		}
+		else
+		{
+			targetPos.y = Mathf.Min(targetPos.y + 25f, carPos2D.y);
+		}
+		targetSpeed = Mathf.Abs(targetPos.y - carPos2D.y) * 2f;
+	}
+
+	internal void Defense()
+	{
+		PredictBallPos();
+		Vector2 vector = myDoorPos - targetPos;
+		targetPos += vector * 0.5f;
+		if (ballPos2D.x > 0f && ballPos2D.x - targetPos.x < 15f)
+		{
+			targetPos.x = ballPos2D.x - 15f;
+		}
+		if (ballPos2D.x < 0f && targetPos.x - ballPos2D.x < 15f)
+		{
+			targetPos.x = ballPos2D.x + 15f;
+		}
+		if (teamColor == TeamColor.Blue)
+		{
+			targetPos.y -= 20f;
+			targetPos.y = Mathf.Max(-90f, targetPos.y);
+		}
+		else
+		{
+			targetPos.y += 20f;
+			targetPos.y = Mathf.Min(90f, targetPos.y);
+		}
+	}
+
+	internal void TryGoal()
+	{
+		targetPos = ballPos2D;
+		if (ballSpeed > 1f && carBallDist > 10f)
+		{
+			PredictBallPos();
+		}
+		targetPos -= ballToDoor_N * 2.5f;
+		if (!isInMyZone(ballPos2D.y))
+		{
+			pathCurve.p0 = carPos2D;
+			pathCurve.p2 = targetPos - ballToDoor_N * carBallDist * 0.4f;
+			pathCurve.p1 = carPos2D + carForward2D * carBallDist * 0.1f;
+			pathCurve.p1 += (pathCurve.p2 - pathCurve.p1) * 0.3f;
+			pathCurve.p3 = targetPos;
+			float t = Mathf.Max(0.1f, 1f - carBallDist / 50f);
+			pathCurve.Interpolate(t, out targetPos);
+		}
+	}
+
+	internal void MoveToBall()
+	{
+		targetPos = ballPos2D;
+	}
+
+	private bool isInMyZone(float z)
+	{
+		return (teamColor == TeamColor.Red && z < -30f) || (teamColor == TeamColor.Blue && z > 30f);
+	}
+
+	internal void DierectKickBall()
+	{
+		targetPos = ballPos2D;
+		if (ballSpeed > 2f && carBallDist > 5f)
+		{
+			PredictBallPos();
+		}
+		targetSpeed = carSetup.EngineData.LimitSpeedTo;
+	}
+
+	private void PredictBallPos()
+	{
+		float num = Vector2.Dot(ballVec2D, -carToBall2D_N);
+		float num2 = carBallDist / (60f - num);
+		targetPos = ballPos2D + ballVec2D * num2;
+	}
+
+	private float Cross2D(Vector2 from, Vector2 to)
+	{
+		return from.x * to.y - from.y * to.x;
+	}
+
+	private bool CalcBallGoalPos(ref Vector2 pos)
+	{
+		if (Mathf.Abs(ballVec2D.y) < 1f)
+		{
+			return false;
+		}
+		float num = (myDoorPos.y - ballPos2D.y) / ballVec2D.y;
+		if (num < 0f)
+		{
+			return false;
+		}
+		float num2 = ballPos2D.x + ballVec2D.x * num;
+		if (Mathf.Abs(num2) > 18f)
+		{
+			return false;
+		}
+		pos.x = num2;
+		pos.y = myDoorPos.y;
+		return true;
+	}
+
+	private void UpdateDeathmatch()
+	{
+		if ((bool)targetCar && targetCarController.isDead)
+		{
+			targetCar = Singleton<CarManager>.Instance.GetNearestEnemyCar(this);
+			if ((bool)targetCar)
+			{
+				targetCarController = targetCar.GetComponent<CarBase>();
+			}
+		}
+		if ((bool)targetCar)
+		{
+			targetPos3D = targetCar.position;
+			MoveToPos(targetCar.position);
+		}
+	}
+
+	public void MoveToPos(Vector3 pos3D)
+	{
+		targetPos.x = pos3D.x;
+		targetPos.y = pos3D.z;
+		targetSpeed = carSetup.EngineData.LimitSpeedTo;
+	}
+
+	private void InitCarProp()
+	{
+		switch (aiType)
+		{
+		case AIType.Easy:
+			checkGap = 5f;
+			getPropGap = 60f;
+			break;
+		case AIType.Mid:
+			checkGap = 3f;
+			getPropGap = 40f;
+			break;
+		case AIType.Hard:
+			checkGap = 1.5f;
+			getPropGap = 20f;
+			break;
+		case AIType.Hell:
+			checkGap = 1f;
+			getPropGap = 10f;
+			break;
+		}
+		nextCheckTime = Time.time + checkGap + Random.Range(3f, 6f);
+		nextGetPropTime = Time.time + getPropGap + Random.Range(0f, 10f);
+	}
+
+	private void CheckProp()
+	{
+		if (!(Time.time < nextCheckTime))
+		{
+			nextCheckTime = Time.time + checkGap + Random.Range(0f, 2f);
+			AIGetProp();
+			if (carProps.currentProp == PropType.NULL)
+			{
+				return;
+			}
+			switch (carProps.currentProp)
+			{
+			case PropType.Shield:
+			case PropType.Claw:
+			case PropType.SolidDoor:
+			case PropType.TimeStop:
+				carProps.UseCurrentProp();
+				break;
+			case PropType.Missile:
+				if (Singleton<CarManager>.Instance.IsCarInFront(this))
+				{
+					carProps.UseCurrentProp();
+				}
+				break;
+			case PropType.Ice:
+			case PropType.Wave:
+				if (Singleton<CarManager>.Instance.IsCarNear(this, 30f))
+				{
+					carProps.UseCurrentProp();
+				}
+				break;
+			case PropType.Spike:
+				carProps.UseCurrentProp();
+				break;
+			case PropType.SeekMissile:
+				if (Singleton<CarManager>.Instance.IsCarNear(this, 60f))
+				{
+					carProps.UseCurrentProp();
+				}
+				break;
+			case PropType.Mine:
+				carProps.UseCurrentProp();
+				break;
+			}
+		}
+	}
+
+	private void AIGetProp()
+	{
+		if (!(Time.time < nextGetPropTime))
+		{
+			nextGetPropTime = Time.time + getPropGap + Random.Range(0f, 3f);
+			if (carProps.currentProp == PropType.NULL)
+			{
+				int num = 0;
+				PropType propType = PropType.NULL;
+				switch (aiType)
+				{
+				case AIType.Easy:
+					num = Random.Range(0, easyProps.Length);
+					propType = easyProps[num];
+					break;
+				case AIType.Mid:
+					num = Random.Range(0, midProps.Length);
+					propType = midProps[num];
+					break;
+				case AIType.Hard:
+					num = Random.Range(0, hardProps.Length);
+					propType = hardProps[num];
+					break;
+				case AIType.Hell:
+					num = Random.Range(0, hellProps.Length);
+					propType = hellProps[num];
+					break;
+				}
+				carProps.OnGetProp(propType);
+			}
+		}
+	}
+
+	public void TutMove()
+	{
+		targetPos = new Vector3(0f, 15f);
+		float sqrMagnitude = (carPos2D - targetPos).sqrMagnitude;
+		if (sqrMagnitude > 100f)
+		{
+			targetSpeed = 70f;
+		}
+		else
+		{
+			targetSpeed = 10f;
+		}
+		if (sqrMagnitude < 1f)
+		{
+			Singleton<TutorialManager>.Instance.FinishedAIMove();
+			isInTut = false;
+			StopCar();
+		}
+		else
+		{
+			SetInput();
+		}
+	}
+
+	public void StartTutMove()
+	{
+		StartCar();
+		isInTut = true;
+	}
+}

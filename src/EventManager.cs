@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EventManager : Singleton<EventManager>
+{
+    internal GlobalEventData eventData;
+    public delegate void EventDelegate();
+    /// <summary>
+    /// The dict.
+    /// <EventID,List<listener>>
+    /// </summary>
+    Dictionary<int, List<EventDelegate>> dict = new Dictionary<int, List<EventDelegate>>();
+    void Awake()
+    {
+        for (int i = 0, count = 13; i < count; ++i)
+        {
+            dict[i] = new List<EventDelegate>(4);
+        }
+        eventData = new GlobalEventData();
+    }
+    public void RegisterListener(GameEvent e, EventDelegate doing)
+    {
+        List<EventDelegate> eList;
+                
+        if (!dict.TryGetValue((int)e, out eList))
+        {
+            eList = new List<EventDelegate>();
+            dict[(int)e] = eList;
+        }
+
+        if (eList.Contains(doing))
+        {
+            Debug.LogError("Already registered!");
+        }
+        else
+        {
+            eList.Add(doing);
+        }
+    }
+    public void UnregisterListener(GameEvent e, EventDelegate doing)
+    {
+        List<EventDelegate> listeners = null;
+        if (dict.TryGetValue((int)e, out listeners))
+        {
+            int count = listeners.Count;
+            for (int i = 0; i <count; i++)
+            {
+                if (listeners[i] == doing)
+                {
+                    listeners.RemoveAt(i);
+                    break;
+                }
+            }
+        }
+    }
+    public void SendEvent(GameEvent e)
+    {
+        List<EventDelegate> eList;
+        if (dict.TryGetValue((int)e, out eList))
+        {
+            for (int i = 0, iend = eList.Count; i < iend; ++i)
+            {
+                eList[i]();
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+
+
+public class GetProp_Data_final
+
+{
+
+  public CarBase car;
+
+  public PropType propType;
+
+}

@@ -1,0 +1,51 @@
+/*
+ * A result-screen button that multiplies the level's coin reward after a finished ad. It shows a
+ * random x2 or x5 in place of the manager's reward number.
+ */
+using System;
+using UnityEngine;
+
+public class VideoAdBtnOfResult : VideoAdBtn
+{
+	private ResultWin_final _resultWin;
+
+	public UILabel addLabel;
+
+	private int num = 2;
+
+	protected override void Start()
+	{
+		rewardType = GlobalDefine.VideoAdsRewardType.Double;
+		base.Start();
+		_resultWin = NGUITools.FindInParents<ResultWin_final>(gameObject);
+		// RegisterBtn skips duplicates, so registering again after base.Start adds nothing.
+		VideoAdsManager.Instance.RegisterBtn(this);
+		UpdateUi();
+        // Range(0, 10) yields 0 to 9, so 5 to 9 give x2 and 0 to 4 give x5, even odds.
+        num = UnityEngine.Random.Range(0, 10) >= 5 ? 2 : 5;
+		addLabel.text = "x";
+		rewardNumLabel.text = num.ToString();
+		
+	}
+
+	private void OnEnable()
+	{
+		rewardNumLabel.text = num.ToString();
+	}
+
+	private void Update()
+	{
+		// Rewrites the multiplier every frame because base UpdateUi puts the manager's reward
+		// number into the same label.
+		rewardNumLabel.text = num.ToString();
+	}
+
+	public override void OnWatchVideoAdsFinished()
+	{
+		base.OnWatchVideoAdsFinished();
+		VideoAdsManager.Instance.RewardDlg.ShowReward(false, rewardSprite.spriteName, "+" + _resultWin.Reward * num);
+		// For example, Reward 100 at x5 shows +500 but adds 400 coins.
+		Singleton<GameDataManager>.Instance.CoinNum += _resultWin.Reward * (num - 1);
+		gameObject.SetActiveRecursively(false);
+	}
+}
