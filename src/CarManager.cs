@@ -121,7 +121,7 @@ public class CarManager : Singleton<CarManager> {
 	}
 	//	第一次init红队
 	private void SetNpcIdx() {
-		if (GlobalData.gameMode == GameMode.Normal) {
+		if (GlobalData.gameMode == GameMode.QuickPlay) {
 			//读取随机红队的id
 			opTeamIdx = UnityEngine.Random.Range(0, 10); //生成0-9的随机数
 			redPlayerIdx[0] = opTeamIdx * 3;
@@ -216,7 +216,7 @@ public class CarManager : Singleton<CarManager> {
 				rgkCar.SetUpCar(teamMemberData.equip_tyre, teamMemberData.equip_rocket, playerData.orID, false); //为外型做安装
 				blueTeamC[k] = InitAICar(blueTeam[k], TeamColor.Blue);
 				rgkCar.SetAIData(blueTeamC[0].carSetup.carBlood, blueTeamC[0].carSetup.EngineData.LimitSpeedTo);
-				if (QualityManager.CurrentQuality != Quality.Low) {
+				if (QualityManager_final.CurrentQuality != Quality.Low) {
 					blueTeamC[k].carHealth.uiRef =
 						Singleton<UIManager>.Instance.info.carUIFlag.UseFlag(blueTeam[k],
 						                                                     TeamColor.Blue,
@@ -254,7 +254,7 @@ public class CarManager : Singleton<CarManager> {
 			rgkCar.SetUpCar(teamMemberData.equip_tyre, teamMemberData.equip_rocket, teamMemberData.equip_decor, false); //为外型做安装
 			redTeamC[k] = InitAICar(redTeam[k], TeamColor.Red);
 			rgkCar.SetAIData(aiBlood, aiSpeed);
-			if (QualityManager.CurrentQuality != Quality.Low) {
+			if (QualityManager_final.CurrentQuality != Quality.Low) {
 				redTeamC[k].carHealth.uiRef =
 					Singleton<UIManager>.Instance.info.carUIFlag.UseFlag(
 					redTeam[k],
@@ -315,7 +315,7 @@ public class CarManager : Singleton<CarManager> {
 		//载入球门光圈
 		if (lineBar == null) {
 			lineBar = Instantiate(Resources.Load("PropEffect/PropLine")) as GameObject;
-			lineBar.GetComponent<PropLine>().Init(playerController.carSetup.carHeadPos);
+			lineBar.GetComponent<PropLine_final>().Init(playerController.carSetup.carHeadPos);
 			lineBar.SetActiveRecursively(false);
 		}
 		//载入点球光圈
@@ -363,7 +363,7 @@ public class CarManager : Singleton<CarManager> {
 		playerLevelData = CSVData.instance.GetPlayerLevelData(Singleton<GameDataManager>.Instance.playerData.playerLevel);
 		JoysticCarController joysticController = playerCar.AddComponent<JoysticCarController>();
 		playerController = joysticController;
-		joysticController.joystic = (Singleton<UIManager>.Instance.GetWindowByName(WindowName.GameWin) as GameWin).joystic;
+		joysticController.joystic = (Singleton<UIManager>.Instance.GetWindowByName(WindowName.GameWin) as GameWin_final).joystic;
 		playerController.teamColor = TeamColor.Blue; //在PC上测试用，在Android里面可删除
 		playerController.isPlayerCar = true;
 		switch (Singleton<GameDataManager>.Instance.playerData.boostID) {
@@ -566,7 +566,7 @@ public class CarManager : Singleton<CarManager> {
 	//车辆爆炸效果
 	private void CarExplosion(CarBase car) {
 		Transform explosionT = PoolManager.Pools["Particle"].Spawn("baoza");
-		explosionT.GetComponent<FollowTarget>().target = car.mTransform;
+		explosionT.GetComponent<FollowTarget_final>().target = car.mTransform;
 		car.SelfExplosion();
 	}
 	private int playerIdx = 0;
@@ -641,7 +641,7 @@ public class CarManager : Singleton<CarManager> {
 			if (propCircle) {
 				propCircle.SetActiveRecursively(true);
 			}
-			propCircle.GetComponent<PropCircle>().Init(playerController.mTransform, isSmall);
+			propCircle.GetComponent<PropCircle_final>().Init(playerController.mTransform, isSmall);
 		}
 	}
 

@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour
         {
             lineRender.gameObject.active = true;
         }
-        if (gameType == GameType.p1 || gameType == GameType.OnePlayer)
+        if (gameType == GameType.p1 || gameType == GameType.NormalMatch)
         {
             Singleton<EventManager>.Instance.RegisterListener(GameEvent.Game_Goal, this.Goal);
         }

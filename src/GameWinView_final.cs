@@ -168,7 +168,7 @@ public class GameWinView_final : WindowView
 
     public void SetPropIcon(PropType type)
     {
-        if (type == PropType.None)
+        if (type == PropType.NULL)
         {
             propIcon.enabled = false;
         }

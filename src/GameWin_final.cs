@@ -118,7 +118,7 @@ public class GameWin_final : WindowBase
 
     void TryUseProp(GameObject go, bool pressed)
     {
-        if (currentProp != PropType.None)
+        if (currentProp != PropType.NULL)
         {
             if (currentProp == PropType.Missile || currentProp == PropType.Claw)
             {
@@ -137,7 +137,7 @@ public class GameWin_final : WindowBase
 
     void UseProp(GameObject go)
     {
-        if (currentProp != PropType.None)
+        if (currentProp != PropType.NULL)
         {
             bool success = Singleton<CarManager>.Instance.ClickPropBt();
         }

@@ -8,9 +8,7 @@
  */
 using System;
 using UnityEngine;
-using Pathfinding;
 
-using COMMON;
 
 public class PropsSystem : Singleton<PropsSystem>
 {

@@ -1,0 +1,88 @@
+/*
+ * A match ball. Crossing a door line scores for the attacking side: past z = 95 (red's door) for
+ * blue, past z = -95 for red. A solid door sends the ball back instead. In a shootout a scored
+ * ball leaves play.
+ */
+using UnityEngine;
+
+public class Ball_final : MonoBehaviour
+{
+    private Transform mTransform;
+    private Rigidbody mRigidbody;
+    private bool isGoaled;
+
+    void Awake()
+    {
+        mTransform = transform;
+        mRigidbody = rigidbody;
+    }
+
+    void Update()
+    {
+        if (isGoaled || Singleton<Replay>.Instance.isReplay)
+        {
+            return;
+        }
+        float z = mTransform.position.z;
+        if (z > PitchInfo.DOOR_Z)
+        {
+            OnDoor(TeamColor.Red, TeamColor.Blue);
+        }
+        else if (z < -PitchInfo.DOOR_Z)
+        {
+            OnDoor(TeamColor.Blue, TeamColor.Red);
+        }
+    }
+
+    private void OnDoor(TeamColor doorTeam, TeamColor scorer)
+    {
+        if (Singleton<PitchManager>.Instance.pitchInfo.isDoorSolid[(int)doorTeam])
+        {
+            Vector3 v = mRigidbody.velocity;
+            v.z = -v.z;
+            mRigidbody.velocity = v;
+            Vector3 pos = mTransform.position;
+            pos.z = Mathf.Clamp(pos.z, -PitchInfo.DOOR_Z, PitchInfo.DOOR_Z);
+            mTransform.position = pos;
+            return;
+        }
+        isGoaled = true;
+        Goal_Data goalData = Singleton<EventManager>.Instance.eventData.goalData;
+        goalData.door_team = scorer;
+        goalData.ballPos = mTransform.position;
+        goalData.ball = mTransform;
+        Singleton<AudioManager>.Instance.BallExplosion();
+        Singleton<EventManager>.Instance.SendEvent(GameEvent.Game_Goal);
+        if (GameManager.instance.gameType == GameType.ShotBallsMatch)
+        {
+            Singleton<CarManager>.Instance.ShootBall_OnGoaled(mTransform);
+            gameObject.SetActiveRecursively(false);
+        }
+    }
+
+    public void Reset()
+    {
+        isGoaled = false;
+        mRigidbody.velocity = Vector3.zero;
+        mRigidbody.angularVelocity = Vector3.zero;
+    }
+
+    public void OnClaw(GameObject owner)
+    {
+        Vector3 dir = owner.transform.position - mTransform.position;
+        dir.Normalize();
+        dir.y += 0.7f;
+        mRigidbody.AddForce(dir * 30f - mRigidbody.velocity, ForceMode.VelocityChange);
+    }
+
+    public void HitByExplosion(Vector3 pos)
+    {
+        mRigidbody.AddExplosionForce(30f, pos, 15f, 1f, ForceMode.VelocityChange);
+    }
+
+    public void OnIce()
+    {
+        mRigidbody.velocity = Vector3.zero;
+        mRigidbody.angularVelocity = Vector3.zero;
+    }
+}

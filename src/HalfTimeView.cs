@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HalfTimeView : WindowView
+{
+    public GameObject continueBt;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LeagueMenuView : WindowView
+{
+    public GameObject backBt;
+    public GameObject[] cupBts;
+}

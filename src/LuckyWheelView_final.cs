@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LuckyWheelView_final : WindowView
+{
+    public GameObject closeBt;
+    public GameObject spinBt;
+    public UILabel wheelCoinLabel;
+}

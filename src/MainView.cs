@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MainView : WindowView
+{
+    public GameObject quickPlayBt;
+    public GameObject storyBt;
+    public GameObject championBt;
+    public GameObject luckyWheelBt;
+}

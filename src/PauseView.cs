@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PauseView : WindowView
+{
+    public GameObject resumeBt;
+    public GameObject quitBt;
+}

@@ -1,0 +1,65 @@
+/*
+ * The car's engine. In drive gear (2) the throttle speeds the car up along its heading at up to
+ * its speed limit, and the brake slows it and then backs it up; in neutral (1) it does nothing.
+ * Steering is applied by CarBase.
+ */
+using UnityEngine;
+
+public class RGKCar_Engine : MonoBehaviour
+{
+    public const float ACCELERATION = 15f;
+
+    internal float throttle;
+    internal float brake;
+    internal float steer;
+    internal float handbrake;
+    internal int CurrentGear = 1;
+
+    private RGKCar_Setup setup;
+    private Rigidbody mRigidbody;
+
+    /// <summary>
+    /// Speed over the ground in km/h.
+    /// </summary>
+    public float SpeedAsKM
+    {
+        get { return mRigidbody.velocity.magnitude * 3.6f; }
+    }
+
+    void Awake()
+    {
+        setup = GetComponent<RGKCar_Setup>();
+        mRigidbody = rigidbody;
+    }
+
+    void FixedUpdate()
+    {
+        if (CurrentGear < 2)
+        {
+            return;
+        }
+        Vector3 forward = transform.forward;
+        Vector3 velocity = mRigidbody.velocity;
+        float speed = Vector3.Dot(velocity, forward);
+        float limit = setup.EngineData.LimitSpeedTo / 3.6f;
+        float dv = 0f;
+        if (throttle > 0f && speed < limit)
+        {
+            dv = Mathf.Min(throttle * ACCELERATION * Time.fixedDeltaTime, limit - speed);
+        }
+        else if (brake > 0f && speed > -limit * 0.5f)
+        {
+            dv = -Mathf.Min(brake * ACCELERATION * Time.fixedDeltaTime, speed + limit * 0.5f);
+        }
+        if (handbrake > 0f)
+        {
+            dv = -speed * Mathf.Clamp01(handbrake);
+        }
+        mRigidbody.velocity = velocity + forward * dv;
+    }
+
+    public void Reset()
+    {
+        throttle = brake = steer = handbrake = 0f;
+    }
+}

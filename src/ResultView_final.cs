@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ResultView_final : WindowView
+{
+    public GameObject backBt;
+    public UILabel resultLabel;
+    public UILabel rewardLabel;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SaleView : WindowView
+{
+    public GameObject closeBt;
+    public GameObject buyBt;
+    public GameObject[] packs;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StoryModeLevelView_final : WindowView
+{
+    public GameObject backBt;
+    public GameObject[] levelBts;
+}

@@ -1,0 +1,50 @@
+/*
+ * The five levels of the chapter chosen on the chapter screen. A level is open once the player
+ * has reached it; playing one starts a three-a-side story match against that level's team.
+ */
+using UnityEngine;
+
+public class StoryModeLevelWin_final : WindowBase
+{
+    public const int LEVELS_PER_CHAPTER = 5;
+    public static int chapterIdx;
+    StoryModeLevelView_final gameView;
+
+    protected override void Register()
+    {
+        gameView = (StoryModeLevelView_final)view;
+        UIEventListener.Get(gameView.backBt).onClick += OnBack;
+        for (int i = 0; i < gameView.levelBts.Length; i++)
+        {
+            UIEventListener.Get(gameView.levelBts[i]).onClick += OnLevel;
+        }
+    }
+
+    public override void OnEscape()
+    {
+        OnBack(null);
+    }
+
+    void OnBack(GameObject go)
+    {
+        Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.StoryModeChapterWin);
+    }
+
+    void OnLevel(GameObject go)
+    {
+        for (int i = 0; i < gameView.levelBts.Length; i++)
+        {
+            int level = chapterIdx * LEVELS_PER_CHAPTER + i;
+            if (gameView.levelBts[i] == go && level <= Singleton<GameDataManager>.Instance.playerData.currentLevel)
+            {
+                GlobalData.gameMode = GameMode.Story;
+                GlobalData.gameType = GameType.NormalMatch;
+                GlobalData.level = level;
+                GlobalData.PitchIdx = Random.Range(1, 3);
+                GlobalData.BlueTeamMember = GlobalData.RedTeamMember = 3;
+                Loading_final.LoadToGame();
+                return;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for NGUI's UIWidget (the UI library ships as source in a Unity project and is not here): a widget's colour, alpha, depth and size; nothing is drawn.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	public Color color = Color.white;
+	public int depth;
+	public int width = 100;
+	public int height = 100;
+
+	public float alpha { get { return color.a; } set { color.a = value; } }
+
+	public void SetDimensions (int w, int h) { width = w; height = h; }
+}

@@ -1,0 +1,67 @@
+// Stand-in for the Unity player: boots the game on the engine stand-in and plays it from commands read on standard input.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+static class Program
+{
+	static int Main()
+	{
+		EngineLoop.Boot(GameStart.Scenes, null, typeof(GameStart).Assembly);
+		string line;
+		while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#"))
+				continue;
+			Console.WriteLine("> " + line.Trim());
+			string arg = words.Length > 1 ? words[1] : "";
+			bool done = true;
+			switch (words[0])
+			{
+				case "click": done = EngineLoop.Click(arg); break;
+				case "press": done = EngineLoop.Press(arg); break;
+				case "release": done = EngineLoop.Release(arg); break;
+				case "drag": done = words.Length > 2 && EngineLoop.Drag(arg, Number(words[2])); break;
+				case "key": EngineLoop.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); EngineLoop.Frame(); break;
+				case "axis": EngineLoop.SetAxis(arg, words.Length > 2 ? Number(words[2]) : 0f); break;
+				case "wait": EngineLoop.RunSeconds(Number(arg)); break;
+				case "show": Show(); break;
+				case "quit": return 0;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
+			}
+			if (!done)
+				Console.WriteLine("no active object " + arg);
+		}
+		return 0;
+	}
+
+	static float Number(string word)
+	{
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	// The active objects under the UI, indented by depth, with the text of those that show text.
+	static void Show()
+	{
+		foreach (GameObject root in EngineLoop.Roots.Where(r => r.activeSelf).ToList())
+		{
+			if (root.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.GetType().Name == "UIRoot" || c is UnityEngine.UI.Graphic))
+				Show(root.transform, 0);
+		}
+	}
+
+	static void Show(Transform t, int depth)
+	{
+		string text = string.Join(" ", t.GetComponents<Component>()
+			.Select(c => c.GetType().GetProperty("text")?.GetValue(c) as string)
+			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? "  " + text : ""));
+		for (int i = 0; i < t.childCount; i++)
+		{
+			if (t.GetChild(i).gameObject.activeSelf)
+				Show(t.GetChild(i), depth + 1);
+		}
+	}
+}
