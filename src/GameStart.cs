@@ -29,8 +29,11 @@ public static partial class GameStart
     }
 
     static partial void BuildLoading();
-    static partial void BuildMenu();
-    static partial void BuildMatch();
+
+    // The menu windows of each part, built under the UI root before it wakes.
+    static partial void BuildGarage(Transform ui);
+    static partial void BuildRewards(Transform ui);
+    static partial void BuildModes(Transform ui);
 
     /// <summary>A new object under parent; inactive when asked, so its components can be wired before they wake.</summary>
     static GameObject Child(Transform parent, string name, bool active = true)

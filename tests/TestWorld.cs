@@ -18,6 +18,14 @@ static class TestWorld
 		EngineLoop.Boot(GameStart.Scenes, DataPath, typeof(GameStart).Assembly);
 	}
 
+	/// <summary>Boots, then loads the menu scene as the loading page's start button does.</summary>
+	public static void BootMenu(string dataPath = null)
+	{
+		Boot(dataPath);
+		Application.LoadLevel(GameStart.Scenes[1]);
+		EngineLoop.RunFrames(2);
+	}
+
 	static string FindRoot()
 	{
 		string dir = AppContext.BaseDirectory;
