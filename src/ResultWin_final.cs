@@ -1,6 +1,7 @@
 /*
- * The match result. Show settles the match once: it pays the coin reward and experience and, in a
- * cup, records the game in the bracket. Back returns to the menu.
+ * The match result. Show settles the match once: it pays the coin reward and experience, records
+ * the statistics and quest counts, and records the game in the cup's bracket or the story level's
+ * stars. Back returns to the menu.
  */
 using UnityEngine;
 
@@ -40,18 +41,98 @@ public class ResultWin_final : WindowBase
     public override void Show()
     {
         base.Show();
+        GameDataManager dataManager = Singleton<GameDataManager>.Instance;
+        PlayerData data = dataManager.playerData;
+        GameSession_final session = GameManager.instance.gameSession;
         bool win = IsWin();
-        Reward = win ? WIN_COIN : LOSE_COIN;
-        Singleton<GameDataManager>.Instance.CoinNum += Reward;
-        Singleton<GameDataManager>.Instance.AddExp(win ? WIN_EXP : LOSE_EXP);
+        int exp = win ? WIN_EXP : LOSE_EXP;
+        // The player level's coin bonus is a fraction of the base reward: 0.05 pays 5% more.
+        float bonus = CSVData.instance.GetPlayerLevelData(data.playerLevel).GetCoinGet();
+        Reward = (int)((win ? WIN_COIN : LOSE_COIN) * (1 + bonus));
+        dataManager.CoinNum += Reward;
+        dataManager.AddExp(exp);
+
+        // Every match counts as finished, its goals (the blue score, none in a deathmatch), a win and an MVP.
+        int goals = GameManager.instance.gameType == GameType.Deathmatch ? 0 : session.blueScores;
+        bool mvp = IsMvp();
+        data.matchesFinished++;
+        data.goalsAchieve += goals;
+        dataManager.CheckQuest(1, 1);
+        dataManager.CheckQuest(3, goals);
+        if (win)
+            dataManager.CheckQuest(2, 1);
+        if (mvp)
+        {
+            data.mvpAchieve++;
+            dataManager.CheckQuest(4, 1);
+        }
+
+        string stars = "";
         if (GlobalData.gameMode == GameMode.Champion)
         {
             ChampionShipWin_final.FinishedMatch(win);
         }
-        Singleton<GameDataManager>.Instance.Save();
+        else if (GlobalData.gameMode == GameMode.Story)
+        {
+            int star = RecordLevel(win, session.blueScores - session.redScores);
+            stars = "  STARS " + star + "/3";
+            if (win)
+                dataManager.CheckQuest(5, 1);
+        }
+        dataManager.Save();
         Singleton<AudioManager>.Instance.PlayWinOrLose(win);
         gameView.resultLabel.text = win ? "YOU WIN" : "YOU LOSE";
         gameView.rewardLabel.text = Reward.ToString();
+        gameView.expLabel.text = "+" + exp + " EXP";
+        gameView.statsLabel.text = "GOALS " + goals + "  CRASHES " + Singleton<CarManager>.Instance.playerController.carData.crash
+            + (mvp ? "  MVP" : "") + stars;
+    }
+
+    /// <summary>
+    /// The player's car is the match's MVP when it scored at all and beats every other car's score.
+    /// </summary>
+    static bool IsMvp()
+    {
+        CarManager cars = Singleton<CarManager>.Instance;
+        int best = cars.playerController.carData.GetScore();
+        if (best == 0)
+            return false;
+        foreach (CarBase[] team in new[] { cars.blueTeamC, cars.redTeamC })
+        {
+            foreach (CarBase car in team)
+            {
+                if (car && car != cars.playerController && car.carData.GetScore() >= best)
+                    return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Keeps the story level's best stars (a win earns one a goal of difference, up to three) in
+    /// levelStar and its chapter's chapterStar; winning the newest open level opens the next, and
+    /// its fifth opens the next chapter. Returns this match's stars.
+    /// </summary>
+    static int RecordLevel(bool win, int goalDiff)
+    {
+        PlayerData data = Singleton<GameDataManager>.Instance.playerData;
+        int level = GlobalData.level;
+        int star = win ? Mathf.Clamp(goalDiff, 1, 3) : 0;
+        if (star > data.levelStar[level])
+        {
+            data.chapterStar[GlobalData.GetChapterFromLevel()] += star - data.levelStar[level];
+            data.levelStar[level] = star;
+        }
+        for (int i = 0; i < star; i++)
+        {
+            Singleton<AudioManager>.Instance.PlayGetStar(i);
+        }
+        if (win && level == data.currentLevel)
+        {
+            data.currentLevel++;
+            data.currentChapter = data.currentLevel / StoryModeLevelWin_final.LEVELS_PER_CHAPTER;
+        }
+        return star;
     }
 
     public override void OnEscape()

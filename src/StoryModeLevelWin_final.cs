@@ -20,6 +20,21 @@ public class StoryModeLevelWin_final : WindowBase
         }
     }
 
+    /// <summary>
+    /// Each level's label shows its number and best stars, or that it is still locked.
+    /// </summary>
+    public override void Show()
+    {
+        base.Show();
+        PlayerData data = Singleton<GameDataManager>.Instance.playerData;
+        for (int i = 0; i < gameView.levelBts.Length; i++)
+        {
+            int level = chapterIdx * LEVELS_PER_CHAPTER + i;
+            gameView.levelLabels[i].text = level <= data.currentLevel
+                ? "LEVEL " + (level + 1) + "  " + data.levelStar[level] + "/3" : "LOCKED";
+        }
+    }
+
     public override void OnEscape()
     {
         OnBack(null);
