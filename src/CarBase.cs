@@ -411,6 +411,7 @@ public class CarBase : MonoBehaviour
         isDead = true;
         dieFrame = Time.frameCount;
         this.carData.die ++;
+        if (isPlayerCar) Singleton<GameDataManager>.Instance.playerData.dieTimes++;
         this.mTransform.GetComponentInChildren<ChangeCarDieTexture_final>().CarDie();
     }
 

@@ -88,6 +88,8 @@ public class CarHealth_fianl : MonoBehaviour {
             rival.carData.crash ++;
             if(rival.isPlayerCar)
             {
+                Singleton<GameDataManager>.Instance.playerData.opponentCrash++;
+                Singleton<GameDataManager>.Instance.CheckQuest(6, 1);
                 switch(rival.carData.crash)
                 {
                     case 1:

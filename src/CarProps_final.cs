@@ -279,6 +279,7 @@ public class CarProps_final : MonoBehaviour {
 			Singleton<AudioManager>.Instance.PlayPropSfx(type);
 			
 			controller.carData.useWeapons++;
+			Singleton<GameDataManager>.Instance.CheckQuest(10, 1);
 		}
 		switch(type)
 		{

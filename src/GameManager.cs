@@ -75,6 +75,11 @@ public class GameManager : MonoBehaviour
         }
         Platform.FlurryLogEventMap("other", "weapon_use", (Singleton<GameDataManager>.Instance.playerData.weaponID + 1).ToString());
         Platform.FlurryLogEventMap("other", "boost_use", (Singleton<GameDataManager>.Instance.playerData.boostID + 1).ToString());
+        if (Singleton<GameDataManager>.Instance.playerData.boostID >= 0)
+        {
+            Singleton<GameDataManager>.Instance.playerData.boostUsed++;
+            Singleton<GameDataManager>.Instance.CheckQuest(7, 1);
+        }
     }
 
     public float GetMatchTime()

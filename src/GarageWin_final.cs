@@ -669,6 +669,7 @@ public class GarageWin_final : WindowBase
     PlayerData data = Singleton<GameDataManager>.Instance.playerData;
 
     carBp = Singleton<GameDataManager>.Instance.GetBPValue(data.carID, data.wheelID, data.ventID, data.orID);
+    if (carBp > data.maxBP) data.maxBP = carBp;
 
   }
 

@@ -47,6 +47,7 @@ public class LuckyWheelWin_final : WindowBase
         }
         data.wheelCoin--;
         data.luckWheelTimes++;
+        Singleton<GameDataManager>.Instance.CheckQuest(8, 1);
         Singleton<AudioManager>.Instance.LuckySpin();
         int slot = Random.Range(0, slotNum.Length);
         if (slotType[slot] == GoodType.Coin)

@@ -336,6 +336,7 @@ public class VideoAdsManager : MonoBehaviour
 		
 		// Raised after paying, so the sixth view still pays gems and later offers move to coins.
 		Singleton<GameDataManager>.Instance.gameSetting.watchVideoCntToday++;
+		Singleton<GameDataManager>.Instance.CheckQuest(9, 1);
 		
 		// Buttons redraw with the new count before the per-button hooks run.
 		RefreshBtns();
