@@ -9,6 +9,8 @@ public class CommonHead_final : MonoBehaviour
 {
 	public GameObject questBt;
 	public GameObject playerInfoBt;
+	public GameObject settingBt;
+	public GameObject cupBt;
 	public UILabel gemTxt;
 	public UILabel coinTxt;
 	public GameObject buy_screws;
@@ -21,6 +23,8 @@ public class CommonHead_final : MonoBehaviour
 	{
 		UIEventListener.Get(questBt).onClick += OnQuest;
 		UIEventListener.Get(playerInfoBt).onClick += OnPlayerInfo;
+		UIEventListener.Get(settingBt).onClick += OnSetting;
+		UIEventListener.Get(cupBt).onClick += OnCup;
 		UIEventListener.Get(buy_screws).onClick += BuyCoin;
 		UIEventListener.Get(buy_gem).onClick += BuyGem;
 		

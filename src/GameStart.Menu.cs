@@ -9,6 +9,23 @@ public static partial class GameStart
         Window<MainWin, MainView>(ui, WindowName.MainWin);
         Window<ExitWin_final, ExitView_final>(ui, WindowName.ExitWin);
         Window<SettingWin_final, SettingView_final>(ui, WindowName.SettingWin);
+        Window<ShopWin_final, ShopWinView_final>(ui, WindowName.ShopWin, v =>
+        {
+            v.smallTab = new GameObject[2];
+            v.bigTab = new GameObject[2];
+            v.tabContent = new GameObject[2];
+            Child(v.transform, "videoBt").AddComponent<VideoAdBtn>();
+        });
+        Window<PlayerInfoWin_final, PlayerInfoView_fianl>(ui, WindowName.PlayerInfoWin, v =>
+        {
+            v.logo = new UITexture[3];
+            GameObject row = Child(Child(v.transform, "grid").transform, "lvItem");
+            row.AddComponent<UISprite>();
+            row.AddComponent<PlayerLevelItem_fianl>();
+            v.firstItem = row.transform;
+        });
+        // The header over every menu window: counts, shop, quest, player info, settings, achievements.
+        Child(ui, "CommonHead").AddComponent<CommonHead_final>();
         BuildGarage(ui);
         BuildRewards(ui);
         BuildModes(ui);

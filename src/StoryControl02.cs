@@ -351,7 +351,7 @@ public class StoryControl02 : MonoBehaviour
 
     private void ShowStoryLine()
     {
-        StoryLineObj.SetActive(false);
+        StoryLineObj.SetActive(true);
         ShowStory(_curStoryIndex);
         StartCoroutine(StoryBtnDelay());
         b_timer.Start();

@@ -28,12 +28,15 @@ static class Program
 				case "axis": EngineLoop.SetAxis(arg, words.Length > 2 ? Number(words[2]) : 0f); break;
 				case "wait": EngineLoop.RunSeconds(Number(arg)); break;
 				case "show": Show(); break;
-				case "quit": return 0;
+				case "quit": EngineLoop.QuitRequested = true; break;
 				default: Console.WriteLine("unknown command: " + words[0]); break;
 			}
 			if (!done)
 				Console.WriteLine("no active object " + arg);
 		}
+		// The player tears the scene down as it stops, so scripts hear OnDisable and OnDestroy.
+		foreach (GameObject root in EngineLoop.Roots)
+			UnityEngine.Object.DestroyImmediate(root);
 		return 0;
 	}
 
@@ -55,7 +58,7 @@ static class Program
 	static void Show(Transform t, int depth)
 	{
 		string text = string.Join(" ", t.GetComponents<Component>()
-			.Select(c => c.GetType().GetProperty("text")?.GetValue(c) as string)
+			.Select(c => c is UnityEngine.UI.Text t ? t.text : c is UILabel l ? l.text : c is UIToggle g ? (g.value ? "on" : "off") : null)
 			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
 		Console.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? "  " + text : ""));
 		for (int i = 0; i < t.childCount; i++)
