@@ -1,4 +1,4 @@
-using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -69,6 +69,8 @@ public class MenuTests
 		Escape();
 		Assert.True(EngineLoop.Click("ExitWin/view/yesBt"));
 		Assert.True(EngineLoop.QuitRequested);
+		// A real player ends here; the tests go on, so the ad manager forgets that it heard the quit.
+		typeof(VideoAdsManager).GetField("applicationIsQuitting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 	}
 
 	[Fact]
