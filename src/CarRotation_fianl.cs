@@ -113,7 +113,7 @@ public class CarRotation_fianl : MonoBehaviour {
 			Singleton<AudioManager>.Instance.UI_ChangeToGarage();
 			Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.GarageWin);
 			Singleton<UIScene>.Instance.ShowGarageCamera();
-			(Singleton<UIManager>.Instance.currentWin as GarageWin_final).ShowOwningCar();
+			(Singleton<UIManager>.Instance.GetWindowByName(WindowName.GarageWin) as GarageWin_final).ShowOwningCar();
 		}
 	}
 }

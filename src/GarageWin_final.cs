@@ -1380,7 +1380,7 @@ public class GarageWin_final : WindowBase
 
 
 
-    if (orID >= 1)
+    if (orID >= 0)
     
     {
 
@@ -1402,7 +1402,7 @@ public class GarageWin_final : WindowBase
 
 
 
-    if (orID >= 1)
+    if (orID >= 0)
     
     {
 
@@ -1424,7 +1424,7 @@ public class GarageWin_final : WindowBase
 
 
 
-    if (orID >= 1)
+    if (orID >= 0)
     
     {
 

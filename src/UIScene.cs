@@ -24,6 +24,11 @@ public class UIScene : Singleton<UIScene>
         Singleton<AudioManager>.Instance.InitUIAudio();
     }
 
+    void Start()
+    {
+        LoadPlayerCar();
+    }
+
     public void LoadPlayerCar()
     {
         PlayerData data = Singleton<GameDataManager>.Instance.playerData;

@@ -1,0 +1,179 @@
+using UnityEngine;
+using Xunit;
+
+public class GarageTests
+{
+	static PlayerData Data { get { return Singleton<GameDataManager>.Instance.playerData; } }
+
+	static T Win<T>(WindowName name) where T : WindowBase
+	{
+		return (T)Singleton<UIManager>.Instance.GetWindowByName(name);
+	}
+
+	/// <summary>Boots to the menu and clicks the showroom car; the first visit of the day brings the sale pop-up.</summary>
+	static GarageWin_final OpenGarage(bool closeSale = true)
+	{
+		GarageWin_final.isShowBoost = true;
+		GarageWin_final.currentTab = 0;
+		TutorialManager.isInTut = false;
+		TestWorld.BootMenu();
+		Assert.True(EngineLoop.Click("UIScene/carRotation"));
+		if (closeSale)
+			Assert.True(EngineLoop.Click("SaleWin/view/closeBt"));
+		return Win<GarageWin_final>(WindowName.GarageWin);
+	}
+
+	/// <summary>A picker shown as a pop-up over the main menu, as the pre-match screens open it.</summary>
+	static T OpenPicker<T>(WindowName name) where T : WindowBase
+	{
+		TestWorld.BootMenu();
+		Singleton<UIManager>.Instance.ShowPopWin(name, true);
+		return Win<T>(name);
+	}
+
+	static void Click(GameObject go)
+	{
+		go.SendMessage("OnClick");
+		EngineLoop.Frame();
+	}
+
+	[Fact]
+	public void GarageBuysAndEquipsATyreAfterTheUnpaidSalePopUp()
+	{
+		GarageWin_final garage = OpenGarage(false);
+		Assert.NotNull(EngineLoop.Find("SaleWin/view/packs0"));
+		Assert.True(EngineLoop.Click("SaleWin/view/buyBt"));
+		Assert.False(Data.hasBoughtCar[3]);
+		Assert.True(EngineLoop.Click("SaleWin/view/closeBt"));
+		Assert.Same(garage, Singleton<UIManager>.Instance.currentWin);
+
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+		Assert.True(EngineLoop.Click("wheels/items/item2"));
+		Assert.Equal("500", garage.gameView.buyNumTxt.text);
+		Assert.True(EngineLoop.Click("GarageWin/view/buyBt"));
+		Assert.True(Data.hasBoughtWheel[2]);
+		Assert.Equal(2, Data.wheelID);
+		Assert.Equal(1500, Data.coin);
+		Assert.NotNull(EngineLoop.Find("GarageWin/view/equipBt"));
+
+		Assert.True(EngineLoop.Click("wheels/items/item1"));
+		Assert.True(EngineLoop.Click("GarageWin/view/ownBt"));
+		Assert.Equal(1, Data.wheelID);
+
+		Assert.True(EngineLoop.Click("GarageWin/view/matchBt"));
+		Assert.Same(Win<MainWin>(WindowName.MainWin), Singleton<UIManager>.Instance.currentWin);
+	}
+
+	[Fact]
+	public void WeaponPickerBuysAndEquips()
+	{
+		SelectWeaponWin_final picker = OpenPicker<SelectWeaponWin_final>(WindowName.SelectWeapon);
+		WeaponItem_final[] rows = ((SelectWeaponView_final)picker.view).weaponItems;
+		Assert.Equal(10, rows.Length);
+
+		Click(rows[1].buyBt);
+		Assert.True(Data.hasBoughtWeapon[1]);
+		Assert.Equal(1, Data.weaponID);
+		Assert.Equal(1700, Data.coin);
+		Assert.True(rows[1].equipBt.activeSelf);
+
+		Click(rows[0].ownBt);
+		Assert.Equal(0, Data.weaponID);
+		Assert.True(rows[1].ownBt.activeSelf);
+
+		Assert.True(EngineLoop.Click("SelectWeapon/view/closeBt"));
+		Assert.Same(Win<MainWin>(WindowName.MainWin), Singleton<UIManager>.Instance.currentWin);
+	}
+
+	[Fact]
+	public void BoostPickerBuysChoosesAndAVideoGivesOne()
+	{
+		SelectItemWin_final picker = OpenPicker<SelectItemWin_final>(WindowName.SelectItem);
+		BoostItem_final[] rows = ((SelectItemView_final)picker.view).weaponItems;
+		Assert.Equal(6, rows.Length);
+
+		Click(rows[2].useBt);
+		Assert.Equal(-1, Data.boostID);
+		Click(rows[2].buyBt);
+		Assert.Equal(1, Data.boostNum[2]);
+		Assert.Equal(2000 - BoostItem_final.COST, Data.coin);
+		Click(rows[2].useBt);
+		Assert.Equal(2, Data.boostID);
+		Assert.True(rows[2].chosenSprite.enabled);
+		Assert.Equal("1", rows[2].numLabel.text);
+
+		Assert.True(EngineLoop.Click("SelectItem/view/videoBtn"));
+		int held = 0;
+		foreach (int n in Data.boostNum)
+			held += n;
+		Assert.Equal(2, held);
+		Assert.Equal(2000 - BoostItem_final.COST, Data.coin);
+	}
+
+	[Fact]
+	public void CheckBoostSuggestsTheNextUnboughtPartOnce()
+	{
+		GarageWin_final garage = OpenGarage();
+		GarageWin_final.isShowBoost = true;
+		Assert.Equal(1, garage.CheckBoost());
+		Assert.Equal((int)GarageTab.cars, GarageWin_final.currentTab);
+		Assert.Equal(-1, garage.CheckBoost());
+
+		for (int i = 1; i < 6; i++)
+			Data.hasBoughtCar[i] = true;
+		Data.hasBoughtVent[2] = true;
+		GarageWin_final.isShowBoost = true;
+		Assert.Equal(2, garage.CheckBoost());
+		Assert.Equal((int)GarageTab.rockets, GarageWin_final.currentTab);
+
+		Data.ventID = 6;
+		GarageWin_final.isShowBoost = true;
+		Assert.Equal(1, garage.CheckBoost());
+		Assert.Equal((int)GarageTab.wheels, GarageWin_final.currentTab);
+	}
+
+	[Fact]
+	public void LeftAndRightWrapAroundEachTab()
+	{
+		OpenGarage();
+		UIScene scene = Singleton<UIScene>.Instance;
+		Assert.True(EngineLoop.Click("GarageWin/view/leftBt"));
+		Assert.Equal(7, scene.currentCarID);
+		Assert.True(EngineLoop.Click("GarageWin/view/rightBt"));
+		Assert.Equal(0, scene.currentCarID);
+
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+		Assert.True(EngineLoop.Click("GarageWin/view/leftBt"));
+		Assert.Equal(6, scene.currentWheelID);
+		Assert.True(EngineLoop.Click("GarageWin/view/rightBt"));
+		Assert.Equal(1, scene.currentWheelID);
+		Assert.True(EngineLoop.Click("GarageWin/view/rightBt"));
+		Assert.Equal(2, scene.currentWheelID);
+	}
+
+	[Fact]
+	public void BPAndSlidersCompareTheChosenPartWithTheEquippedOne()
+	{
+		GarageWin_final.isShowBoost = true;
+		TestWorld.BootMenu();
+		Data.hasBoughtOrnament[1] = true;
+		Data.orID = 1;
+		Assert.True(EngineLoop.Click("UIScene/carRotation"));
+		GarageView_fianl view = Win<GarageWin_final>(WindowName.GarageWin).gameView;
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+
+		// Car 1 (hp 1000) with ornament 1 (hp 50) and tyre 1; tyre 4 adds 300 hp and 15 BP.
+		Assert.True(EngineLoop.Click("wheels/items/item4"));
+		Assert.Equal("27(+15)", view.bpLabel.text);
+		Assert.Equal(1050f / 4500, view.slider_yellow[0].value, 4);
+		Assert.Equal(1350f / 4500, view.slider_blue[0].value, 4);
+		Assert.Equal(0f, view.slider_red[0].value);
+
+		Assert.True(EngineLoop.Click("GarageWin/view/buyBt"));
+		Assert.True(EngineLoop.Click("wheels/items/item1"));
+		Assert.Equal("42(-15)", view.bpLabel.text);
+		Assert.Equal(1050f / 4500, view.slider_yellow[0].value, 4);
+		Assert.Equal(1350f / 4500, view.slider_red[0].value, 4);
+		Assert.Equal(0f, view.slider_blue[0].value);
+	}
+}
