@@ -14,7 +14,7 @@ public static partial class GameStart
             v.smallTab = new GameObject[2];
             v.bigTab = new GameObject[2];
             v.tabContent = new GameObject[2];
-            Child(v.transform, "videoBt").AddComponent<VideoAdBtn>();
+            VideoButton<VideoAdBtn>(v.transform);
         });
         Window<PlayerInfoWin_final, PlayerInfoView_fianl>(ui, WindowName.PlayerInfoWin, v =>
         {

@@ -55,6 +55,24 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void MainMenuButtonsOpenTheModesAndTheWheel()
+	{
+		TestWorld.BootMenu();
+		foreach ((string button, WindowName win) in new[] { ("quickPlayBt", WindowName.QuickPlayWin), ("storyBt", WindowName.StoryModeChapterWin), ("championBt", WindowName.LeagueMenuWin) })
+		{
+			Assert.True(EngineLoop.Click("MainWin/view/" + button));
+			Assert.Equal(win, Current);
+			Assert.Null(EngineLoop.Find("MainWin/view"));
+			Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.MainWin);
+		}
+		Assert.True(EngineLoop.Click("MainWin/view/luckyWheelBt"));
+		Assert.Equal(WindowName.LuckyWheelWin, Current);
+		Assert.NotNull(EngineLoop.Find("MainWin/view"));
+		Assert.True(EngineLoop.Click("LuckyWheelWin/view/closeBt"));
+		Assert.Equal(WindowName.MainWin, Current);
+	}
+
+	[Fact]
 	public void EscapeOnTheMainMenuAsksBeforeQuitting()
 	{
 		TestWorld.BootMenu();
@@ -91,13 +109,26 @@ public class MenuTests
 		Assert.NotNull(EngineLoop.Find("ShopWin/view/tabContent0"));
 		EngineLoop.Click("ShopWin/view/closeBt");
 
-		foreach ((string button, WindowName win) in new[] { ("playerInfoBt", WindowName.PlayerInfoWin), ("settingBt", WindowName.SettingWin) })
+		foreach ((string button, WindowName win) in new[] { ("playerInfoBt", WindowName.PlayerInfoWin), ("settingBt", WindowName.SettingWin),
+			("questBt", WindowName.QuestWin), ("cupBt", WindowName.AchievementWin) })
 		{
 			Assert.True(EngineLoop.Click("CommonHead/" + button));
 			Assert.Equal(win, Current);
 			Assert.True(EngineLoop.Click(win + "/view/closeBt"));
 			Assert.Equal(WindowName.MainWin, Current);
 		}
+
+		// A quest reached in a match shows the badge when the menu comes back; opening the quests clears it.
+		UISprite badge = EngineLoop.Find("CommonHead/quesetNewSprite").GetComponent<UISprite>();
+		Assert.False(badge.enabled);
+		PlayerData data = GameDataManager.Instance.playerData;
+		data.currentLevel = data.currentRewardLevel;
+		Application.LoadLevel("UIScene");
+		EngineLoop.RunFrames(2);
+		badge = EngineLoop.Find("CommonHead/quesetNewSprite").GetComponent<UISprite>();
+		Assert.True(badge.enabled);
+		EngineLoop.Click("CommonHead/questBt");
+		Assert.False(badge.enabled);
 	}
 
 	[Fact]
@@ -132,7 +163,7 @@ public class MenuTests
 		Assert.Null(EngineLoop.Find("ShopWin/view/tabContent1"));
 
 		int coins = GameDataManager.Instance.CoinNum;
-		Assert.True(EngineLoop.Click("ShopWin/view/videoBt"));
+		Assert.True(EngineLoop.Click("ShopWin/view/videoAdBtn"));
 		Assert.True(GameDataManager.Instance.CoinNum > coins);
 
 		EngineLoop.Click("ShopWin/view/restoreBtn");
