@@ -1,12 +1,15 @@
 /*
  * A match ball. Crossing a door line scores for the attacking side: past z = 95 (red's door) for
  * blue, past z = -95 for red. A solid door sends the ball back instead. In a shootout a scored
- * ball leaves play.
+ * ball leaves play. The pitch's floor and side walls hold the ball: it rolls at one height and
+ * bounces off the sides.
  */
 using UnityEngine;
 
 public class Ball_final : MonoBehaviour
 {
+    public const float RADIUS = 1.5f;
+
     private Transform mTransform;
     private Rigidbody mRigidbody;
     private bool isGoaled;
@@ -15,6 +18,25 @@ public class Ball_final : MonoBehaviour
     {
         mTransform = transform;
         mRigidbody = rigidbody;
+    }
+
+    void FixedUpdate()
+    {
+        Vector3 pos = mTransform.position;
+        Vector3 v = mRigidbody.velocity;
+        pos.y = PitchInfo.BALL_Y;
+        v.y = 0f;
+        if (Mathf.Abs(pos.x) > PitchInfo.SIDE_X && pos.x * v.x > 0f)
+        {
+            v.x = -v.x;
+        }
+        mTransform.position = pos;
+        mRigidbody.velocity = v;
+    }
+
+    void OnCollisionEnter(Collision collision)
+    {
+        Singleton<AudioManager>.Instance.HitBall();
     }
 
     void Update()

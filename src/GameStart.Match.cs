@@ -21,6 +21,8 @@ public static partial class GameStart
         Window<PauseWin, PauseView>(ui, WindowName.PauseWin);
         Window<HalfTimeWin, HalfTimeView>(ui, WindowName.HalfTimeWin);
         Window<ResultWin_final, ResultView_final>(ui, WindowName.ResultWin);
+        if (TutorialManager.isInTut)
+            BuildTutorial(ui);
         ui.gameObject.SetActive(true);
 
         foreach (string pool in new[] { "Particle", "Props", "PropBox" })
@@ -38,7 +40,11 @@ public static partial class GameStart
         cam.AddComponent<CamSmoothFollow_final>();
         cam.AddComponent<CamLookBallFollow_fianl>();
         cam.AddComponent<CamLookAt_final>();
-        cam.AddComponent<CameraReplay_final>();
+        CameraReplay_final replay = cam.AddComponent<CameraReplay_final>();
+        replay.minObj = Child(null, "replayMin").transform;
+        replay.minObj.position = new Vector3(-PitchInfo.SIDE_X, 2f, -PitchInfo.DOOR_Z);
+        replay.maxObj = Child(null, "replayMax").transform;
+        replay.maxObj.position = new Vector3(PitchInfo.SIDE_X, 30f, PitchInfo.DOOR_Z);
         cam.AddComponent<CameraAnim_final>();
         cam.SetActive(true);
 
@@ -47,5 +53,44 @@ public static partial class GameStart
         manager.AIDebug = false;
         manager.goalTimeCurve = new AnimationCurve(new Keyframe(0, 0.2f), new Keyframe(1, 1));
         gm.SetActive(true);
+    }
+
+    /// <summary>
+    /// The tutorial's team choice under the UI, wired as its scene wires it, and the marker of its move step.
+    /// </summary>
+    static void BuildTutorial(Transform ui)
+    {
+        GameObject go = Child(ui, "ChooseTeam", false);
+        ChooseTeam_final choose = go.AddComponent<ChooseTeam_final>();
+        choose.bg = Child(go.transform, "bg");
+        choose.teamRoot = Child(go.transform, "teamRoot");
+        choose.teams = new GameObject[UINameDefine.playerNameDefault.Length];
+        choose.teamInfoLabel = new GameObject[choose.teams.Length];
+        for (int i = 0; i < choose.teams.Length; i++)
+        {
+            choose.teams[i] = Child(choose.teamRoot.transform, "teams" + i);
+            choose.teams[i].AddComponent<UITexture>();
+            choose.teams[i].AddComponent<TweenScale>().enabled = false;
+            choose.teamInfoLabel[i] = Child(choose.teams[i].transform, "teamInfoLabel");
+        }
+        choose.twAlpha = Child(go.transform, "twAlpha").AddComponent<TweenAlpha>();
+        choose.okBt = Child(choose.twAlpha.transform, "okBt");
+        choose.backBt = Child(choose.twAlpha.transform, "backBt");
+        choose.loadingRoot = Child(go.transform, "loadingRoot");
+        choose.loadingBg = Child(choose.loadingRoot.transform, "loadingBg");
+        go.SetActive(true);
+        UIEventListener.Get(choose.bg).onClick += bg => choose.SendMessage("bgClick", bg);
+        UIEventListener.Get(choose.okBt).onClick += choose.OK;
+        UIEventListener.Get(choose.backBt).onClick += choose.Back;
+
+        GameObject tut = Child(null, "TutorialManager", false);
+        TutorialManager manager = tut.AddComponent<TutorialManager>();
+        manager.posTarget = Child(tut.transform, "posTarget", false);
+        GameObject trigger = Child(manager.posTarget.transform, "trigger");
+        SphereCollider area = trigger.AddComponent<SphereCollider>();
+        area.isTrigger = true;
+        area.radius = 3f;
+        trigger.AddComponent<PosTrigger_final>();
+        tut.SetActive(true);
     }
 }

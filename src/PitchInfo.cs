@@ -1,12 +1,15 @@
 /*
  * The pitch: spawn points of both teams, its balls, the two doors and the deathmatch safe zone.
- * Blue defends the door at z = -95 and red the door at z = 95; red spawns mirror blue's.
+ * Blue defends the door at z = -95 and red the door at z = 95; red spawns mirror blue's. The side walls
+ * stand at x = -60 and 60.
  */
 using UnityEngine;
 
 public class PitchInfo : MonoBehaviour
 {
     public const float DOOR_Z = 95f;
+    public const float SIDE_X = 60f;
+    public const float BALL_Y = 1f;
     public const float MIN_LIGHT_DIST = 20f;
     public const float LIGHT_SPEED = 1f;
 

@@ -9,6 +9,7 @@ using UnityEngine;
 public class PitchManager : Singleton<PitchManager>
 {
     public const int SHOT_BALLS = 5;
+    public static readonly Vector3 TUT_BALL_POS = new Vector3(0f, PitchInfo.BALL_Y, 20f);
 
     internal PitchInfo pitchInfo;
     internal Transform ballTrans;
@@ -30,9 +31,10 @@ public class PitchManager : Singleton<PitchManager>
             ball.tag = "Ball";
             ball.transform.parent = pitchInfo.transform;
             ball.AddComponent<Rigidbody>();
+            ball.AddComponent<SphereCollider>().radius = Ball_final.RADIUS;
             ball.AddComponent<Ball_final>();
             pitchInfo.balls[i] = ball.transform;
-            pitchInfo.ballStartPos[i] = new Vector3((i - (n - 1) * 0.5f) * 10f, 1f, 0f);
+            pitchInfo.ballStartPos[i] = new Vector3((i - (n - 1) * 0.5f) * 10f, PitchInfo.BALL_Y, 0f);
         }
         ballTrans = n > 0 ? pitchInfo.balls[0] : null;
         pitchInfo.ResetInitPos();
@@ -76,9 +78,13 @@ public class PitchManager : Singleton<PitchManager>
         return pitchInfo.lightDist;
     }
 
+    /// <summary>
+    /// The tutorial's ball waits out of play ahead of the centre spot, towards red's door, until its goal step.
+    /// </summary>
     public void SetTutPos()
     {
-        pitchInfo.ResetInitPos();
+        pitchInfo.ballStartPos[0] = TUT_BALL_POS;
+        ballTrans.gameObject.SetActiveRecursively(false);
     }
 
     public IEnumerator ShowDoorClose()

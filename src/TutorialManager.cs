@@ -1,22 +1,46 @@
 /*
- * Leads the tutorial match. isInTut holds while it runs. After the team choice the match starts,
- * and the steps follow in order: drive to the marker, use the stick, speed up, watch the AI move,
- * hit with a prop and score. Scoring ends the tutorial and records it in tutorialState. ShowTut
- * shows a menu tip and marks it seen in hasTut.
+ * Leads the tutorial, the first match of a new record (tutorialState 0): the loading page's start
+ * goes to it through StartTut, and isInTut holds while it runs. After the team choice the match
+ * starts with every button hidden, and the steps follow in order, each showing what it needs:
+ * push the stick, drive into the marker, speed up, watch the AI car move, hit it with a prop and
+ * score. Scoring ends the tutorial and records it in tutorialState (2: the garage opens at its
+ * ornament step next). ShowTut shows a menu tip once and marks it seen in hasTut.
  */
 using UnityEngine;
 
 public class TutorialManager : Singleton<TutorialManager>
 {
-    public const int STEP_MOVE = 1;
-    public const int STEP_JOYSTIC = 2;
+    public const int STEP_JOYSTIC = 1;
+    public const int STEP_MOVE = 2;
     public const int STEP_SPEED_UP = 3;
     public const int STEP_AI_MOVE = 4;
     public const int STEP_PROP = 5;
     public const int STEP_GOAL = 6;
+    public const float MARKER_DIST = 20f;
 
     public static bool isInTut;
     internal int step;
+
+    // The marker of the move step, with its PosTrigger_final child; hidden until that step.
+    public GameObject posTarget;
+
+    /// <summary>
+    /// A new record plays the tutorial first: one car a side on the first arena.
+    /// </summary>
+    public static void StartTut()
+    {
+        if (Singleton<GameDataManager>.Instance.playerData.tutorialState != 0)
+        {
+            return;
+        }
+        isInTut = true;
+        GlobalData.gameMode = GameMode.QuickPlay;
+        GlobalData.gameType = GameType.p1;
+        GlobalData.PitchIdx = 1;
+        GlobalData.BlueTeamMember = 1;
+        GlobalData.RedTeamMember = 1;
+        Loading_final.LoadToGame();
+    }
 
     /// <summary>
     /// The team choice in the scene reports back through FinishedShowTeam; without one the
@@ -33,23 +57,27 @@ public class TutorialManager : Singleton<TutorialManager>
     public void FinishedShowTeam()
     {
         GameManager.instance.InitTut();
+        GameManager.instance.gameWin.SetTut();
         GameManager.instance.FinishedTut();
-        step = STEP_MOVE;
+        RivalCar().StopCar();
+        step = 0;
+        NextStep(0);
     }
 
     public void ShowTut(int idx)
     {
         Singleton<GameDataManager>.Instance.playerData.hasTut[idx] = true;
-    }
-
-    public void FinishedMove()
-    {
-        NextStep(STEP_MOVE);
+        Singleton<GameDataManager>.Instance.Save();
     }
 
     public void FinishedMoveJoystic()
     {
         NextStep(STEP_JOYSTIC);
+    }
+
+    public void FinishedMove()
+    {
+        NextStep(STEP_MOVE);
     }
 
     public void StartSpeedUp()
@@ -71,15 +99,53 @@ public class TutorialManager : Singleton<TutorialManager>
     {
         isInTut = false;
         step = 0;
-        Singleton<GameDataManager>.Instance.playerData.tutorialState = 1;
+        GameManager.instance.gameWin.ShowShootRedGoalTip(false);
+        Singleton<GameDataManager>.Instance.playerData.tutorialState = 2;
         Singleton<GameDataManager>.Instance.Save();
     }
 
     private void NextStep(int finished)
     {
-        if (step == finished)
+        if (step != finished)
         {
-            step++;
+            return;
         }
+        step++;
+        Debug.Log("Tutorial step " + step);
+        GameWin_final gameWin = GameManager.instance.gameWin;
+        CarManager carManager = Singleton<CarManager>.Instance;
+        switch (step)
+        {
+            case STEP_JOYSTIC:
+                gameWin.ShowJoystic(true);
+                break;
+            case STEP_MOVE:
+                Transform car = carManager.playerController.mTransform;
+                posTarget.transform.position = car.position + car.forward * MARKER_DIST;
+                posTarget.SetActiveRecursively(true);
+                break;
+            case STEP_SPEED_UP:
+                carManager.playerController.TutInitFuel();
+                gameWin.ShowBoostBt(true);
+                break;
+            case STEP_AI_MOVE:
+                ((AICarController)RivalCar()).StartTutMove();
+                break;
+            case STEP_PROP:
+                carManager.TutResetPlayerCar();
+                gameWin.ShowPropBt(true);
+                break;
+            case STEP_GOAL:
+                RivalCar().HideCar();
+                carManager.TutResetPlayerCar();
+                Singleton<PitchManager>.Instance.pitchInfo.ResetInitPos();
+                gameWin.ShowShootRedGoalTip(true);
+                break;
+        }
+    }
+
+    private CarBase RivalCar()
+    {
+        return Singleton<CarManager>.Instance.redTeamC[0];
     }
 }

@@ -81,6 +81,7 @@ namespace UnityEngine
                 Time.inFixedStep = true;
                 Call("FixedUpdate");
                 Rigidbody.StepAll(Time.fixedDeltaTime);
+                Collider.ContactAll();
                 Time.inFixedStep = false;
             }
             RunStarts();
