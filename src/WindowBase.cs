@@ -26,6 +26,7 @@ public class WindowBase : MonoBehaviour
 
     public virtual void Show()
     {
+        Debug.Log("Show window: " + winName);
         isShowing = true;
         view.Show();
         if (!isRegistered)

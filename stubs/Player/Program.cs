@@ -58,7 +58,7 @@ static class Program
 	static void Show(Transform t, int depth)
 	{
 		string text = string.Join(" ", t.GetComponents<Component>()
-			.Select(c => c is UnityEngine.UI.Text t ? t.text : c is UILabel l ? l.text : c is UIToggle g ? (g.value ? "on" : "off") : null)
+			.Select(c => c is UnityEngine.UI.Text ui ? ui.text : c is UILabel l ? l.text : c is UIToggle g ? (g.value ? "on" : "off") : null)
 			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
 		Console.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? "  " + text : ""));
 		for (int i = 0; i < t.childCount; i++)
