@@ -20,7 +20,8 @@ public static partial class GameStart
         });
         Window<PauseWin, PauseView>(ui, WindowName.PauseWin);
         Window<HalfTimeWin, HalfTimeView>(ui, WindowName.HalfTimeWin);
-        Window<ResultWin_final, ResultView_final>(ui, WindowName.ResultWin);
+        Window<ResultWin_final, ResultView_final>(ui, WindowName.ResultWin, v => VideoButton<VideoAdBtnOfResult>(v.transform));
+        VideoAds(ui);
         if (TutorialManager.isInTut)
             BuildTutorial(ui);
         ui.gameObject.SetActive(true);

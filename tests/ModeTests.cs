@@ -240,6 +240,11 @@ public class ModeTests
 		Assert.Equal(ResultWin_final.WIN_EXP, Data.exp);
 		Assert.Equal(1, Data.matchesFinished);
 		Assert.Equal(2, Data.goalsAchieve);
+		// The video button pays the reward again times its shown multiplier less one.
+		coins = Data.coin;
+		int times = int.Parse(Label("ResultWin/view/videoAdBtn/rewardNumLabel"));
+		Click("ResultWin/view/videoAdBtn");
+		Assert.Equal(coins + 220 * (times - 1), Data.coin);
 
 		LoadMatch(GameMode.QuickPlay);
 		coins = Data.coin;
