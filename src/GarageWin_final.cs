@@ -84,6 +84,8 @@ public class GarageWin_final : WindowBase
 
       itemIdx = 0;
 
+      Singleton<GameDataManager>.Instance.playerData.tutorialState = 3;
+
     }
 
     

@@ -23,13 +23,17 @@ public class GarageTests
 		return Win<GarageWin_final>(WindowName.GarageWin);
 	}
 
-	/// <summary>A picker shown as a pop-up over the main menu, as the pre-match screens open it.</summary>
-	static T OpenPicker<T>(WindowName name) where T : WindowBase
+	/// <summary>A picker opened as a pop-up from quick play's pre-match screen.</summary>
+	static T OpenPicker<T>(WindowName name, string button) where T : WindowBase
 	{
 		TestWorld.BootMenu();
-		Singleton<UIManager>.Instance.ShowPopWin(name, true);
+		Assert.True(EngineLoop.Click("MainWin/view/quickPlayBt"));
+		Assert.True(EngineLoop.Click("QuickPlayWin/view/playBt"));
+		Assert.True(EngineLoop.Click("QuickPlayInfoWin/view/" + button));
 		return Win<T>(name);
 	}
+
+	static QuickPlayInfoView_final PreMatch { get { return Win<QuickPlayInfoWin_final>(WindowName.QuickPlayInfoWin).gameView; } }
 
 	static void Click(GameObject go)
 	{
@@ -65,9 +69,31 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void ShortFundsOpenTheShopOnTheCoinOrGemTab()
+	{
+		OpenGarage();
+		Data.coin = 400;
+		ShopWin_final shop = Win<ShopWin_final>(WindowName.ShopWin);
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+		Assert.True(EngineLoop.Click("wheels/items/item2"));
+		Assert.True(EngineLoop.Click("GarageWin/view/buyBt"));
+		Assert.Same(shop, Singleton<UIManager>.Instance.currentWin);
+		Assert.True(shop.IsShowingCoinTab());
+		Assert.False(Data.hasBoughtWheel[2]);
+		Assert.Equal(400, Data.coin);
+
+		Assert.True(EngineLoop.Click("ShopWin/view/closeBt"));
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt3"));
+		Assert.True(EngineLoop.Click("ornaments/items/item6"));
+		Assert.True(EngineLoop.Click("GarageWin/view/buyBt"));
+		Assert.Same(shop, Singleton<UIManager>.Instance.currentWin);
+		Assert.False(shop.IsShowingCoinTab());
+	}
+
+	[Fact]
 	public void WeaponPickerBuysAndEquips()
 	{
-		SelectWeaponWin_final picker = OpenPicker<SelectWeaponWin_final>(WindowName.SelectWeapon);
+		SelectWeaponWin_final picker = OpenPicker<SelectWeaponWin_final>(WindowName.SelectWeapon, "selectWeapon");
 		WeaponItem_final[] rows = ((SelectWeaponView_final)picker.view).weaponItems;
 		Assert.Equal(10, rows.Length);
 
@@ -81,14 +107,16 @@ public class GarageTests
 		Assert.Equal(0, Data.weaponID);
 		Assert.True(rows[1].ownBt.activeSelf);
 
+		Click(rows[1].ownBt);
 		Assert.True(EngineLoop.Click("SelectWeapon/view/closeBt"));
-		Assert.Same(Win<MainWin>(WindowName.MainWin), Singleton<UIManager>.Instance.currentWin);
+		Assert.Same(Win<QuickPlayInfoWin_final>(WindowName.QuickPlayInfoWin), Singleton<UIManager>.Instance.currentWin);
+		Assert.Equal("hudun_anniu", PreMatch.prop.spriteName);
 	}
 
 	[Fact]
 	public void BoostPickerBuysChoosesAndAVideoGivesOne()
 	{
-		SelectItemWin_final picker = OpenPicker<SelectItemWin_final>(WindowName.SelectItem);
+		SelectItemWin_final picker = OpenPicker<SelectItemWin_final>(WindowName.SelectItem, "selectBoost");
 		BoostItem_final[] rows = ((SelectItemView_final)picker.view).weaponItems;
 		Assert.Equal(6, rows.Length);
 
@@ -101,6 +129,10 @@ public class GarageTests
 		Assert.Equal(2, Data.boostID);
 		Assert.True(rows[2].chosenSprite.enabled);
 		Assert.Equal("1", rows[2].numLabel.text);
+		Assert.True(EngineLoop.Click("SelectItem/view/closeBt"));
+		Assert.Equal("boost03", PreMatch.boostSprite.spriteName);
+
+		Assert.True(EngineLoop.Click("QuickPlayInfoWin/view/selectBoost"));
 
 		Assert.True(EngineLoop.Click("SelectItem/view/videoBtn"));
 		int held = 0;
@@ -111,7 +143,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void CheckBoostSuggestsTheNextUnboughtPartOnce()
+	public void GarageOpensOnceOnTheSuggestedPartAndOnceOnTheTutorialOrnament()
 	{
 		GarageWin_final garage = OpenGarage();
 		GarageWin_final.isShowBoost = true;
@@ -129,6 +161,14 @@ public class GarageTests
 		Data.ventID = 6;
 		GarageWin_final.isShowBoost = true;
 		Assert.Equal(1, garage.CheckBoost());
+		Assert.Equal((int)GarageTab.wheels, GarageWin_final.currentTab);
+
+		// After the tutorial match the garage opens once on the first ornament, then tabs switch.
+		Data.tutorialState = 2;
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+		Assert.Equal((int)GarageTab.ornaments, GarageWin_final.currentTab);
+		Assert.Equal(1, Singleton<UIScene>.Instance.currentOrID);
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
 		Assert.Equal((int)GarageTab.wheels, GarageWin_final.currentTab);
 	}
 
