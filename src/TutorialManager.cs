@@ -1,6 +1,6 @@
 /*
- * Leads the tutorial, the first match of a new record (tutorialState 0): the loading page's start
- * goes to it through StartTut, and isInTut holds while it runs. After the team choice the match
+ * Leads the tutorial, the first match of a new record (tutorialState 0), set up by CheckTut as the
+ * match scene is built; isInTut holds while it runs. After the team choice the match
  * starts with every button hidden, and the steps follow in order, each showing what it needs:
  * push the stick, drive into the marker, speed up, watch the AI car move, hit it with a prop and
  * score. Scoring ends the tutorial and records it in tutorialState (2: the garage opens at its
@@ -25,21 +25,20 @@ public class TutorialManager : Singleton<TutorialManager>
     public GameObject posTarget;
 
     /// <summary>
-    /// A new record plays the tutorial first: one car a side on the first arena.
+    /// Called as the match scene is built: a new record's first match, whatever mode started it,
+    /// is the tutorial, a quick play with one car a side on the first arena.
     /// </summary>
-    public static void StartTut()
+    public static void CheckTut()
     {
-        if (Singleton<GameDataManager>.Instance.playerData.tutorialState != 0)
+        isInTut = Singleton<GameDataManager>.Instance.playerData.tutorialState == 0;
+        if (isInTut)
         {
-            return;
+            GlobalData.gameMode = GameMode.QuickPlay;
+            GlobalData.gameType = GameType.p1;
+            GlobalData.PitchIdx = 1;
+            GlobalData.BlueTeamMember = 1;
+            GlobalData.RedTeamMember = 1;
         }
-        isInTut = true;
-        GlobalData.gameMode = GameMode.QuickPlay;
-        GlobalData.gameType = GameType.p1;
-        GlobalData.PitchIdx = 1;
-        GlobalData.BlueTeamMember = 1;
-        GlobalData.RedTeamMember = 1;
-        Loading_final.LoadToGame();
     }
 
     /// <summary>

@@ -10,11 +10,11 @@ public class MatchTests
 	static CarBase Player => Singleton<CarManager>.Instance.playerController;
 	static Transform Ball => Singleton<PitchManager>.Instance.ballTrans;
 
-	/// <summary>Starts a match as the modes' play buttons do, with the tutorial done, and runs it to the kick-off.</summary>
+	/// <summary>Starts a match as the modes' play buttons do, with the tutorial played, and runs it to the kick-off.</summary>
 	static void StartMatch(GameType type, int pitch, int members)
 	{
 		TestWorld.BootMenu();
-		TutorialManager.isInTut = false;
+		Singleton<GameDataManager>.Instance.playerData.tutorialState = 2;
 		GlobalData.gameMode = GameMode.QuickPlay;
 		GlobalData.gameType = type;
 		GlobalData.PitchIdx = pitch;
@@ -139,11 +139,12 @@ public class MatchTests
 	public void ANewRecordsFirstMatchIsTheTutorialStepByStepAndItRunsOnce()
 	{
 		TestWorld.BootMenu();
-		TutorialManager.StartTut();
-		EngineLoop.RunFrames(2);
+		foreach (string bt in new[] { "MainWin/view/quickPlayBt", "QuickPlayWin/view/playBt", "QuickPlayInfoWin/view/nextBt" })
+			Assert.True(EngineLoop.Click(bt), bt);
+		EngineLoop.Frame();
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.True(TutorialManager.isInTut);
-		Assert.Equal(GameType.p1, GlobalData.gameType);
+		Assert.Equal(GameType.p1, Game.gameType);
 
 		Assert.True(EngineLoop.Click("ChooseTeam/bg"));
 		Assert.True(EngineLoop.Click("ChooseTeam/teamRoot/teams2"));
@@ -183,9 +184,11 @@ public class MatchTests
 		Assert.True(RunUntil(() => Current == "ResultWin", 3));
 
 		TestWorld.BootMenu(TestWorld.DataPath);
-		TutorialManager.StartTut();
-		EngineLoop.RunFrames(2);
-		Assert.Equal("UIScene", Application.loadedLevelName);
+		GlobalData.gameType = GameType.NormalMatch;
+		Loading_final.LoadToGame();
+		EngineLoop.Frame();
+		Assert.False(TutorialManager.isInTut);
+		Assert.Equal(GameType.NormalMatch, Game.gameType);
 		Assert.Equal(2, Singleton<GameDataManager>.Instance.playerData.myTeamIdx);
 	}
 

@@ -41,6 +41,7 @@ public class ModeTests
 	static void LoadMatch(GameMode mode, int level = 0)
 	{
 		TestWorld.BootMenu();
+		Data.tutorialState = 2; // the tutorial played: a new record's first match is the tutorial
 		GlobalData.gameMode = mode;
 		GlobalData.gameType = GameType.NormalMatch;
 		GlobalData.level = level;
@@ -52,6 +53,7 @@ public class ModeTests
 	public void QuickPlaySettingsReachGlobalDataAndTheMatchLoads()
 	{
 		TestWorld.BootMenu();
+		Data.tutorialState = 2;
 		Click("MainWin/view/quickPlayBt", "QuickPlayWin/view/playBt", "QuickPlayInfoWin/view/arena/rightBt",
 			"QuickPlayInfoWin/view/teamSize/rightBt", "QuickPlayInfoWin/view/aiLevel/leftBt");
 		Assert.Equal("ARENA 2", Label("QuickPlayInfoWin/view/arena/label"));
@@ -70,6 +72,7 @@ public class ModeTests
 		Assert.Equal(AIType.Hell, GlobalData.AIDifficult);
 
 		TestWorld.BootMenu();
+		Data.tutorialState = 2;
 		Click("MainWin/view/quickPlayBt", "QuickPlayWin/view/shootOutBt");
 		EngineLoop.RunFrames(1);
 		Assert.Equal("GameScene", Application.loadedLevelName);
@@ -82,6 +85,7 @@ public class ModeTests
 	public void CupMatchWonAdvancesTheBracket()
 	{
 		TestWorld.BootMenu();
+		Data.tutorialState = 2;
 		Click("MainWin/view/championBt", "LeagueMenuWin/view/cupBts0");
 		Assert.Equal("CHAMPIONSHIP CUP", Label("ChampionShipWin/view/title"));
 		Assert.Equal(0, Data.cup1State);
@@ -108,6 +112,7 @@ public class ModeTests
 	public void StoryLevelWonRecordsStarsAndUnlocksTheNext()
 	{
 		TestWorld.BootMenu();
+		Data.tutorialState = 2;
 		Click("MainWin/view/storyBt");
 		Assert.True(EngineLoop.Find("StoryModeChapterWin/view/chapter1/maskSprite").GetComponent<UISprite>().enabled);
 		Click("StoryModeChapterWin/view/chapter0");
