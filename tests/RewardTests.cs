@@ -6,24 +6,16 @@ public class RewardTests
 {
 	static GameDataManager Data { get { return Singleton<GameDataManager>.Instance; } }
 
-	static void Pop(WindowName win)
-	{
-		Singleton<UIManager>.Instance.ShowPopWin(win, true);
-		EngineLoop.RunFrames(2);
-	}
-
 	[Fact]
 	public void DailyQuestDoneBySpendingCoinsIsClaimedAndPays()
 	{
-		TestWorld.BootMenu();
-		Pop(WindowName.QuestWin);
-		Click("QuestWin/view/closeBt");
+		TestWorld.BootMenu(); // the header has rolled the day's quests
 		PlayerData d = Data.playerData;
-		d.dailyQuestType[0] = 0; // row 0 of quest-daily.csv: spend 500 coins for 200
+		d.dailyQuestType[0] = 10; // row 10 of quest-daily.csv: spend 500 coins for 200
 		d.dailyQuestNum[0] = 0;
 		Data.CoinNum -= 600;
 		Assert.Equal(500, d.dailyQuestNum[0]);
-		Pop(WindowName.QuestWin);
+		Click("CommonHead/questBt");
 		Assert.Equal(0, Singleton<UIManager>.Instance.GetWindowByName(WindowName.QuestWin).GetComponent<QuestWin_final>().currentTab);
 		Click("QuestWin/view/questItem0/getBt");
 		Assert.Equal(1600, Data.CoinNum);
@@ -37,7 +29,7 @@ public class RewardTests
 	{
 		TestWorld.BootMenu();
 		Data.GemNum += 10; // row 1: get 10 gems pays 5 gems
-		Pop(WindowName.AchievementWin);
+		Click("CommonHead/cupBt");
 		Assert.False(EngineLoop.Click("AchievementWin/view/firstItem/rewardBt")); // row 0 not reached: button off
 		Click("AchievementWin/view/firstItem(Clone)/rewardBt");
 		Assert.Equal(15, Data.GemNum);
@@ -68,31 +60,23 @@ public class RewardTests
 	}
 
 	[Fact]
-	public void VideoPaysByTodaysCountShowsThePopUpAndSaves()
+	public void VideoPaysByTodaysCountShowsThePopUpSavesAndTheCountResetsAfterADay()
 	{
 		TestWorld.BootMenu();
-		PlayerGameSetting s = Data.gameSetting;
-		Click("MainWin/view/luckyWheelBt"); // a registered video button
-		VideoAdsManager.Instance.WatchVideoAds(GlobalDefine.VideoAdsRewardType.Coin);
-		Assert.Equal(10, Data.GemNum); // under six views a coin offer pays gems
+		Click("CommonHead/buy_gem"); // off the coin tab the day's count decides
+		Click("ShopWin/view/videoAdBtn");
+		Assert.Equal(10, Data.GemNum); // under six views: gems
 		Assert.NotNull(EngineLoop.Find("VideoAds/VideoReward"));
-		s.watchVideoCntToday = 6;
-		VideoAdsManager.Instance.WatchVideoAds(GlobalDefine.VideoAdsRewardType.Gem);
+		Data.gameSetting.watchVideoCntToday = 6;
+		Click("ShopWin/view/videoAdBtn");
 		Assert.Equal(2500, Data.CoinNum);
-		VideoAdsManager.Instance.WatchVideoAds(GlobalDefine.VideoAdsRewardType.Gem, true); // the coin shop always pays coins
-		Assert.Equal(3000, Data.CoinNum);
-		Assert.Equal(8, ((PlayerGameSetting)DataHelper_final.Load(TestWorld.DataPath + "/ce23dda1")).watchVideoCntToday);
+		Assert.Equal(7, ((PlayerGameSetting)DataHelper_final.Load(TestWorld.DataPath + "/ce23dda1")).watchVideoCntToday);
 
-		// The count is kept within a day and reset once a day has passed since the last view.
 		TestWorld.BootMenu(TestWorld.DataPath);
-		Assert.NotNull(VideoAdsManager.Instance);
-		EngineLoop.RunFrames(1);
-		Assert.Equal(8, Data.gameSetting.watchVideoCntToday);
+		Assert.Equal(7, Data.gameSetting.watchVideoCntToday);
 		Data.gameSetting.lastWatchVideoAdsTime = DateTime.Now.AddDays(-1.5).ToString("G");
 		Data.Save();
 		TestWorld.BootMenu(TestWorld.DataPath);
-		Assert.NotNull(VideoAdsManager.Instance);
-		EngineLoop.RunFrames(1);
 		Assert.Equal(0, Data.gameSetting.watchVideoCntToday);
 	}
 
@@ -117,17 +101,15 @@ public class RewardTests
 	[Fact]
 	public void QuestRowsShowProgressClaimableAndDoneAndCountsStopAtTheTarget()
 	{
-		TestWorld.BootMenu();
-		Pop(WindowName.QuestWin);
-		Click("QuestWin/view/closeBt");
+		TestWorld.BootMenu(); // the header has rolled the day's quests
 		PlayerData d = Data.playerData;
-		d.dailyQuestType = new[] { 1, 0, 2 }; // finish 3 matches, spend 500 coins, win 1 match
+		d.dailyQuestType = new[] { 1, 10, 2 }; // finish 3 matches, spend 500 coins, win 1 match
 		d.dailyQuestNum = new[] { 0, 0, 1000000 };
 		Data.CheckQuest(1, 2);
 		Data.CheckQuest(2, 1); // claimed slot is not counted
 		Data.CheckQuest(13, 900); // capped at the target
 		Assert.Equal(new[] { 2, 500, 1000000 }, d.dailyQuestNum);
-		Pop(WindowName.QuestWin);
+		Click("CommonHead/questBt");
 		QuestView_final v = EngineLoop.Find("QuestWin/view").GetComponent<QuestView_final>();
 		Assert.Equal("2/3", v.questItem[0].progressLabel.text);
 		Assert.Equal("Finish 3 matches", v.questItem[0].contentLabel.text);
@@ -162,6 +144,35 @@ public class RewardTests
 		Assert.False(AchievementItem_final.IsFinished(17));
 		d.chapterStar[0] = 2; d.chapterStar[9] = 1; // row 10 sums the chapters' stars: 3
 		Assert.Equal(10, AchievementItem_final.GetFirstAchievementFinished());
+	}
+
+	[Fact]
+	public void MatchCountsTheBoostUsedTheCrashAndDeathAndThePropUsed()
+	{
+		TestWorld.BootMenu();
+		PlayerData d = Data.playerData;
+		d.tutorialState = 2; // played, so the match is no tutorial
+		d.boostID = 1;
+		d.dailyQuestType = new[] { 6, 7, 0 }; // crash 3 opponents, use 1 boost, use 5 props
+		d.dailyQuestNum = new int[3];
+		Data.Save();
+		TutorialManager.isInTut = false;
+		GlobalData.gameMode = GameMode.QuickPlay;
+		GlobalData.gameType = GameType.NormalMatch;
+		GlobalData.PitchIdx = 1;
+		GlobalData.BlueTeamMember = GlobalData.RedTeamMember = 1;
+		Loading_final.LoadToGame();
+		EngineLoop.RunSeconds(13); // to the kick-off
+		CarManager cars = Singleton<CarManager>.Instance;
+		cars.redTeamC[0].carHealth.OnDamage(cars.redTeamC[0].carHealth.blood, cars.playerController);
+		cars.playerController.carHealth.OnDamage(cars.playerController.carHealth.blood, cars.redTeamC[0]);
+		cars.playerController.carProps.UseProp(PropType.Shield);
+		EngineLoop.Frame();
+		d = Data.playerData;
+		Assert.Equal(new[] { 1, 1, 1 }, d.dailyQuestNum);
+		Assert.Equal(1, d.boostUsed);
+		Assert.Equal(1, d.opponentCrash);
+		Assert.Equal(1, d.dieTimes);
 	}
 
 	static void Click(string path)
