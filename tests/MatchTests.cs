@@ -190,6 +190,11 @@ public class MatchTests
 		Assert.False(TutorialManager.isInTut);
 		Assert.Equal(GameType.NormalMatch, Game.gameType);
 		Assert.Equal(2, Singleton<GameDataManager>.Instance.playerData.myTeamIdx);
+		Assert.False(Singleton<GameDataManager>.Instance.playerData.hasTut[0]);
+		Application.LoadLevel("UIScene");
+		EngineLoop.Frame();
+		Assert.True(EngineLoop.Click("CommonHead/playerInfoBt"));
+		Assert.True(Singleton<GameDataManager>.Instance.playerData.hasTut[0]);
 	}
 
 	[Fact]
