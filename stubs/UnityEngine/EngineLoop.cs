@@ -158,15 +158,18 @@ namespace UnityEngine
             SceneManager.RaiseLoaded(new Scene { name = sceneNames[index], buildIndex = index });
         }
 
-        // An active object whose path ends with the given "a/b" path; the first found breadth-first from the roots.
+        // An active object whose path ends with the given "a/b" path; the first found breadth-first from the roots,
+        // or with "path#k" the k-th (from 0), for copies that share a name.
         public static GameObject Find(string path)
         {
+            int hash = path.LastIndexOf('#'), skip = 0;
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out skip)) path = path.Substring(0, hash);
             string[] parts = path.Split('/');
             var queue = new Queue<GameObject>(Roots.Where(g => g.activeInHierarchy));
             while (queue.Count > 0)
             {
                 GameObject g = queue.Dequeue();
-                if (Matches(g.transform, parts)) return g;
+                if (Matches(g.transform, parts) && skip-- == 0) return g;
                 foreach (Transform child in g.transform.children) if (child.gameObject.activeInHierarchy) queue.Enqueue(child.gameObject);
             }
             return null;
