@@ -38,10 +38,16 @@ public class ModeTests
 		Assert.Equal(WindowName.ResultWin, Singleton<UIManager>.Instance.currentWin.winName);
 	}
 
-	static void LoadMatch(GameMode mode, int level = 0)
+	/// <summary>Boots to the menu with the tutorial played, since a new record's first match is the tutorial.</summary>
+	static void BootMenu()
 	{
 		TestWorld.BootMenu();
-		Data.tutorialState = 2; // the tutorial played: a new record's first match is the tutorial
+		Data.tutorialState = 2;
+	}
+
+	static void LoadMatch(GameMode mode, int level = 0)
+	{
+		BootMenu();
 		GlobalData.gameMode = mode;
 		GlobalData.gameType = GameType.NormalMatch;
 		GlobalData.level = level;
@@ -52,8 +58,7 @@ public class ModeTests
 	[Fact]
 	public void QuickPlaySettingsReachGlobalDataAndTheMatchLoads()
 	{
-		TestWorld.BootMenu();
-		Data.tutorialState = 2;
+		BootMenu();
 		Click("MainWin/view/quickPlayBt", "QuickPlayWin/view/playBt", "QuickPlayInfoWin/view/arena/rightBt",
 			"QuickPlayInfoWin/view/teamSize/rightBt", "QuickPlayInfoWin/view/aiLevel/leftBt");
 		Assert.Equal("ARENA 2", Label("QuickPlayInfoWin/view/arena/label"));
@@ -71,8 +76,7 @@ public class ModeTests
 		Assert.Equal(3, GlobalData.RedTeamMember);
 		Assert.Equal(AIType.Hell, GlobalData.AIDifficult);
 
-		TestWorld.BootMenu();
-		Data.tutorialState = 2;
+		BootMenu();
 		Click("MainWin/view/quickPlayBt", "QuickPlayWin/view/shootOutBt");
 		EngineLoop.RunFrames(1);
 		Assert.Equal("GameScene", Application.loadedLevelName);
@@ -84,8 +88,7 @@ public class ModeTests
 	[Fact]
 	public void CupMatchWonAdvancesTheBracket()
 	{
-		TestWorld.BootMenu();
-		Data.tutorialState = 2;
+		BootMenu();
 		Click("MainWin/view/championBt", "LeagueMenuWin/view/cupBts0");
 		Assert.Equal("CHAMPIONSHIP CUP", Label("ChampionShipWin/view/title"));
 		Assert.Equal(0, Data.cup1State);
@@ -111,8 +114,7 @@ public class ModeTests
 	[Fact]
 	public void StoryLevelWonRecordsStarsAndUnlocksTheNext()
 	{
-		TestWorld.BootMenu();
-		Data.tutorialState = 2;
+		BootMenu();
 		Click("MainWin/view/storyBt");
 		Assert.True(EngineLoop.Find("StoryModeChapterWin/view/chapter1/maskSprite").GetComponent<UISprite>().enabled);
 		Click("StoryModeChapterWin/view/chapter0");
@@ -154,7 +156,7 @@ public class ModeTests
 	[Fact]
 	public void FinishedMatchPlaysTheRoundsAndDecidesTheRivals()
 	{
-		TestWorld.BootMenu();
+		BootMenu();
 		ChampionShipWin_final.type = 0;
 		MatchInfo[] info = Data.normalMatchCup;
 		((ChampionShipWin_final)Win(WindowName.ChampionShipWin)).ResetMatchInfo(info);
@@ -190,7 +192,7 @@ public class ModeTests
 	[Fact]
 	public void TheCupPaysItsRankRewardOnceAndResetDrawsANewCup()
 	{
-		TestWorld.BootMenu();
+		BootMenu();
 		ChampionShipWin_final.type = 1;
 		ChampionShipWin_final cup = (ChampionShipWin_final)Win(WindowName.ChampionShipWin);
 		cup.ResetMatchInfo(Data.deathCup);
