@@ -27,9 +27,10 @@ public class ModeTests
 	}
 
 	/// <summary>Runs the loaded match through its countdown, sets the score and ends it; the result window follows.</summary>
-	static void FinishMatch(int blue, int red)
+	static void FinishMatch(int blue, int red, int playerCrashes = 0)
 	{
 		EngineLoop.RunSeconds(12);
+		Singleton<CarManager>.Instance.playerController.carData.crash = playerCrashes;
 		GameSession_final session = GameManager.instance.gameSession;
 		session.blueScores = blue;
 		session.redScores = red;
@@ -235,18 +236,23 @@ public class ModeTests
 	}
 
 	[Fact]
-	public void TheResultPaysTheLevelBonusAndCountsTheMatch()
+	public void TheResultPaysTheLevelBonusAndCountsTheMatchAndTheMvp()
 	{
 		LoadMatch(GameMode.QuickPlay);
 		// Levels 8 and 16 each add 5% to the coins a match pays.
 		Data.playerLevel = 15;
+		// Daily quests: finish 3 matches, score 3 goals, be MVP once.
+		Data.dailyQuestType = new[] { 1, 3, 4 };
+		Data.dailyQuestNum = new int[3];
 		int coins = Data.coin;
-		FinishMatch(2, 0);
+		FinishMatch(2, 0, 1);
 		Assert.Equal(220, ((ResultWin_final)Win(WindowName.ResultWin)).Reward);
 		Assert.Equal(coins + 220, Data.coin);
 		Assert.Equal(ResultWin_final.WIN_EXP, Data.exp);
 		Assert.Equal(1, Data.matchesFinished);
 		Assert.Equal(2, Data.goalsAchieve);
+		Assert.Equal(1, Data.mvpAchieve);
+		Assert.Equal(new[] { 1, 2, 1 }, Data.dailyQuestNum);
 		// The video button pays the reward again times its shown multiplier less one.
 		coins = Data.coin;
 		int times = int.Parse(Label("ResultWin/view/videoAdBtn/rewardNumLabel"));
