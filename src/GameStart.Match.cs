@@ -18,6 +18,8 @@ public static partial class GameStart
             v.blueNumSprites = new UISprite[2];
             v.gameOverSprite = Child(v.transform, "gameOverSprite").AddComponent<UISprite>();
             Child(v.gameOverSprite.transform, "label").AddComponent<UILabel>();
+            v.broken = Child(v.transform, "broken").AddComponent<ShowBroken_final>();
+            v.broken.blood = new UISprite[3];
         });
         Window<PauseWin, PauseView>(ui, WindowName.PauseWin);
         Window<HalfTimeWin, HalfTimeView>(ui, WindowName.HalfTimeWin);
@@ -33,6 +35,7 @@ public static partial class GameStart
             go.AddComponent<SpawnPool_final>().poolName = pool;
             go.SetActive(true);
         }
+        BuildPickups();
 
         GameObject cam = Child(null, "Main Camera", false);
         cam.tag = "MainCamera";
