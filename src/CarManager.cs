@@ -406,8 +406,6 @@ public class CarManager : Singleton<CarManager> {
 		GameObject car = Instantiate(RedCar) as GameObject;
 		Transform carTrans = car.transform;
 		car.name = name;
-		car.tag = "Car"; //the missing prefab's tag and index
-		car.GetComponent<RGKCar_Setup>().carIndex = idx;
 		carTrans.position = pos;
 		carTrans.eulerAngles = eulerAngles;
 		return carTrans;

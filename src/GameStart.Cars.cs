@@ -1,10 +1,25 @@
 using UnityEngine;
 
-/// <summary>The match scene's prop pickups: four points around the centre, each with its trigger.</summary>
+/// <summary>
+/// What the match's missing car and prop prefabs carry that the code relies on (the cars' tag, index, body and
+/// weight; the projectiles' and the mine's colliders), and the prop pickups: four points around the centre.
+/// </summary>
 public static partial class GameStart
 {
-    static void BuildPickups()
+    static void BuildProps()
     {
+        for (int i = 0; i < GlobalDefine.TOTAL_CARS; i++)
+        {
+            GameObject car = (GameObject)Resources.Load("Cars/Car0" + (i + 1));
+            car.tag = "Car";
+            car.GetComponent<RGKCar_Setup>().carIndex = i;
+            car.GetComponent<SphereCollider>().radius = 2f;
+            car.GetComponent<Rigidbody>().mass = 1000f;
+        }
+        foreach (string prop in new[] { "Missile", "SeekMissile", "Claw", "Mine" })
+        {
+            ((GameObject)Resources.Load(prop)).GetComponent<SphereCollider>().isTrigger = prop == "Mine";
+        }
         for (int i = 0; i < 4; i++)
         {
             GameObject pos = Child(null, "PropPos" + i, false);
@@ -12,6 +27,7 @@ public static partial class GameStart
             PropPos_final propPos = pos.AddComponent<PropPos_final>();
             propPos.trigger = Child(pos.transform, "trigger");
             propPos.trigger.transform.localPosition = Vector3.zero;
+            propPos.trigger.AddComponent<SphereCollider>().isTrigger = true;
             propPos.trigger.AddComponent<PropTrigger>();
             pos.SetActive(true);
         }

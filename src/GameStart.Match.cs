@@ -35,7 +35,7 @@ public static partial class GameStart
             go.AddComponent<SpawnPool_final>().poolName = pool;
             go.SetActive(true);
         }
-        BuildPickups();
+        BuildProps();
 
         GameObject cam = Child(null, "Main Camera", false);
         cam.tag = "MainCamera";

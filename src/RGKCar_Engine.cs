@@ -1,13 +1,16 @@
 /*
  * The car's engine. In drive gear (2) the throttle speeds the car up along its heading at up to
  * its speed limit, and the brake slows it and then backs it up; in neutral (1) it does nothing.
- * Steering is applied by CarBase.
+ * Steering is applied by CarBase. The pitch is flat: the wheels hold the car at its rest height,
+ * and a car thrown up falls back under gravity.
  */
 using UnityEngine;
 
 public class RGKCar_Engine : MonoBehaviour
 {
     public const float ACCELERATION = 15f;
+    public const float REST_HEIGHT = 0.3f;
+    public const float GRAVITY = 9.81f;
 
     internal float throttle;
     internal float brake;
@@ -34,6 +37,22 @@ public class RGKCar_Engine : MonoBehaviour
 
     void FixedUpdate()
     {
+        Vector3 position = transform.position;
+        bool onGround = position.y <= REST_HEIGHT;
+        if (onGround)
+        {
+            position.y = REST_HEIGHT;
+            transform.position = position;
+            mRigidbody.velocity = new Vector3(mRigidbody.velocity.x, Mathf.Max(0f, mRigidbody.velocity.y), mRigidbody.velocity.z);
+        }
+        else
+        {
+            mRigidbody.velocity -= Vector3.up * GRAVITY * Time.fixedDeltaTime;
+        }
+        for (int i = 0; i < setup.Wheels.Length; i++)
+        {
+            setup.Wheels[i].onGround = onGround;
+        }
         if (CurrentGear < 2)
         {
             return;

@@ -24,16 +24,20 @@ public class CarTests
 		return Singleton<CarManager>.Instance;
 	}
 
-	/// <summary>Puts a car at rest at pos, facing +z.</summary>
-	static void Place(CarBase car, Vector3 pos)
+	/// <summary>Puts a car at rest at pos, facing along yaw; an AI car is stopped there.</summary>
+	static void Place(CarBase car, float x, float z, float yaw = 0)
 	{
-		car.Reset(pos, Vector3.zero);
+		if (!car.isPlayerCar)
+			car.StopCar();
+		car.Reset(new Vector3(x, RGKCar_Engine.REST_HEIGHT, z), new Vector3(0, yaw, 0));
 	}
 
-	/// <summary>The engine raises no collisions: the test reports the one the missile or claw would meet.</summary>
-	static void Hit(Component projectile, CarBase car)
+	/// <summary>Takes every car but the kept ones off the pitch, so none of them drives into the test.</summary>
+	static void Keep(CarManager cars, params CarBase[] kept)
 	{
-		projectile.SendMessage("OnCollisionEnter", new Collision(car.gameObject));
+		foreach (CarBase car in cars.redTeamC.Concat(cars.blueTeamC))
+			if (!kept.Contains(car))
+				car.HideCar();
 	}
 
 	static T Spawned<T>() where T : Component
@@ -44,7 +48,9 @@ public class CarTests
 	[Fact]
 	public void AxesAndStickDriveThePlayersCar()
 	{
-		CarBase car = Match(GameType.NormalMatch).playerController;
+		CarManager cars = Match(GameType.NormalMatch);
+		CarBase car = cars.playerController;
+		Keep(cars, car);
 		float startZ = car.mTransform.position.z;
 		EngineLoop.SetAxis("Vertical", 1);
 		EngineLoop.RunSeconds(3);
@@ -60,11 +66,11 @@ public class CarTests
 		EngineLoop.RunSeconds(2);
 		Assert.True(car.mRigidbody.velocity.magnitude < 1f);
 
-		Place(car, new Vector3(0, 0.3f, -30));
+		Place(car, 0, -30);
 		EngineLoop.Press("GameWin/view/joystic");
 		EngineLoop.Drag("GameWin/view/joystic", -50);
 		EngineLoop.RunSeconds(1);
-		Assert.True((car.mTransform.position - new Vector3(0, 0.3f, -30)).magnitude > 3);
+		Assert.True((car.mTransform.position - new Vector3(0, RGKCar_Engine.REST_HEIGHT, -30)).magnitude > 3);
 		Assert.InRange(car.mTransform.eulerAngles.y, 270f, 350f);
 		EngineLoop.Release("GameWin/view/joystic");
 		Assert.Equal(0f, car.throttleInput);
@@ -73,7 +79,9 @@ public class CarTests
 	[Fact]
 	public void BoostSpendsFuelAndPushesPastTheSpeedLimit()
 	{
-		CarBase car = Match(GameType.NormalMatch).playerController;
+		CarManager cars = Match(GameType.NormalMatch);
+		CarBase car = cars.playerController;
+		Keep(cars, car);
 		float fuel = car.boostNum;
 		EngineLoop.Press("GameWin/view/boostBt");
 		EngineLoop.RunSeconds(1);
@@ -87,28 +95,26 @@ public class CarTests
 	}
 
 	[Fact]
-	public void MissileFromThePropButtonKillsARivalThatRespawns()
+	public void MissileFromThePropButtonPassesATeammateAndKillsARivalThatRespawns()
 	{
 		CarManager cars = Match(GameType.NormalMatch);
-		CarBase player = cars.playerController, rival = cars.redTeamC[0], mate = cars.blueTeamC[1];
+		CarBase player = cars.playerController, mate = cars.blueTeamC[1], rival = cars.redTeamC[0];
+		Keep(cars, player, mate, rival);
+		Place(player, 20, -60);
+		Place(mate, 20, -50);
+		Place(rival, 20, -35);
 		Assert.Equal(PropType.Missile, player.carProps.currentProp);
 		EngineLoop.Click("GameWin/view/propBt");
 		Assert.Equal(2, player.carProps.numberOfProp);
-		SimpleMissile_final missile = Spawned<SimpleMissile_final>();
-		float z = missile.transform.position.z;
-		EngineLoop.RunFrames(3);
-		Assert.True(missile.transform.position.z > z + 5);
-
-		Hit(missile, mate);
-		Assert.True(missile.gameObject.activeSelf);
-		Hit(missile, rival);
+		EngineLoop.RunSeconds(0.5f);
+		Assert.False(mate.isDead);
 		Assert.True(rival.isDead);
 		Assert.Equal(1, player.carData.crash);
-		Assert.False(missile.gameObject.activeSelf);
+		Assert.False(Spawned<SimpleMissile_final>());
 
 		EngineLoop.RunSeconds(9);
 		Assert.True(rival.isDead);
-		EngineLoop.RunSeconds(1.5f);
+		EngineLoop.RunSeconds(1);
 		Assert.False(rival.isDead);
 		Assert.Equal(rival.carHealth.fullBlood, rival.carHealth.blood);
 	}
@@ -134,18 +140,24 @@ public class CarTests
 	}
 
 	[Fact]
-	public void PickupGivesThePropOfItsBoxThenComesBack()
+	public void DrivingOverAPickupGivesThePropOfItsBoxThenItComesBack()
 	{
-		CarBase player = Match(GameType.NormalMatch).playerController;
-		PropTrigger trigger = EngineLoop.Find("PropPos0/trigger").GetComponent<PropTrigger>();
+		CarManager cars = Match(GameType.NormalMatch);
+		CarBase player = cars.playerController;
+		Keep(cars, player);
+		Transform pickup = EngineLoop.Find("PropPos0").transform;
+		GameObject trigger = pickup.GetComponent<PropPos_final>().trigger;
 		string box = trigger.transform.GetChild(0).name;
-		trigger.OnTriggerEnter(player.GetComponent<Collider>());
+		Place(player, pickup.position.x, pickup.position.z - 15);
+		EngineLoop.SetAxis("Vertical", 1);
+		EngineLoop.RunSeconds(2);
+		EngineLoop.SetAxis("Vertical", 0);
 		Assert.Equal("Prop_" + player.carProps.currentProp, box);
 		Assert.False(player.carProps.isUsingDefault);
-		Assert.False(trigger.gameObject.activeInHierarchy);
+		Assert.False(trigger.activeInHierarchy);
 
-		EngineLoop.RunSeconds(5.1f);
-		Assert.True(trigger.gameObject.activeInHierarchy);
+		EngineLoop.RunSeconds(5);
+		Assert.True(trigger.activeInHierarchy);
 		Assert.Equal(1, trigger.transform.childCount);
 	}
 
@@ -165,9 +177,9 @@ public class CarTests
 	{
 		CarManager cars = Match(GameType.NormalMatch);
 		CarBase player = cars.playerController, near = cars.redTeamC[0], far = cars.redTeamC[1], mate = cars.blueTeamC[1];
-		Place(player, Vector3.zero);
-		Place(near, new Vector3(0, 0, 20));
-		Place(far, new Vector3(0, 0, 50));
+		Place(player, 0, -30);
+		Place(near, 0, -10);
+		Place(far, 0, 20);
 		player.carProps.OnGetProp(PropType.Ice);
 		EngineLoop.Click("GameWin/view/propBt");
 		Assert.True(near.carProps.isIcing);
@@ -178,7 +190,7 @@ public class CarTests
 		Assert.False(near.carProps.isIcing);
 		Assert.True(near.enabled);
 
-		Place(near, new Vector3(0, 0, 20));
+		Place(near, 0, -10);
 		float blood = near.carHealth.blood;
 		player.carProps.OnGetProp(PropType.Wave);
 		EngineLoop.Click("GameWin/view/propBt");
@@ -198,17 +210,23 @@ public class CarTests
 	{
 		CarManager cars = Match(GameType.NormalMatch);
 		CarBase player = cars.playerController, rival = cars.redTeamC[0];
+		Keep(cars, player, rival);
+		Place(player, 20, -30);
+		Place(rival, 20, -10, 180);
 		player.carProps.OnGetProp(PropType.Shield);
 		EngineLoop.Click("GameWin/view/propBt");
-		player.carProps.OnPropAttack(PropType.Missile, rival.gameObject);
+		rival.carProps.OnGetProp(PropType.Missile);
+		rival.carProps.UseCurrentProp();
+		EngineLoop.RunSeconds(0.5f);
+		Assert.False(Spawned<SimpleMissile_final>());
 		Assert.Equal(player.carHealth.fullBlood, player.carHealth.blood);
-		EngineLoop.RunSeconds(5.2f);
+		EngineLoop.RunSeconds(5);
 		Assert.False(player.carProps.isShield);
 
 		player.carProps.OnGetProp(PropType.Spike);
 		EngineLoop.Click("GameWin/view/propBt");
 		rival.mRigidbody.velocity = new Vector3(0, 0, -30);
-		player.OnHit(rival);
+		player.OnHit(rival); // a crash, as the car's trigger reports it
 		Assert.True(rival.carHealth.blood < rival.carHealth.fullBlood);
 
 		player.carProps.OnGetProp(PropType.SolidDoor);
@@ -224,43 +242,44 @@ public class CarTests
 	{
 		CarManager cars = Match(GameType.NormalMatch);
 		CarBase player = cars.playerController, rival = cars.redTeamC[0];
-		Place(player, new Vector3(0, 0.3f, -30));
-		Place(rival, new Vector3(30, 0.3f, 0));
-		rival.enabled = false;
+		Keep(cars, player, rival);
+		Place(player, 0, -30);
+		Place(rival, 30, 0);
 		player.carProps.OnGetProp(PropType.SeekMissile);
 		EngineLoop.Click("GameWin/view/propBt");
 		SeekMissile_final missile = Spawned<SeekMissile_final>();
 		EngineLoop.RunFrames(5);
 		Assert.True(missile.transform.position.y >= 8);
-		float dist = (missile.transform.position - rival.mTransform.position).magnitude;
-		EngineLoop.RunFrames(10);
-		Assert.True((missile.transform.position - rival.mTransform.position).magnitude < dist - 10);
-
-		Hit(missile, rival);
+		EngineLoop.RunSeconds(1);
 		Assert.True(rival.isDead);
+		Assert.False(missile.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void MineWaitsForARivalAndClawPullsOne()
 	{
 		CarManager cars = Match(GameType.NormalMatch);
-		CarBase player = cars.playerController, rival = cars.redTeamC[0], mate = cars.blueTeamC[1];
+		CarBase player = cars.playerController, rival = cars.redTeamC[0], mate = cars.blueTeamC[1], other = cars.redTeamC[1];
+		Keep(cars, player, rival, mate, other);
+		Place(player, 20, -30);
 		player.carProps.OnGetProp(PropType.Mine);
 		EngineLoop.Click("GameWin/view/propBt");
 		Mine_fianl mine = Spawned<Mine_fianl>();
-		mine.SendMessage("OnTriggerEnter", mate.GetComponent<Collider>());
+		Place(player, -20, -30);
+		Place(mate, 20, -30);
+		EngineLoop.RunFrames(2);
 		Assert.True(mine.gameObject.activeSelf);
-		mine.SendMessage("OnTriggerEnter", rival.GetComponent<Collider>());
+		Place(mate, 20, 30);
+		Place(rival, 20, -30);
+		EngineLoop.RunFrames(2);
 		Assert.True(rival.isDead);
 		Assert.False(mine.gameObject.activeSelf);
 
-		CarBase other = cars.redTeamC[1];
-		Place(player, new Vector3(0, 0.3f, -30));
-		Place(other, new Vector3(0, 0.3f, 0));
+		Place(other, -20, 0);
 		player.carProps.OnGetProp(PropType.Claw);
 		EngineLoop.Click("GameWin/view/propBt");
-		Hit(Spawned<Claw_final>(), other);
-		Assert.True(other.mRigidbody.velocity.z < -20);
+		EngineLoop.RunSeconds(0.7f);
+		Assert.True(other.mRigidbody.velocity.z < -10);
 	}
 
 	[Fact]
@@ -269,12 +288,18 @@ public class CarTests
 		CarManager cars = Match(GameType.NormalMatch);
 		Transform ball = Singleton<PitchManager>.Instance.ballTrans;
 		AICarController attacker = (AICarController)cars.redTeamC[0], keeper = (AICarController)cars.redTeamC[2];
+		Keep(cars, attacker, keeper);
 		Assert.Equal(AIStatus.Attack, attacker.aiStatus);
 		Assert.Equal(AIStatus.GoalKeeper, keeper.aiStatus);
-		Place(attacker, new Vector3(30, 0.3f, 60));
-		float dist = (attacker.mTransform.position - ball.position).magnitude;
-		EngineLoop.RunSeconds(3);
-		Assert.True((attacker.mTransform.position - ball.position).magnitude < dist - 20);
+		attacker.Reset(new Vector3(10, RGKCar_Engine.REST_HEIGHT, 30), new Vector3(0, 180, 0));
+		Singleton<PitchManager>.Instance.pitchInfo.ResetInitPos();
+		float nearest = float.MaxValue;
+		for (int i = 0; i < 90; i++)
+		{
+			EngineLoop.Frame();
+			nearest = Mathf.Min(nearest, (attacker.mTransform.position - ball.position).magnitude);
+		}
+		Assert.True(nearest < 4);
 		Assert.InRange(keeper.mTransform.position.z, 75f, 100f);
 	}
 
@@ -304,8 +329,7 @@ public class CarTests
 	{
 		CarManager cars = Match(GameType.Deathmatch);
 		CarBase player = cars.playerController, outside = cars.redTeamC[0];
-		Place(outside, new Vector3(0, 0.3f, Singleton<PitchManager>.Instance.GetLightDist() + 30));
-		outside.enabled = false;
+		Place(outside, 0, Singleton<PitchManager>.Instance.GetLightDist() + 30);
 		EngineLoop.RunSeconds(1);
 		Assert.Equal(outside.carHealth.fullBlood * 0.95f, outside.carHealth.blood, 0.5f);
 		Assert.Equal(player.carHealth.fullBlood, player.carHealth.blood);

@@ -17,6 +17,7 @@ public class MatchTests
 		Singleton<GameDataManager>.Instance.playerData.tutorialState = 2;
 		GlobalData.gameMode = GameMode.QuickPlay;
 		GlobalData.gameType = type;
+		GlobalData.AIDifficult = AIType.Easy;
 		GlobalData.PitchIdx = pitch;
 		GlobalData.BlueTeamMember = GlobalData.RedTeamMember = members;
 		Loading_final.LoadToGame();
@@ -44,13 +45,13 @@ public class MatchTests
 		Assert.True(EngineLoop.Click("GameWin/view/changeCamBt"));
 		Assert.Equal(CameraFollowType.SmoothFollow, Singleton<CameraManager>.Instance.curFollowType);
 
-		float z = Player.transform.position.z;
+		Vector3 start = Player.transform.position;
 		EngineLoop.SetAxis("Vertical", 1);
 		EngineLoop.RunSeconds(2);
 		EngineLoop.SetAxis("Vertical", 0);
-		Assert.True(Player.transform.position.z > z + 10);
+		Assert.True((Player.transform.position - start).magnitude > 10); // the cars in play may have bounced it
 
-		Assert.True(RunUntil(() => Current == "HalfTimeWin", 90));
+		Assert.True(RunUntil(() => Current == "HalfTimeWin", 150)); // the clock stops for each goal's replay
 		Assert.Equal(GameState.Stop, Game.gameState);
 		Assert.True(EngineLoop.Click("HalfTimeWin/view/continueBt"));
 		Assert.Equal("GameWin", Current);
@@ -59,7 +60,7 @@ public class MatchTests
 		Assert.True(RunUntil(() => Game.gameState == GameState.Playing, 5));
 		Assert.Equal(90f, Session.gameTimeLeft, 0);
 
-		Assert.True(RunUntil(() => Game.gameState == GameState.Stop, 91));
+		Assert.True(RunUntil(() => Game.gameState == GameState.Stop, 150));
 		Assert.Equal(ResultWin_final.IsWin() ? "YOU WIN" : "YOU LOSE", view.gameOverSprite.GetComponentInChildren<UILabel>().text);
 		Assert.True(RunUntil(() => Current == "ResultWin", 3));
 	}
