@@ -157,7 +157,6 @@ public class MatchTests
 		Assert.Null(EngineLoop.Find("GameWin/view/boostBt"));
 		Assert.Null(EngineLoop.Find("GameWin/view/pauseBt"));
 
-		Player.GetComponent<SphereCollider>(); // the car prefab's body
 		EngineLoop.SetAxis("Vertical", 1);
 		EngineLoop.Frame();
 		Assert.Equal(TutorialManager.STEP_MOVE, tut.step);
@@ -170,10 +169,10 @@ public class MatchTests
 		EngineLoop.SetAxis("Vertical", 0);
 		Assert.True(RunUntil(() => tut.step == TutorialManager.STEP_PROP, 10));
 
-		Assert.NotNull(EngineLoop.Find("GameWin/view/propBt"));
+		Assert.True(EngineLoop.Click("GameWin/view/propBt"));
+		Assert.True(RunUntil(() => tut.step == TutorialManager.STEP_GOAL, 3));
 		CarBase rival = Singleton<CarManager>.Instance.redTeamC[0];
-		rival.carHealth.OnDamage(rival.carHealth.blood, Player);
-		Assert.Equal(TutorialManager.STEP_GOAL, tut.step);
+		Assert.True(rival.isDead);
 		Assert.True(Ball.gameObject.activeSelf);
 		Assert.False(rival.gameObject.activeSelf);
 
