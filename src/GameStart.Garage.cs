@@ -9,10 +9,10 @@ public static partial class GameStart
     // Per tab, in GarageTab order: the items' type, how many there are and the id of the first
     // (rockets, wheels and ornaments count from 1, as their tables' rows are id - 1).
     static readonly CarItemType[] GarageTabTypes = { CarItemType.CarBody, CarItemType.Vent, CarItemType.Wheel, CarItemType.Or, CarItemType.Fire, CarItemType.Weapon };
-    static readonly int[] GarageTabSizes = { 8, 6, 6, 10, 10, 10 };
+    static readonly int[] GarageTabSizes = { GlobalDefine.TOTAL_CARS, GlobalDefine.TOTAL_VENTS, GlobalDefine.TOTAL_WHEELS, GlobalDefine.TOTAL_ORNAMENT, GlobalDefine.TOTAL_FIRES, GlobalDefine.TOTAL_WEAPONS };
     static readonly int[] GarageTabFirstIds = { 0, 1, 1, 1, 0, 0 };
 
-    static partial void BuildGarage(Transform ui)
+    static void BuildGarage(Transform ui)
     {
         Window<GarageWin_final, GarageView_fianl>(ui, WindowName.GarageWin, v =>
         {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static partial class GameStart
 {
-    static partial void BuildLoading()
+    static void BuildLoading()
     {
         GameObject page = Child(null, "Loading", false);
         StoryControl02 ctrl = page.AddComponent<StoryControl02>();

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static partial class GameStart
 {
-    static partial void BuildModes(Transform ui)
+    static void BuildModes(Transform ui)
     {
         Window<QuickPlayWin_final, QuickPlayView_final>(ui, WindowName.QuickPlayWin);
         Window<QuickPlayInfoWin_final, QuickPlayInfoView_final>(ui, WindowName.QuickPlayInfoWin, v =>
@@ -24,7 +24,7 @@ public static partial class GameStart
 
         Window<StoryModeChapterWin, StoryModeChapterView>(ui, WindowName.StoryModeChapterWin, v =>
         {
-            v.chapters = new ChatperItem_final[10];
+            v.chapters = new ChatperItem_final[GlobalDefine.TOTAL_CHAPTERS];
             for (int i = 0; i < v.chapters.Length; i++)
             {
                 // The star counts sit in the tile's "Bottom", which a locked or complete chapter hides.

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>The reward windows of the menu: quests, achievements, the lucky wheel and the video reward pop-up.</summary>
 public static partial class GameStart
 {
-    static partial void BuildRewards(Transform ui)
+    static void BuildRewards(Transform ui)
     {
         Window<QuestWin_final, QuestView_final>(ui, WindowName.QuestWin, v =>
         {
@@ -42,10 +42,8 @@ public static partial class GameStart
     }
 
     /// <summary>A rewarded-video button under a window's view (the shop's, the result's, the wheel's).</summary>
-    static T VideoButton<T>(Transform parent, GlobalDefine.VideoAdsRewardType type = GlobalDefine.VideoAdsRewardType.Coin) where T : VideoAdBtn
+    static void VideoButton<T>(Transform parent) where T : VideoAdBtn
     {
-        T button = Child(parent, "videoAdBtn").AddComponent<T>();
-        button.rewardType = type;
-        return button;
+        Child(parent, "videoAdBtn").AddComponent<T>();
     }
 }

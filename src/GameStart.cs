@@ -28,13 +28,6 @@ public static partial class GameStart
             BuildMatch();
     }
 
-    static partial void BuildLoading();
-
-    // The menu windows of each part, built under the UI root before it wakes.
-    static partial void BuildGarage(Transform ui);
-    static partial void BuildRewards(Transform ui);
-    static partial void BuildModes(Transform ui);
-
     /// <summary>A new object under parent; inactive when asked, so its components can be wired before they wake.</summary>
     static GameObject Child(Transform parent, string name, bool active = true)
     {
@@ -48,7 +41,7 @@ public static partial class GameStart
     /// A window with its view, named as the window: the view's fields are set by setup before
     /// either wakes, and fields left null get the engine's blank placeholders.
     /// </summary>
-    static TWin Window<TWin, TView>(Transform parent, WindowName winName, Action<TView> setup = null)
+    static void Window<TWin, TView>(Transform parent, WindowName winName, Action<TView> setup = null)
         where TWin : WindowBase where TView : WindowView
     {
         GameObject go = Child(parent, winName.ToString(), false);
@@ -60,6 +53,5 @@ public static partial class GameStart
         if (setup != null)
             setup(view);
         go.SetActive(true);
-        return win;
     }
 }
