@@ -1,7 +1,7 @@
 /*
- * A car's build: its parts, its stats and its effects. SetUpCar fits the player's wheels, rocket
- * and ornament and sums their stats from the tables; SetAIData sets an AI car's blood and speed.
- * A car without wheel children gets four.
+ * A car's build: its stats and its wheels. SetUpCar sums the stats of the player's car, wheels,
+ * rocket and ornament from the tables; SetAIData sets an AI car's blood and speed. The fitted
+ * parts' models and the fires are art only. A car without wheel children gets four.
  */
 using UnityEngine;
 
@@ -39,11 +39,6 @@ public class RGKCar_Setup : MonoBehaviour
     public WheelSettings WheelData = new WheelSettings();
     public MiscSettings MiscFX = new MiscSettings();
 
-    internal int wheelID;
-    internal int ventID;
-    internal int orID;
-    internal bool isBoostFire;
-
     void Awake()
     {
         if (Wheels == null || Wheels.Length == 0)
@@ -65,7 +60,6 @@ public class RGKCar_Setup : MonoBehaviour
 
     public void SetUpCar(int wheelID, int ventID, int orID, bool isPlayer)
     {
-        SetUpShowingCar(wheelID, ventID, orID, false);
         if (!isPlayer)
         {
             return;
@@ -91,13 +85,7 @@ public class RGKCar_Setup : MonoBehaviour
 
     public void SetUpShowingCar(int wheelID, int ventID, int orID, bool showEffect)
     {
-        this.wheelID = wheelID;
-        this.ventID = ventID;
-        this.orID = orID;
-        if (showEffect)
-        {
-            SetEngineFire();
-        }
+        // Fitting the parts' models and their engine fire is art only.
     }
 
     public void SetAIData(float blood, float speed)
@@ -118,12 +106,11 @@ public class RGKCar_Setup : MonoBehaviour
 
     public void SetEngineFire()
     {
-        isBoostFire = false;
+        // The engine and boost fires are art only.
     }
 
     public void SetupBoostFire()
     {
-        isBoostFire = true;
     }
 
     public void SetWheelsVisible(bool visible)

@@ -1,5 +1,5 @@
 /*
- * The flag over a car: its name, team and health bar.
+ * The flag over a car: its name and health bar; target is the car it marks.
  */
 using UnityEngine;
 
@@ -8,14 +8,10 @@ public class Ref : MonoBehaviour
     public UILabel nameLabel;
     public UISlider bloodBar;
     internal Transform target;
-    internal TeamColor teamColor;
-    internal float offsetY;
 
     public void Show(Transform t, TeamColor color, float offset, string name)
     {
         target = t;
-        teamColor = color;
-        offsetY = offset;
         nameLabel.text = name;
         bloodBar.value = 1f;
         SetVisible(true);

@@ -1,17 +1,13 @@
 /*
- * The arrow over the target the camera looks at.
+ * The arrow over the target the camera looks at; placing it on the screen is drawing, so Show only
+ * shows it.
  */
 using UnityEngine;
 
 public class TargetArrow : MonoBehaviour
 {
-    internal Transform target;
-    internal float offsetY;
-
     public void Show(Transform t, float offset)
     {
-        target = t;
-        offsetY = offset;
         SetVisible(true);
     }
 
