@@ -42,15 +42,11 @@ public class TutorialManager : Singleton<TutorialManager>
     }
 
     /// <summary>
-    /// The team choice in the scene reports back through FinishedShowTeam; without one the
-    /// tutorial goes straight on.
+    /// The team choice, built with the tutorial's match scene, shows itself and reports back
+    /// through FinishedShowTeam.
     /// </summary>
     public void ShowTeam()
     {
-        if (FindObjectOfType(typeof(ChooseTeam_final)) == null)
-        {
-            FinishedShowTeam();
-        }
     }
 
     public void FinishedShowTeam()
