@@ -1,5 +1,5 @@
 /*
- * The match pause. The match window stops time before opening it; resume starts time again and
+ * The match pause. The match window stops time as it opens it; resume starts time again and
  * returns to the match, quit leaves for the menu.
  */
 using UnityEngine;
