@@ -22,13 +22,12 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys) { foreach (Keyframe key in keys) AddKey(key); }
 
-        // Adds a key in time order and returns its index.
-        public int AddKey(Keyframe key)
+        // Adds a key in time order.
+        void AddKey(Keyframe key)
         {
             int i = 0;
             while (i < keyList.Count && keyList[i].time < key.time) i++;
             keyList.Insert(i, key);
-            return i;
         }
 
         public float Evaluate(float time)

@@ -1,7 +1,5 @@
 // Stand-in for Unity's Application (engine not available here): the data folder, the loaded level and its
 // loading (carried out by EngineLoop), and Quit, which asks the player to stop.
-using UnityEngine.SceneManagement;
-
 namespace UnityEngine
 {
     public static class Application
@@ -10,9 +8,8 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
 
-        public static void LoadLevel(int index) => SceneManager.LoadScene(index);
-        public static void LoadLevel(string name) => SceneManager.LoadScene(name);
-        public static AsyncOperation LoadLevelAsync(int index) => EngineLoop.RequestLoad(index);
+        public static void LoadLevel(int index) => EngineLoop.RequestLoad(index);
+        public static void LoadLevel(string name) => LoadLevelAsync(name);
         public static AsyncOperation LoadLevelAsync(string levelName) => EngineLoop.RequestLoad(EngineLoop.SceneIndex(levelName));
 
         // Scripts hear OnApplicationQuit, then the player stops (EngineLoop.QuitRequested).

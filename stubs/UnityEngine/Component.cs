@@ -8,16 +8,12 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Collider collider => GetComponent<Collider>();
         public Renderer renderer => GetComponent<Renderer>();
         public Camera camera => GetComponent<Camera>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public GUIText guiText => GetComponent<GUIText>();
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-        public Animation animation => GetComponent<Animation>();
 
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -13,11 +13,9 @@ namespace UnityEngine
     {
         public static float FrameStep = 1f / 30f;
         public static bool QuitRequested;
-        // Raised each frame after LateUpdate, for stand-ins that advance per frame.
-        public static event Action OnFrame;
 
         static string[] sceneNames = new string[0];
-        static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
+        static readonly List<Object> destroys = new List<Object>();
         static int pendingScene = -1;
         static AsyncOperation pendingLoad;
         static bool inFrame;
@@ -67,7 +65,7 @@ namespace UnityEngine
             Application.loadedLevelName = "";
         }
 
-        // One frame: Start, fixed steps, Update, coroutines, LateUpdate, OnFrame, end-of-frame destroys, a pending load.
+        // One frame: Start, fixed steps, Update, coroutines, LateUpdate, end-of-frame destroys, a pending load.
         public static void Frame()
         {
             inFrame = true;
@@ -88,12 +86,10 @@ namespace UnityEngine
             Call("Update");
             Coroutine.Tick();
             Call("LateUpdate");
-            OnFrame?.Invoke();
-            foreach (var d in destroys.Where(d => d.at <= Time.timeAsDouble + 1e-6).ToList())
-            {
-                destroys.Remove(d);
-                Object.DestroyImmediate(d.obj);
-            }
+            // Those that a destroyed script's OnDestroy asks for go at the end of the next frame.
+            List<Object> due = destroys.ToList();
+            destroys.Clear();
+            foreach (Object obj in due) Object.DestroyImmediate(obj);
             inFrame = false;
             if (pendingScene >= 0) LoadNow(pendingScene);
             Input.EndFrame();
@@ -125,7 +121,7 @@ namespace UnityEngine
                 if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Send(mb, message);
         }
 
-        internal static void ScheduleDestroy(Object obj, double at) => destroys.Add((obj, at));
+        internal static void ScheduleDestroy(Object obj) => destroys.Add(obj);
 
         internal static int SceneIndex(string name)
         {
@@ -155,7 +151,7 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Application.loadedLevelName = sceneNames[index];
             if (op is not null) op.isDone = true;
-            SceneManager.RaiseLoaded(new Scene { name = sceneNames[index], buildIndex = index });
+            SceneManager.RaiseLoaded(new Scene { name = sceneNames[index] });
         }
 
         // An active object whose path ends with the given "a/b" path; the first found breadth-first from the roots,

@@ -18,9 +18,8 @@ namespace UnityEngine
         internal bool keepOnLoad;
         internal bool isAsset;   // a loaded resource: outside the scene, never active in the hierarchy
         // Stands in for missing content (DESIGN.md placeholder rules); objects made by code stay strict.
-        public bool isPlaceholder;
+        internal bool isPlaceholder;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; }
         public GUIText guiText => GetComponent<GUIText>();
 

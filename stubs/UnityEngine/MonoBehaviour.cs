@@ -61,7 +61,6 @@ namespace UnityEngine
             return new Coroutine(this, routine, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) => Stop(c => c.routine == routine);
         public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.methodName == methodName);
         public void StopAllCoroutines() => Stop(c => true);

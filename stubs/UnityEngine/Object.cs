@@ -31,14 +31,12 @@ namespace UnityEngine
         // A copy of the whole hierarchy of a GameObject (or of a component's GameObject, answering the copied component).
         public static Object Instantiate(Object original) => Serialization.Instantiate(original);
 
-        // Destroyed at the end of the current frame (or t seconds later).
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (obj) EngineLoop.ScheduleDestroy(obj, Time.time + t); }
+        // Destroyed at the end of the current frame.
+        public static void Destroy(Object obj) { if (obj) EngineLoop.ScheduleDestroy(obj); }
 
-        public static void DestroyImmediate(Object obj) { if (obj) DestroyNow(obj); }
-
-        internal static void DestroyNow(Object obj)
+        public static void DestroyImmediate(Object obj)
         {
+            if (!obj) return;
             if (obj is GameObject go) go.DestroyHierarchy();
             else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
             else if (obj is Component c) c.gameObject.RemoveComponent(c);

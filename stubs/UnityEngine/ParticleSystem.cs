@@ -5,12 +5,12 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public float duration = 5f;
+        const float Duration = 5f;
         [NonSerialized] float startTime = Time.time;
 
         public void Clear(bool withChildren) { }
 
         // Alive while it still plays, as it leaves no particles behind.
-        public bool IsAlive() { return Time.time < startTime + duration; }
+        public bool IsAlive() { return Time.time < startTime + Duration; }
     }
 }

@@ -1,14 +1,13 @@
 // Stand-in for Unity's Transform (engine not available here): a position, rotation and scale relative to a
 // parent, with the world-space maths of a translate-rotate-scale hierarchy, and the children by name or path.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -38,7 +37,6 @@ namespace UnityEngine
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // A child by name or "a/b" path, inactive ones included. On a placeholder, a missing one is made blank.
         public Transform Find(string name)
