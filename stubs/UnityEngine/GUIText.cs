@@ -3,12 +3,10 @@ namespace UnityEngine
 {
     public class GUIText : Behaviour
     {
-        [SerializeField] string shownText;
+        public string text;
         public int fontSize;
         public Vector2 pixelOffset;
         [SerializeField] Material textMaterial;
-
-        public string text { get { return shownText; } set { shownText = value; } }
 
         public Material material
         {

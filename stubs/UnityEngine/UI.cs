@@ -17,9 +17,7 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        [SerializeField] string shownText = "";
-
-        public string text { get { return shownText; } set { shownText = value; } }
+        public string text = "";
     }
 
     public class Button : MonoBehaviour
