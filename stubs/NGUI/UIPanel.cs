@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIPanel (the UI library ships as source in a Unity project and is not here): alpha, depth and a clip region (centred on the panel, moved by clipOffset); nothing is drawn.
+// Stand-in for NGUI's UIPanel (the UI library ships as source in a Unity project and is not here): alpha and a clip region (centred on the panel, moved by clipOffset); nothing is drawn.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
 	public float alpha = 1f;
-	public int depth;
 	public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
 	public Vector2 clipOffset;
 	public Vector2 clipSize;

@@ -1,24 +1,17 @@
-// Stand-in for NGUI's UITweener (the UI library ships as source in a Unity project and is not here): plays a 0..1 factor once, forward or back, over its duration after its delay, then disables itself; subclasses apply the factor.
+// Stand-in for NGUI's UITweener (the UI library ships as source in a Unity project and is not here): plays a 0..1 factor once, forward or back, over its duration in unscaled time, then disables itself; subclasses apply the factor.
 using UnityEngine;
 
 // Not abstract, so that a placeholder can carry a blank one for a missing tween field.
 public class UITweener : MonoBehaviour
 {
-	public float delay = 0f;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 
 	[SerializeField] float mFactor;
 	[SerializeField] bool mForward = true;
-	bool mStarted;
-	float mWait;
 
 	void Update ()
 	{
-		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (!mStarted) { mStarted = true; mWait = delay; }
-		if (mWait > 0f) { mWait -= dt; return; }
-		mFactor += (duration > 0f ? dt / duration : 1f) * (mForward ? 1f : -1f);
+		mFactor += (duration > 0f ? Time.unscaledDeltaTime / duration : 1f) * (mForward ? 1f : -1f);
 		bool finished = mFactor >= 1f || mFactor <= 0f;
 		mFactor = Mathf.Clamp01(mFactor);
 		OnUpdate(mFactor, finished);
@@ -39,10 +32,9 @@ public class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	/// <summary>Back to the start of the current direction, applied at once; the delay counts again.</summary>
+	/// <summary>Back to the start of the current direction, applied at once.</summary>
 	public void ResetToBeginning ()
 	{
-		mStarted = false;
 		mFactor = mForward ? 0f : 1f;
 		OnUpdate(mFactor, false);
 	}
@@ -52,7 +44,6 @@ public class UITweener : MonoBehaviour
 	{
 		T tw = go.GetComponent<T>();
 		if (tw == null) tw = go.AddComponent<T>();
-		tw.mStarted = false;
 		tw.mFactor = 0f;
 		tw.mForward = true;
 		tw.duration = duration;
