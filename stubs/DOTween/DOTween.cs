@@ -19,7 +19,7 @@ namespace DG.Tweening
 	public enum RotateMode { Fast }
 
 	/// <summary>A running tween: on its first frame it captures where it starts, then applies the eased progress of each loop.</summary>
-	public abstract class Tween
+	public sealed class Tweener
 	{
 		internal float duration;
 		internal int loops = 1;
@@ -34,7 +34,7 @@ namespace DG.Tweening
 		int completedLoops;
 		bool started;
 
-		internal Tween(Action begin, Action<float> apply, Action advance)
+		internal Tweener(Action begin, Action<float> apply, Action advance)
 		{
 			this.begin = begin; this.apply = apply; this.advance = advance;
 		}
@@ -57,11 +57,6 @@ namespace DG.Tweening
 			if (done && onComplete != null) onComplete();
 			return !done;
 		}
-	}
-
-	public sealed class Tweener : Tween
-	{
-		internal Tweener(Action begin, Action<float> apply, Action advance) : base(begin, apply, advance) { }
 	}
 
 	public static class DOTween
@@ -96,25 +91,25 @@ namespace DG.Tweening
 	public static class TweenSettingsExtensions
 	{
 		/// <summary>Loops the tween; -1 loops for ever. Incremental adds the change again each loop.</summary>
-		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+		public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType)
 		{
 			t.loops = loops;
 			t.loopType = loopType;
 			return t;
 		}
 
-		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+		public static Tweener SetEase(this Tweener t, Ease ease) { t.ease = ease; return t; }
 
-		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+		public static Tweener OnComplete(this Tweener t, TweenCallback action) { t.onComplete = action; return t; }
 	}
 
 	// Drives every tween from a hidden object kept across scene loads, made on first use.
 	class TweenRunner : MonoBehaviour
 	{
 		static TweenRunner instance;
-		readonly List<Tween> tweens = new List<Tween>();
+		readonly List<Tweener> tweens = new List<Tweener>();
 
-		internal static T Add<T>(T tween, float duration) where T : Tween
+		internal static Tweener Add(Tweener tween, float duration)
 		{
 			if (instance == null)
 			{
@@ -133,7 +128,7 @@ namespace DG.Tweening
 			// Tweens added during this pass (a chain started from OnComplete) begin next frame.
 			for (int i = 0, n = tweens.Count; i < n; i++)
 			{
-				Tween t = tweens[i];
+				Tweener t = tweens[i];
 				bool alive;
 				// As the library's safe mode: a tween whose setter or callback throws is logged and killed.
 				try { alive = t.Step(dt); }
