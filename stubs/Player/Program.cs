@@ -50,7 +50,7 @@ static class Program
 	{
 		foreach (GameObject root in EngineLoop.Roots.Where(r => r.activeSelf).ToList())
 		{
-			if (root.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.GetType().Name == "UIRoot" || c is UnityEngine.UI.Graphic))
+			if (root.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c is UIRoot || c is UnityEngine.UI.Graphic))
 				Show(root.transform, 0);
 		}
 	}
