@@ -24,7 +24,6 @@ public static class MyAdAndPayTool
 		if (onSuccess != null) onSuccess();
 	}
 
-	/// <summary>Nothing was bought, so no product is restored and onRestored never runs.</summary>
 	/// <summary>The store answers unpaid: onSuccess never runs and onFail gets the product id.</summary>
 	public static void Pay (string payId, OnPurcasePackageSuccess onSuccess, Action<string> onFail)
 	{
@@ -32,5 +31,6 @@ public static class MyAdAndPayTool
 		if (onFail != null) onFail(payId);
 	}
 
+	/// <summary>Nothing was bought, so no product is restored and onRestored never runs.</summary>
 	public static void RestorePurchase (Action<string> onRestored, Action<string> onFail) { Debug.Log("[Store] restore: nothing bought"); }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Rigidbody and ForceMode (engine not available here): holds velocities and mass; forces change velocity by ForceMode; each fixed step moves the transform by the velocities (no gravity, no collisions).
+// Stand-in for Unity's Rigidbody and ForceMode (engine not available here): holds velocities and mass; forces change velocity by ForceMode; each fixed step moves the transform by the velocities (no gravity; Collider's contact pass bounces bodies that meet).
 using System.Collections.Generic;
 
 namespace UnityEngine
