@@ -248,8 +248,10 @@ public class CarTests
 		player.carProps.OnGetProp(PropType.SeekMissile);
 		EngineLoop.Click("GameWin/view/propBt");
 		SeekMissile_final missile = Spawned<SeekMissile_final>();
+		float launchX = missile.transform.position.x;
 		EngineLoop.RunFrames(5);
 		Assert.True(missile.transform.position.y >= 8);
+		Assert.Equal(launchX, missile.transform.position.x, 1f); // it climbs straight up first
 		EngineLoop.RunSeconds(1);
 		Assert.True(rival.isDead);
 		Assert.False(missile.gameObject.activeSelf);

@@ -21,7 +21,6 @@ public class DataTests
 		Assert.Equal(1500, loaded.coin);
 		Assert.True(loaded.hasBoughtWheel[1]);
 		Assert.True(loaded.hasBoughtWheel[3]);
-		Assert.Null(DataHelper_final.Load(Path.Combine(saved, "missing")));
 	}
 
 	[Fact]

@@ -50,6 +50,9 @@ public class GarageTests
 		Assert.False(Data.hasBoughtCar[3]);
 		Assert.True(EngineLoop.Click("SaleWin/view/closeBt"));
 		Assert.Same(garage, Singleton<UIManager>.Instance.currentWin);
+		// The sale is offered for 48 hours from the first entry that PlayerPrefs keeps.
+		PlayerPrefs.SetString("EnterTick", System.DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss"));
+		Assert.False(Singleton<GameDataManager>.Instance.CouldShowSale());
 
 		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
 		Assert.True(EngineLoop.Click("wheels/items/item2"));

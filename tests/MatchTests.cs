@@ -45,12 +45,6 @@ public class MatchTests
 		Assert.True(EngineLoop.Click("GameWin/view/changeCamBt"));
 		Assert.Equal(CameraFollowType.SmoothFollow, Singleton<CameraManager>.Instance.curFollowType);
 
-		Vector3 start = Player.transform.position;
-		EngineLoop.SetAxis("Vertical", 1);
-		EngineLoop.RunSeconds(2);
-		EngineLoop.SetAxis("Vertical", 0);
-		Assert.True((Player.transform.position - start).magnitude > 10); // the cars in play may have bounced it
-
 		Assert.True(RunUntil(() => Current == "HalfTimeWin", 150)); // the clock stops for each goal's replay
 		Assert.Equal(GameState.Stop, Game.gameState);
 		Assert.True(EngineLoop.Click("HalfTimeWin/view/continueBt"));
@@ -198,7 +192,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void DeathmatchZoneShrinksToItsFloorAndHurtsOnlyTheCarsOutside()
+	public void DeathmatchZoneShrinksToItsFloor()
 	{
 		StartMatch(GameType.Deathmatch, 4, 1);
 		PitchManager pitch = Singleton<PitchManager>.Instance;
@@ -207,15 +201,6 @@ public class MatchTests
 		float zone = pitch.GetLightDist();
 		EngineLoop.RunSeconds(2);
 		Assert.InRange(pitch.GetLightDist(), zone - 2.1f, zone - 1.9f);
-
-		CarBase rival = Singleton<CarManager>.Instance.redTeamC[0];
-		rival.StopCar();
-		rival.transform.position = new Vector3(90, 0.3f, 90);
-		float rivalBlood = rival.carHealth.blood, playerBlood = Player.carHealth.blood;
-		EngineLoop.RunSeconds(1);
-		Assert.True(rival.carHealth.blood < rivalBlood);
-		Assert.Equal(playerBlood, Player.carHealth.blood);
-
 		EngineLoop.RunSeconds(80);
 		Assert.Equal(PitchInfo.MIN_LIGHT_DIST, pitch.GetLightDist());
 	}

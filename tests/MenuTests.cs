@@ -150,6 +150,11 @@ public class MenuTests
 		Assert.False(EngineLoop.Find("SettingWin/view/music").GetComponent<UIToggle>().value);
 		Assert.True(EngineLoop.Find("SettingWin/view/sfx").GetComponent<UIToggle>().value);
 		Assert.False(EngineLoop.Find("SettingWin/view/notification").GetComponent<UIToggle>().value);
+		AudioManager audio = Singleton<AudioManager>.Instance;
+		Assert.False(audio.isMusicOn);
+		Assert.True(audio.isSoundOn);
+		EngineLoop.Click("SettingWin/view/sfx");
+		Assert.False(audio.isSoundOn);
 	}
 
 	[Fact]

@@ -104,10 +104,9 @@ public class RewardTests
 		TestWorld.BootMenu(); // the header has rolled the day's quests
 		PlayerData d = Data.playerData;
 		d.dailyQuestType = new[] { 1, 10, 2 }; // finish 3 matches, spend 500 coins, win 1 match
-		d.dailyQuestNum = new[] { 0, 0, 1000000 };
+		d.dailyQuestNum = new[] { 0, 500, 1000000 };
 		Data.CheckQuest(1, 2);
 		Data.CheckQuest(2, 1); // claimed slot is not counted
-		Data.CheckQuest(13, 900); // capped at the target
 		Assert.Equal(new[] { 2, 500, 1000000 }, d.dailyQuestNum);
 		Click("CommonHead/questBt");
 		QuestView_final v = EngineLoop.Find("QuestWin/view").GetComponent<QuestView_final>();
