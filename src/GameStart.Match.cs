@@ -61,7 +61,7 @@ public static partial class GameStart
     }
 
     /// <summary>
-    /// The tutorial's team choice under the UI, wired as its scene wires it, and the marker of its move step.
+    /// The tutorial's team choice under the UI, hidden and wired as its scene wires it, and the marker of its move step.
     /// </summary>
     static void BuildTutorial(Transform ui)
     {
@@ -83,7 +83,6 @@ public static partial class GameStart
         choose.backBt = Child(choose.twAlpha.transform, "backBt");
         choose.loadingRoot = Child(go.transform, "loadingRoot");
         choose.loadingBg = Child(choose.loadingRoot.transform, "loadingBg");
-        go.SetActive(true);
         UIEventListener.Get(choose.bg).onClick += bg => choose.SendMessage("bgClick", bg);
         UIEventListener.Get(choose.okBt).onClick += choose.OK;
         UIEventListener.Get(choose.backBt).onClick += choose.Back;
@@ -91,6 +90,7 @@ public static partial class GameStart
         GameObject tut = Child(null, "TutorialManager", false);
         TutorialManager manager = tut.AddComponent<TutorialManager>();
         manager.posTarget = Child(tut.transform, "posTarget", false);
+        manager.chooseTeam = choose;
         GameObject trigger = Child(manager.posTarget.transform, "trigger");
         SphereCollider area = trigger.AddComponent<SphereCollider>();
         area.isTrigger = true;

@@ -2,9 +2,10 @@
  * Leads the tutorial, the first match of a new record (tutorialState 0), set up by CheckTut as the
  * match scene is built; isInTut holds while it runs. After the team choice the match
  * starts with every button hidden, and the steps follow in order, each showing what it needs:
- * push the stick, drive into the marker, speed up, watch the AI car move, hit it with a prop and
- * score. Scoring ends the tutorial and records it in tutorialState (2: the garage opens at its
- * ornament step next). ShowTut shows a menu tip once and marks it seen in hasTut.
+ * push the stick, drive into the marker, speed up, watch the AI car move, hit it with the missile
+ * the prop step hands over, whatever weapon is equipped, and score. Scoring ends the tutorial and
+ * records it in tutorialState (2: the garage opens at its ornament step next). ShowTut shows a
+ * menu tip once and marks it seen in hasTut.
  */
 using UnityEngine;
 
@@ -23,6 +24,8 @@ public class TutorialManager : Singleton<TutorialManager>
 
     // The marker of the move step, with its PosTrigger_final child; hidden until that step.
     public GameObject posTarget;
+    // The team choice, built hidden with the tutorial's match scene.
+    public ChooseTeam_final chooseTeam;
 
     /// <summary>
     /// Called as the match scene is built: a new record's first match, whatever mode started it,
@@ -38,15 +41,16 @@ public class TutorialManager : Singleton<TutorialManager>
             GlobalData.PitchIdx = 1;
             GlobalData.BlueTeamMember = 1;
             GlobalData.RedTeamMember = 1;
+            GlobalData.AIDifficult = AIType.Easy;
         }
     }
 
     /// <summary>
-    /// The team choice, built with the tutorial's match scene, shows itself and reports back
-    /// through FinishedShowTeam.
+    /// Shows the team choice, which reports back through FinishedShowTeam.
     /// </summary>
     public void ShowTeam()
     {
+        chooseTeam.gameObject.SetActive(true);
     }
 
     public void FinishedShowTeam()
@@ -128,6 +132,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 break;
             case STEP_PROP:
                 carManager.TutResetPlayerCar();
+                carManager.playerController.carProps.OnGetProp(PropType.Missile);
                 gameWin.ShowPropBt(true);
                 break;
             case STEP_GOAL:

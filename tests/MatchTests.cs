@@ -133,8 +133,10 @@ public class MatchTests
 	[Fact]
 	public void ANewRecordsFirstMatchIsTheTutorialStepByStepAndItRunsOnce()
 	{
+		// With the shield bought and the hardest AI chosen, the prop step still hands over a missile that kills an easy rival.
 		TestWorld.BootMenu();
-		foreach (string bt in new[] { "MainWin/view/quickPlayBt", "QuickPlayWin/view/playBt", "QuickPlayInfoWin/view/nextBt" })
+		Singleton<GameDataManager>.Instance.playerData.weaponID = 1;
+		foreach (string bt in new[] { "MainWin/view/quickPlayBt", "QuickPlayWin/view/playBt", "QuickPlayInfoWin/view/aiLevel/leftBt", "QuickPlayInfoWin/view/nextBt" })
 			Assert.True(EngineLoop.Click(bt), bt);
 		EngineLoop.Frame();
 		Assert.Equal("GameScene", Application.loadedLevelName);
