@@ -42,7 +42,10 @@ public static partial class GameStart
                 }
                 v.itemsCollects[tab] = collect;
             }
-            v.unitGO = new GameObject[2];
+            // The price goes with the buy button, which owned and equipped items hide.
+            v.buyBt = Child(v.transform, "buyBt");
+            v.buyNumTxt = Child(v.buyBt.transform, "buyNumTxt").AddComponent<UILabel>();
+            v.unitGO = new GameObject[] { Child(v.buyBt.transform, "unitGO0"), Child(v.buyBt.transform, "unitGO1") };
             v.slider_yellow = new UISlider[3];
             v.slider_red = new UISlider[3];
             v.slider_blue = new UISlider[3];
@@ -50,15 +53,18 @@ public static partial class GameStart
             v.itemInfoLabel = Child(Child(v.transform, "itemInfo").transform, "label").AddComponent<UILabel>();
             UIEventListener.Get(Child(v.transform, "leftBt")).onClick += go => v.OnChangeLeft();
             UIEventListener.Get(Child(v.transform, "rightBt")).onClick += go => v.OnChangeRight();
+            Head(v.transform);
         });
 
         // The pickers copy their first row; a weapon row's buy and own buttons are real objects,
-        // since the row binds them only when they carry no listener yet.
+        // since the row binds them only when they carry no listener yet; the price goes with the buy button.
         Window<SelectWeaponWin_final, SelectWeaponView_final>(ui, WindowName.SelectWeapon, v =>
         {
             GameObject row = Child(Child(v.transform, "list").transform, "item");
             WeaponItem_final item = row.AddComponent<WeaponItem_final>();
             item.buyBt = Child(row.transform, "buyBt");
+            item.buyNumLabel = Child(item.buyBt.transform, "buyNumLabel").AddComponent<UILabel>();
+            item.costUnit = Child(item.buyBt.transform, "costUnit").AddComponent<UISprite>();
             item.ownBt = Child(row.transform, "ownBt");
             v.firstItem = row.transform;
         });

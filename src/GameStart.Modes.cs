@@ -8,7 +8,7 @@ public static partial class GameStart
 {
     static void BuildModes(Transform ui)
     {
-        Window<QuickPlayWin_final, QuickPlayView_final>(ui, WindowName.QuickPlayWin);
+        Window<QuickPlayWin_final, QuickPlayView_final>(ui, WindowName.QuickPlayWin, v => Head(v.transform));
         Window<QuickPlayInfoWin_final, QuickPlayInfoView_final>(ui, WindowName.QuickPlayInfoWin, v =>
         {
             // In the order the next button reads them; the arena follows the match type, which
@@ -20,6 +20,7 @@ public static partial class GameStart
             arena.rulesBt = rules;
             rules.arenaBts = arena;
             v.selectItems = new SelectButtons_final[] { arena, size, ai, rules };
+            Head(v.transform);
         });
 
         Window<StoryModeChapterWin, StoryModeChapterView>(ui, WindowName.StoryModeChapterWin, v =>
@@ -36,6 +37,7 @@ public static partial class GameStart
                 item.starPercent = Child(bottom, "starPercent").AddComponent<UILabel>();
                 v.chapters[i] = item;
             }
+            Head(v.transform);
         });
         Window<StoryModeLevelWin_final, StoryModeLevelView_final>(ui, WindowName.StoryModeLevelWin, v =>
         {
@@ -46,16 +48,22 @@ public static partial class GameStart
                 v.levelBts[i] = Child(v.transform, "level" + i);
                 v.levelLabels[i] = Child(v.levelBts[i].transform, "label").AddComponent<UILabel>();
             }
+            Head(v.transform);
         });
 
-        Window<LeagueMenuWin, LeagueMenuView>(ui, WindowName.LeagueMenuWin, v => v.cupBts = new GameObject[2]);
+        Window<LeagueMenuWin, LeagueMenuView>(ui, WindowName.LeagueMenuWin, v =>
+        {
+            v.cupBts = new GameObject[2];
+            Head(v.transform);
+        });
         Window<ChampionShipWin_final, ChampionShipView_final>(ui, WindowName.ChampionShipWin, v =>
         {
             v.teams = new CupTeam_final[14];
             v.lineSprites = new UISprite[2];
             v.scoresLable = new UILabel[14];
+            Head(v.transform);
         });
-        Window<ChampionShipInfoWin_final, ChampionShipInfoView_final>(ui, WindowName.ChampionShipInfoWin);
+        Window<ChampionShipInfoWin_final, ChampionShipInfoView_final>(ui, WindowName.ChampionShipInfoWin, v => Head(v.transform));
     }
 
     /// <summary>A selector with its candidate texts, its label and its left and right arrows.</summary>

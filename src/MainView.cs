@@ -6,4 +6,5 @@ public class MainView : WindowView
     public GameObject storyBt;
     public GameObject championBt;
     public GameObject luckyWheelBt;
+    public GameObject garageBt;
 }

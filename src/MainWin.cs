@@ -1,6 +1,6 @@
 /*
- * The main menu: the entry to quick play, the story chapters, the championship and the lucky
- * wheel. Escape asks whether to leave the game.
+ * The main menu: the entry to quick play, the story chapters, the championship, the lucky
+ * wheel and the garage. Escape asks whether to leave the game.
  */
 using UnityEngine;
 
@@ -15,6 +15,7 @@ public class MainWin : WindowBase
         UIEventListener.Get(gameView.storyBt).onClick += OnStory;
         UIEventListener.Get(gameView.championBt).onClick += OnChampion;
         UIEventListener.Get(gameView.luckyWheelBt).onClick += OnLuckyWheel;
+        UIEventListener.Get(gameView.garageBt).onClick += OnGarage;
     }
 
     public override void OnEscape()
@@ -40,5 +41,13 @@ public class MainWin : WindowBase
     void OnLuckyWheel(GameObject go)
     {
         Singleton<UIManager>.Instance.ShowPopWin(WindowName.LuckyWheelWin, true);
+    }
+
+    // As the showroom car opens the garage, but the garage's own Show picks the part to show.
+    void OnGarage(GameObject go)
+    {
+        Singleton<AudioManager>.Instance.UI_ChangeToGarage();
+        Singleton<UIManager>.Instance.ChangeToNextWin(WindowName.GarageWin);
+        Singleton<UIScene>.Instance.ShowGarageCamera();
     }
 }

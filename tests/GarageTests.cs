@@ -57,11 +57,16 @@ public class GarageTests
 		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
 		Assert.True(EngineLoop.Click("wheels/items/item2"));
 		Assert.Equal("500", garage.gameView.buyNumTxt.text);
+		Data.dailyQuestType[0] = 10; // row 10 of quest-daily.csv: spend 500 coins
+		Data.dailyQuestNum[0] = 0;
 		Assert.True(EngineLoop.Click("GarageWin/view/buyBt"));
 		Assert.True(Data.hasBoughtWheel[2]);
 		Assert.Equal(2, Data.wheelID);
 		Assert.Equal(1500, Data.coin);
 		Assert.NotNull(EngineLoop.Find("GarageWin/view/equipBt"));
+		// The price and its currency icon go with the buy button.
+		Assert.False(garage.gameView.buyNumTxt.gameObject.activeInHierarchy);
+		Assert.False(garage.gameView.unitGO[0].activeInHierarchy);
 
 		Assert.True(EngineLoop.Click("wheels/items/item1"));
 		Assert.True(EngineLoop.Click("GarageWin/view/ownBt"));
@@ -69,6 +74,8 @@ public class GarageTests
 
 		Assert.True(EngineLoop.Click("GarageWin/view/matchBt"));
 		Assert.Same(Win<MainWin>(WindowName.MainWin), Singleton<UIManager>.Instance.currentWin);
+		// The main menu's header reads the quest spent in the garage as it shows.
+		Assert.True(EngineLoop.Find("CommonHead/quesetNewSprite").GetComponent<UISprite>().enabled);
 	}
 
 	[Fact]
@@ -105,6 +112,7 @@ public class GarageTests
 		Assert.Equal(1, Data.weaponID);
 		Assert.Equal(1700, Data.coin);
 		Assert.True(rows[1].equipBt.activeSelf);
+		Assert.False(rows[1].buyNumLabel.gameObject.activeInHierarchy);
 
 		Click(rows[0].ownBt);
 		Assert.Equal(0, Data.weaponID);
@@ -149,9 +157,13 @@ public class GarageTests
 	public void GarageOpensOnceOnTheSuggestedPartAndOnceOnTheTutorialOrnament()
 	{
 		GarageWin_final garage = OpenGarage();
+		// The showroom car shows the owned car; the main menu's garage button keeps Show's choice.
+		Assert.Equal(0, Singleton<UIScene>.Instance.currentCarID);
+		Assert.True(EngineLoop.Click("GarageWin/view/matchBt"));
 		GarageWin_final.isShowBoost = true;
-		Assert.Equal(1, garage.CheckBoost());
+		Assert.True(EngineLoop.Click("MainWin/view/garageBt"));
 		Assert.Equal((int)GarageTab.cars, GarageWin_final.currentTab);
+		Assert.Equal(1, Singleton<UIScene>.Instance.currentCarID);
 		Assert.Equal(-1, garage.CheckBoost());
 
 		for (int i = 1; i < 6; i++)
@@ -168,9 +180,11 @@ public class GarageTests
 
 		// After the tutorial match the garage opens once on the first ornament, then tabs switch.
 		Data.tutorialState = 2;
-		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
+		Assert.True(EngineLoop.Click("GarageWin/view/matchBt"));
+		Assert.True(EngineLoop.Click("MainWin/view/garageBt"));
 		Assert.Equal((int)GarageTab.ornaments, GarageWin_final.currentTab);
 		Assert.Equal(1, Singleton<UIScene>.Instance.currentOrID);
+		Assert.Equal(3, Data.tutorialState);
 		Assert.True(EngineLoop.Click("GarageWin/view/smallBt2"));
 		Assert.Equal((int)GarageTab.wheels, GarageWin_final.currentTab);
 	}

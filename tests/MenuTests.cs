@@ -193,5 +193,8 @@ public class MenuTests
 		Assert.Equal(0.375f, EngineLoop.Find("PlayerInfoWin/view/lvBar").GetComponent<UISlider>().value);
 		Assert.Equal("LV2", Label("PlayerInfoWin/view/lvLabel"));
 		Assert.Equal(UINameDefine.GetMyName(data.myTeamIdx), Label("PlayerInfoWin/view/nameLabel"));
+		// Only the player's own team logo shows.
+		UITexture[] logos = EngineLoop.Find("PlayerInfoWin/view").GetComponent<PlayerInfoView_fianl>().logo;
+		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(logos, l => l.enabled));
 	}
 }
