@@ -45,7 +45,8 @@ static class Program
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	// The active objects under the UI, indented by depth, with the text of those that show text.
+	// The active objects under the UI, indented by depth, as a screen shows them: a widget only while
+	// it is enabled, a label with its text, a sprite with its sprite name, a slider with its value.
 	static void Show()
 	{
 		foreach (GameObject root in EngineLoop.Roots.Where(r => r.activeSelf).ToList())
@@ -57,14 +58,26 @@ static class Program
 
 	static void Show(Transform t, int depth)
 	{
-		string text = string.Join(" ", t.GetComponents<Component>()
-			.Select(c => c is UnityEngine.UI.Text ui ? ui.text : c is UILabel l ? l.text : c is UIToggle g ? (g.value ? "on" : "off") : null)
+		// A widget (label, sprite, texture, graphic) shows only while enabled; an object whose widgets are
+		// all off shows nothing itself, and its children are listed in its place.
+		Component[] all = t.GetComponents<Component>();
+		Component[] parts = all.Where(c => !(IsWidget(c) && !((Behaviour)c).enabled)).ToArray();
+		bool shown = parts.Length == all.Length || parts.Any(IsWidget);
+		string text = string.Join(" ", parts
+			.Select(c => c is UnityEngine.UI.Text ui ? ui.text : c is UILabel l ? l.text : c is UISprite p ? p.spriteName
+				: c is UISlider b ? b.value.ToString("0.###", CultureInfo.InvariantCulture) : c is UIToggle g ? (g.value ? "on" : "off") : null)
 			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
-		Console.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? "  " + text : ""));
+		if (shown)
+			Console.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? "  " + text : ""));
 		for (int i = 0; i < t.childCount; i++)
 		{
 			if (t.GetChild(i).gameObject.activeSelf)
-				Show(t.GetChild(i), depth + 1);
+				Show(t.GetChild(i), shown ? depth + 1 : depth);
 		}
+	}
+
+	static bool IsWidget(Component c)
+	{
+		return c is UIWidget || c is UnityEngine.UI.Graphic;
 	}
 }
