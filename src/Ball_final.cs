@@ -2,7 +2,9 @@
  * A match ball. Crossing a door line scores for the attacking side: past z = 95 (red's door) for
  * blue, past z = -95 for red. A solid door sends the ball back instead. In a shootout a scored
  * ball leaves play. The pitch's floor and side walls hold the ball: it rolls at one height and
- * bounces off the sides.
+ * bounces off the sides. The ball keeps the car that touched it last since kick-off and the one that
+ * touched it first in the match: a goal in play credits the last toucher when it is of the scoring
+ * side, the first touch credits its toucher, and the player's car is shown the banner of each credit.
  */
 using UnityEngine;
 
@@ -13,6 +15,8 @@ public class Ball_final : MonoBehaviour
     private Transform mTransform;
     private Rigidbody mRigidbody;
     private bool isGoaled;
+    private CarBase lastToucher;
+    private CarBase firstToucher;
 
     void Awake()
     {
@@ -37,6 +41,20 @@ public class Ball_final : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
         Singleton<AudioManager>.Instance.HitBall();
+        if (!collision.gameObject.CompareTag("Car") || Singleton<Replay>.Instance.isReplay)
+        {
+            return;
+        }
+        lastToucher = collision.gameObject.GetComponent<CarBase>();
+        if (firstToucher == null)
+        {
+            firstToucher = lastToucher;
+            firstToucher.carData.firstTouch++;
+            if (firstToucher.isPlayerCar)
+            {
+                GameManager.instance.gameWin.ShowUIState(GameStateEvent.FirstTouch);
+            }
+        }
     }
 
     void Update()
@@ -69,6 +87,14 @@ public class Ball_final : MonoBehaviour
             return;
         }
         isGoaled = true;
+        if (lastToucher && lastToucher.teamColor == scorer && GameManager.instance.gameState != GameState.Stop)
+        {
+            lastToucher.carData.goal++;
+            if (lastToucher.isPlayerCar)
+            {
+                GameManager.instance.gameWin.ShowUIState(GameStateEvent.Goal);
+            }
+        }
         Goal_Data goalData = Singleton<EventManager>.Instance.eventData.goalData;
         goalData.door_team = scorer;
         goalData.ballPos = mTransform.position;
@@ -85,6 +111,7 @@ public class Ball_final : MonoBehaviour
     public void Reset()
     {
         isGoaled = false;
+        lastToucher = null;
         mRigidbody.velocity = Vector3.zero;
         mRigidbody.angularVelocity = Vector3.zero;
     }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// What the match's missing car and prop prefabs carry that the code relies on (the cars' tag, index, body and
-/// weight; the projectiles' and the mine's colliders), and the prop pickups: four points around the centre.
+/// What the match's missing car and prop prefabs carry that the code relies on (the cars' tag, index, body, weight
+/// and the trigger that reports their crashes; the projectiles' and the mine's colliders), and the prop pickups: four
+/// points around the centre.
 /// </summary>
 public static partial class GameStart
 {
@@ -15,6 +16,11 @@ public static partial class GameStart
             car.GetComponent<RGKCar_Setup>().carIndex = i;
             car.GetComponent<SphereCollider>().radius = 2f;
             car.GetComponent<Rigidbody>().mass = 1000f;
+            GameObject trigger = car.transform.Find("CarTrigger").gameObject;
+            trigger.layer = CarTriggerLayer;
+            trigger.GetComponent<SphereCollider>().isTrigger = true;
+            trigger.GetComponent<SphereCollider>().radius = 2.5f;
+            trigger.GetComponent<CarTrigger>();
         }
         foreach (string prop in new[] { "Missile", "SeekMissile", "Claw", "Mine" })
         {

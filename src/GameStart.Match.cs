@@ -55,6 +55,7 @@ public static partial class GameStart
 
         GameObject gm = Child(null, "GameManager", false);
         GameManager manager = gm.AddComponent<GameManager>();
+        manager.carCamera = cam.GetComponent<CameraManager>();
         manager.AIDebug = false;
         manager.goalTimeCurve = new AnimationCurve(new Keyframe(0, 0.2f), new Keyframe(1, 1));
         gm.SetActive(true);

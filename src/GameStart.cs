@@ -12,10 +12,16 @@ public static partial class GameStart
     /// <summary>The scenes in build order; the first one is loaded at start.</summary>
     public static readonly string[] Scenes = { "Loading", "UIScene", "GameScene" };
 
+    /// <summary>The user layer of the cars' triggers (GameStart.Cars).</summary>
+    const int CarTriggerLayer = 8;
+
     [RuntimeInitializeOnLoadMethod]
     static void Init()
     {
         SceneManager.sceneLoaded += OnSceneLoaded;
+        // The project's layer collision matrix: the cars' triggers meet only each other.
+        for (int i = 0; i < 32; i++)
+            Physics.IgnoreLayerCollision(CarTriggerLayer, i, i != CarTriggerLayer);
     }
 
     static void OnSceneLoaded(Scene scene, LoadSceneMode mode)

@@ -2,7 +2,8 @@
  * The car's engine. In drive gear (2) the throttle speeds the car up along its heading at up to
  * its speed limit, and the brake slows it and then backs it up; in neutral (1) it does nothing.
  * Steering is applied by CarBase. The pitch is flat: the wheels hold the car at its rest height,
- * and a car thrown up falls back under gravity.
+ * and a car thrown up falls back under gravity. The pitch's sides and ends stop the car, as they
+ * hold the ball. A wreck (a dead car) gives no drive and rests on the ground until it respawns.
  */
 using UnityEngine;
 
@@ -20,6 +21,7 @@ public class RGKCar_Engine : MonoBehaviour
 
     private RGKCar_Setup setup;
     private Rigidbody mRigidbody;
+    private CarBase car;
 
     /// <summary>
     /// Speed over the ground in km/h.
@@ -35,15 +37,34 @@ public class RGKCar_Engine : MonoBehaviour
         mRigidbody = rigidbody;
     }
 
+    // The car's controller may be added after its engine (RequireComponent), so it is found once both are there.
+    void Start()
+    {
+        car = GetComponent<CarBase>();
+    }
+
     void FixedUpdate()
     {
         Vector3 position = transform.position;
+        Vector3 v = mRigidbody.velocity;
+        if (Mathf.Abs(position.x) > PitchInfo.SIDE_X)
+        {
+            position.x = Mathf.Clamp(position.x, -PitchInfo.SIDE_X, PitchInfo.SIDE_X);
+            v.x = 0f;
+        }
+        if (Mathf.Abs(position.z) > PitchInfo.DOOR_Z)
+        {
+            position.z = Mathf.Clamp(position.z, -PitchInfo.DOOR_Z, PitchInfo.DOOR_Z);
+            v.z = 0f;
+        }
+        transform.position = position;
+        mRigidbody.velocity = v;
         bool onGround = position.y <= REST_HEIGHT;
         if (onGround)
         {
             position.y = REST_HEIGHT;
             transform.position = position;
-            mRigidbody.velocity = new Vector3(mRigidbody.velocity.x, Mathf.Max(0f, mRigidbody.velocity.y), mRigidbody.velocity.z);
+            mRigidbody.velocity = car.isDead ? Vector3.zero : new Vector3(mRigidbody.velocity.x, Mathf.Max(0f, mRigidbody.velocity.y), mRigidbody.velocity.z);
         }
         else
         {
@@ -53,7 +74,7 @@ public class RGKCar_Engine : MonoBehaviour
         {
             setup.Wheels[i].onGround = onGround;
         }
-        if (CurrentGear < 2)
+        if (CurrentGear < 2 || car.isDead)
         {
             return;
         }

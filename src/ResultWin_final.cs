@@ -52,8 +52,8 @@ public class ResultWin_final : WindowBase
         dataManager.CoinNum += Reward;
         dataManager.AddExp(exp);
 
-        // Every match counts as finished, its goals (the blue score, none in a deathmatch), a win and an MVP.
-        int goals = GameManager.instance.gameType == GameType.Deathmatch ? 0 : session.blueScores;
+        // Every match counts as finished, the player's car's own goals, a win and an MVP.
+        int goals = Singleton<CarManager>.Instance.playerController.carData.goal;
         bool mvp = IsMvp();
         data.matchesFinished++;
         data.goalsAchieve += goals;

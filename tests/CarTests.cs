@@ -74,6 +74,16 @@ public class CarTests
 		Assert.InRange(car.mTransform.eulerAngles.y, 270f, 350f);
 		EngineLoop.Release("GameWin/view/joystic");
 		Assert.Equal(0f, car.throttleInput);
+
+		// the pitch's end and side stop a car driven straight at them
+		EngineLoop.SetAxis("Vertical", 1);
+		Place(car, 10, 30);
+		EngineLoop.RunSeconds(5);
+		Assert.Equal(PitchInfo.DOOR_Z, car.mTransform.position.z, 0.1f);
+		Place(car, 10, 30, 90);
+		EngineLoop.RunSeconds(4);
+		Assert.Equal(PitchInfo.SIDE_X, car.mTransform.position.x, 0.1f);
+		EngineLoop.SetAxis("Vertical", 0);
 	}
 
 	[Fact]
@@ -125,18 +135,28 @@ public class CarTests
 		CarManager cars = Match(GameType.NormalMatch);
 		CarBase player = cars.playerController;
 		GameWinView_final view = GameManager.instance.gameWin.gameView;
+		Keep(cars, player);
+		EngineLoop.SetAxis("Vertical", 1);
+		EngineLoop.RunSeconds(1);
 		player.carHealth.OnDamage(5000, cars.redTeamC[0]);
+		Vector3 wreck = player.mTransform.position;
 		Assert.True(player.isDead);
 		Assert.True(view.dieGo.activeSelf);
 		Assert.False(view.mainView.activeSelf);
 		EngineLoop.RunSeconds(1);
 		int left = int.Parse(view.reviveCountDown.countLabel.text);
 		Assert.InRange(left, 1, 10);
+		Assert.Single(Object.FindObjectsOfType<CameraManager>()); // the match camera alone hears the death
+		EngineLoop.RunSeconds(left - 0.5f);
+		Assert.Equal(wreck, player.mTransform.position); // the wreck does not answer the stick
 
-		EngineLoop.RunSeconds(left + 0.2f);
+		EngineLoop.RunSeconds(0.7f);
 		Assert.False(player.isDead);
 		Assert.False(view.dieGo.activeSelf);
 		Assert.True(view.mainView.activeSelf);
+		EngineLoop.RunSeconds(0.5f);
+		EngineLoop.SetAxis("Vertical", 0);
+		Assert.True(player.carEngine.SpeedAsKM > 10);
 	}
 
 	[Fact]
@@ -213,6 +233,20 @@ public class CarTests
 		Keep(cars, player, rival);
 		Place(player, 20, -30);
 		Place(rival, 20, -10, 180);
+		player.carProps.OnGetProp(PropType.Spike);
+		EngineLoop.Click("GameWin/view/propBt");
+		float rivalBlood = rival.carHealth.blood, playerBlood = player.carHealth.blood;
+		EngineLoop.SetAxis("Vertical", 1); // a ram, which the cars' triggers report to both
+		for (int i = 0; i < 60 && rival.carHealth.blood == rivalBlood; i++)
+			EngineLoop.Frame();
+		float rivalLoss = rivalBlood - rival.carHealth.blood;
+		Assert.InRange(rivalLoss / (playerBlood - player.carHealth.blood), 1.9f, 2.1f); // the spike hurts the rammed car again
+		EngineLoop.RunFrames(5);
+		EngineLoop.SetAxis("Vertical", 0);
+		Assert.Equal(rivalLoss, rivalBlood - rival.carHealth.blood); // a trigger meets no car's body
+
+		Place(player, 20, -30);
+		Place(rival, 20, -10, 180);
 		player.carProps.OnGetProp(PropType.Shield);
 		EngineLoop.Click("GameWin/view/propBt");
 		rival.carProps.OnGetProp(PropType.Missile);
@@ -222,12 +256,6 @@ public class CarTests
 		Assert.Equal(player.carHealth.fullBlood, player.carHealth.blood);
 		EngineLoop.RunSeconds(5);
 		Assert.False(player.carProps.isShield);
-
-		player.carProps.OnGetProp(PropType.Spike);
-		EngineLoop.Click("GameWin/view/propBt");
-		rival.mRigidbody.velocity = new Vector3(0, 0, -30);
-		player.OnHit(rival); // a crash, as the car's trigger reports it
-		Assert.True(rival.carHealth.blood < rival.carHealth.fullBlood);
 
 		player.carProps.OnGetProp(PropType.SolidDoor);
 		EngineLoop.Click("GameWin/view/propBt");
@@ -331,7 +359,7 @@ public class CarTests
 	{
 		CarManager cars = Match(GameType.Deathmatch);
 		CarBase player = cars.playerController, outside = cars.redTeamC[0];
-		Place(outside, 0, Singleton<PitchManager>.Instance.GetLightDist() + 30);
+		Place(outside, PitchInfo.SIDE_X, PitchInfo.DOOR_Z); // a corner, past the zone's edge
 		EngineLoop.RunSeconds(1);
 		Assert.Equal(outside.carHealth.fullBlood * 0.95f, outside.carHealth.blood, 0.5f);
 		Assert.Equal(player.carHealth.fullBlood, player.carHealth.blood);

@@ -68,10 +68,16 @@ public class MatchTests
 		EngineLoop.SetAxis("Vertical", 0);
 		float goalZ = Player.transform.position.z;
 
+		Ball.position = Player.transform.position + new Vector3(0, 0.7f, 3); // the player's car touches the ball
+		EngineLoop.Frame();
+		Assert.Equal(1, Player.carData.firstTouch);
+		Assert.Equal("FIRST TOUCH01", Game.gameWin.gameView.uiStateSprite2.spriteName);
 		Ball.position = new Vector3(0, 1, 96);
 		EngineLoop.Frame();
 		Assert.Equal(1, Session.blueScores);
 		Assert.Equal("B1", Game.gameWin.gameView.blueNumSprites[0].spriteName);
+		Assert.Equal(1, Player.carData.goal);
+		Assert.Equal("GOAL01", Game.gameWin.gameView.uiStateSprite2.spriteName);
 		EngineLoop.RunSeconds(0.3f);
 		Assert.True(Time.timeScale < 1);
 		Assert.True(RunUntil(() => Singleton<Replay>.Instance.isReplay, 2));
@@ -91,9 +97,13 @@ public class MatchTests
 		Assert.True(Game.gameWin.gameView.mainView.activeSelf);
 
 		EngineLoop.RunSeconds(1);
+		Ball.position = Player.transform.position + new Vector3(0, 0.7f, 3);
+		EngineLoop.Frame();
 		Ball.position = new Vector3(0, 1, -96);
 		EngineLoop.Frame();
 		Assert.Equal(1, Session.redScores);
+		Assert.Equal(1, Player.carData.goal); // an own goal earns nothing
+		Assert.Equal(1, Player.carData.firstTouch);
 		Assert.True(RunUntil(() => Singleton<Replay>.Instance.isReplay, 2));
 		Assert.True(EngineLoop.Click("GameWin/view/replayBg"));
 		Assert.False(Singleton<Replay>.Instance.isReplay);

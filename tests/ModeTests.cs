@@ -26,11 +26,11 @@ public class ModeTests
 		return Singleton<UIManager>.Instance.GetWindowByName(name);
 	}
 
-	/// <summary>Runs the loaded match through its countdown, sets the score and ends it; the result window follows.</summary>
-	static void FinishMatch(int blue, int red, int playerCrashes = 0)
+	/// <summary>Runs the loaded match through its countdown, sets the score and the player's own goals and ends it; the result window follows.</summary>
+	static void FinishMatch(int blue, int red, int playerGoals = 0)
 	{
 		EngineLoop.RunSeconds(12);
-		Singleton<CarManager>.Instance.playerController.carData.crash = playerCrashes;
+		Singleton<CarManager>.Instance.playerController.carData.goal = playerGoals;
 		GameSession_final session = GameManager.instance.gameSession;
 		session.blueScores = blue;
 		session.redScores = red;
@@ -250,9 +250,10 @@ public class ModeTests
 		Assert.Equal(coins + 220, Data.coin);
 		Assert.Equal(ResultWin_final.WIN_EXP, Data.exp);
 		Assert.Equal(1, Data.matchesFinished);
-		Assert.Equal(2, Data.goalsAchieve);
+		Assert.Equal(1, Data.goalsAchieve); // the player's own goal, not the team's two
 		Assert.Equal(1, Data.mvpAchieve);
-		Assert.Equal(new[] { 1, 2, 1 }, Data.dailyQuestNum);
+		Assert.Equal(new[] { 1, 1, 1 }, Data.dailyQuestNum);
+		Assert.Equal("GOALS 1  CRASHES 0  MVP", Label("ResultWin/view/statsLabel"));
 		// The video button pays the reward again times its shown multiplier less one.
 		coins = Data.coin;
 		int times = int.Parse(Label("ResultWin/view/videoAdBtn/rewardNumLabel"));

@@ -1,6 +1,7 @@
-// Stand-in for Unity's Collider, SphereCollider and Collision (engine not available here): no physics solver; after each
-// fixed step a plain contact pass finds sphere colliders that start to overlap and raises OnTriggerEnter (either one a
-// trigger) or OnCollisionEnter with an elastic push between the two rigidbodies. Other colliders hold state only.
+// Stand-in for Unity's Collider, SphereCollider, Collision and Physics' layer collision matrix (engine not available here):
+// no physics solver; after each fixed step a plain contact pass finds sphere colliders that start to overlap, on layers
+// that meet, and raises OnTriggerEnter (either one a trigger) or OnCollisionEnter with an elastic push between the two
+// rigidbodies. Other colliders hold state only.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,7 +21,7 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         // Called by the player loop after each fixed step's move: pairs that overlap now and did not before get their enter
-        // messages. Two colliders with no rigidbody, or on the same one, never meet.
+        // messages. Two colliders with no rigidbody, or on the same one, or on layers that ignore each other, never meet.
         internal static void ContactAll()
         {
             all.RemoveAll(c => c == null);
@@ -31,7 +32,8 @@ namespace UnityEngine
                 {
                     SphereCollider a = live[i], b = live[j];
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (!a.Live || !b.Live || ra == rb || (a.transform.position - b.transform.position).magnitude > a.radius + b.radius)
+                    if (!a.Live || !b.Live || ra == rb || Physics.ignored[a.gameObject.layer, b.gameObject.layer]
+                        || (a.transform.position - b.transform.position).magnitude > a.radius + b.radius)
                         continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b)))
@@ -74,6 +76,17 @@ namespace UnityEngine
             Rigidbody r = c.attachedRigidbody;
             if (r != null && r.gameObject != c.gameObject)
                 r.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    public static class Physics
+    {
+        internal static readonly bool[,] ignored = new bool[32, 32];
+
+        // The project's layer collision matrix: every pair of layers meets unless set to ignore each other.
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
         }
     }
 

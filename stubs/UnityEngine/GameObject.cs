@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject (engine not available here): activation with the MonoBehaviour callbacks it
-// triggers, components, messages, tags, and the placeholder rule for objects that stand in for missing content.
+// triggers, components, messages, tags and layers, and the placeholder rule for objects that stand in for missing content.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,7 @@ namespace UnityEngine
         // Stands in for missing content (DESIGN.md placeholder rules); objects made by code stay strict.
         internal bool isPlaceholder;
         public string tag = "Untagged";
+        public int layer;
         public Transform transform { get; }
         public GUIText guiText => GetComponent<GUIText>();
 

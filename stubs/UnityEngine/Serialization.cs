@@ -50,7 +50,7 @@ namespace UnityEngine
             var pairs = new List<(Component from, Component to)>();
             foreach (GameObject g in source.Hierarchy())
             {
-                var copy = new GameObject(g.name) { tag = g.tag, isPlaceholder = g.isPlaceholder };
+                var copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, isPlaceholder = g.isPlaceholder };
                 copy.activeFlag = g.activeFlag;
                 map[g] = copy;
                 if (g != source)
