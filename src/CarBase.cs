@@ -492,7 +492,7 @@ public class CarBase : MonoBehaviour
 
     public void AddBoost(float add)
     {
-       if(add > 0 && isPlayerCar && Singleton<GameDataManager>.Instance.playerData.boostID == 0)
+       if(add > 0 && isPlayerCar && GameManager.instance.boostIdx == 0)
        {
             add *=2;
        }

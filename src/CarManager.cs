@@ -366,7 +366,7 @@ public class CarManager : Singleton<CarManager> {
 		joysticController.joystic = (Singleton<UIManager>.Instance.GetWindowByName(WindowName.GameWin) as GameWin_final).joystic;
 		playerController.teamColor = TeamColor.Blue; //在PC上测试用，在Android里面可删除
 		playerController.isPlayerCar = true;
-		switch (Singleton<GameDataManager>.Instance.playerData.boostID) {
+		switch (GameManager.instance.boostIdx) {
 			case 1:
 				playerController.carSetup.carBlood = Mathf.Min(playerController.carSetup.carBlood * 2, 5000);
 				break;

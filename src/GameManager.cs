@@ -75,10 +75,13 @@ public class GameManager : MonoBehaviour
         }
         Platform.FlurryLogEventMap("other", "weapon_use", (Singleton<GameDataManager>.Instance.playerData.weaponID + 1).ToString());
         Platform.FlurryLogEventMap("other", "boost_use", (Singleton<GameDataManager>.Instance.playerData.boostID + 1).ToString());
-        if (Singleton<GameDataManager>.Instance.playerData.boostID >= 0)
+        boostIdx = Singleton<GameDataManager>.Instance.playerData.boostID;
+        if (boostIdx >= 0)
         {
             Singleton<GameDataManager>.Instance.playerData.boostUsed++;
             Singleton<GameDataManager>.Instance.CheckQuest(7, 1);
+            if (--Singleton<GameDataManager>.Instance.playerData.boostNum[boostIdx] <= 0)
+                Singleton<GameDataManager>.Instance.playerData.boostID = -1;
         }
     }
 

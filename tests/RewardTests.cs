@@ -151,7 +151,8 @@ public class RewardTests
 		TestWorld.BootMenu();
 		PlayerData d = Data.playerData;
 		d.tutorialState = 2; // played, so the match is no tutorial
-		d.boostID = 1;
+		d.boostID = 3;
+		d.boostNum[3] = 1;
 		d.dailyQuestType = new[] { 6, 7, 0 }; // crash 3 opponents, use 1 boost, use 5 props
 		d.dailyQuestNum = new int[3];
 		Data.Save();
@@ -170,6 +171,9 @@ public class RewardTests
 		d = Data.playerData;
 		Assert.Equal(new[] { 1, 1, 1 }, d.dailyQuestNum);
 		Assert.Equal(1, d.boostUsed);
+		Assert.Equal(0, d.boostNum[3]); // spent at the start: none left, so none stays chosen
+		Assert.Equal(-1, d.boostID);
+		Assert.True(cars.playerController.lifeBless); // yet it serves this match
 		Assert.Equal(1, d.opponentCrash);
 		Assert.Equal(1, d.dieTimes);
 	}
