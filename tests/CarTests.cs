@@ -9,6 +9,7 @@ public class CarTests
 	static CarManager Match(GameType type, AIType ai = AIType.Easy, GameMode mode = GameMode.QuickPlay, int carID = 0)
 	{
 		TestWorld.BootMenu();
+		Random.InitState(1); // the AI's draws, so the cars drive as the tests expect
 		PoolManager.Pools.Clear(); // the previous test's pools were destroyed without OnDestroy
 		TutorialManager.isInTut = false;
 		Singleton<GameDataManager>.Instance.playerData.tutorialState = 1;

@@ -55,7 +55,7 @@ namespace UnityEngine
             SceneManager.ClearSubscribers();
             Time.Reset();
             Input.Reset();
-            Random.InitState(0);
+            Random.InitState(Environment.TickCount); // per launch, as Unity seeds it
             pendingScene = -1;
             pendingLoad = null;
             inFrame = false;

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Random (engine not available here): seedable pseudo-random numbers, so runs repeat.
+// Stand-in for Unity's Random (engine not available here): seedable pseudo-random numbers; the player loop seeds it per launch,
+// as Unity does, and Random.InitState gives a known draw.
 namespace UnityEngine
 {
     public static class Random
