@@ -345,7 +345,7 @@ public class AudioManager : Singleton<AudioManager>
 			score = LoadSfx("Audio/gameplay_scorehooter");
 
 		if (!cheer)
-			cheer= LoadSfx("Auido/gameplay_cheer");
+			cheer= LoadSfx("Audio/gameplay_cheer");
 		if (!boost)
 			boost= LoadSfx("Audio/gameplay_speedup");
 

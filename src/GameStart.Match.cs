@@ -5,6 +5,7 @@ public static partial class GameStart
 {
     static void BuildMatch()
     {
+        BuildAudio();
         TutorialManager.CheckTut();
         Transform ui = UIRootWithInfo();
         GameObject flag = Child(ui.Find("UIInfo"), "carUIFlag", false);

@@ -5,6 +5,7 @@ public static partial class GameStart
 {
     static void BuildMenu()
     {
+        BuildAudio();
         Transform ui = UIRootWithInfo();
         Window<MainWin, MainView>(ui, WindowName.MainWin);
         Window<ExitWin_final, ExitView_final>(ui, WindowName.ExitWin);

@@ -11,10 +11,11 @@ public class MatchTests
 	static Transform Ball => Singleton<PitchManager>.Instance.ballTrans;
 
 	/// <summary>Starts a match as the modes' play buttons do, with the tutorial played, and runs it to the kick-off.</summary>
-	static void StartMatch(GameType type, int pitch, int members)
+	static void StartMatch(GameType type, int pitch, int members, bool music = true)
 	{
 		TestWorld.BootMenu();
 		Singleton<GameDataManager>.Instance.playerData.tutorialState = 2;
+		Singleton<GameDataManager>.Instance.gameSetting.isMusicOn = music;
 		GlobalData.gameMode = GameMode.QuickPlay;
 		GlobalData.gameType = type;
 		GlobalData.AIDifficult = AIType.Easy;
@@ -62,7 +63,12 @@ public class MatchTests
 	[Fact]
 	public void AGoalScoresSlowsTimeAndReplaysTheLastSecondsUntilItEndsOrIsSkipped()
 	{
-		StartMatch(GameType.NormalMatch, 2, 1);
+		StartMatch(GameType.NormalMatch, 2, 1, music: false);
+		AudioManager audio = Singleton<AudioManager>.Instance;
+		Assert.False(audio.musicSource.isPlaying); // music off in the settings, sound on: the kick-off hooter sounds
+		Assert.Equal("gameplay_scorehooter", audio.sound.clip.name);
+		audio.SetMusic(true); // as the settings window turns it on
+		Assert.True(audio.musicSource.isPlaying);
 		EngineLoop.SetAxis("Vertical", 1);
 		EngineLoop.RunSeconds(2);
 		EngineLoop.SetAxis("Vertical", 0);
@@ -84,6 +90,10 @@ public class MatchTests
 		Ball.position = new Vector3(0, 1, -96);
 		EngineLoop.Frame();
 		Assert.Equal(0, Session.redScores);
+		audio.sound.clip = null;
+		Ball.position = Player.transform.position; // the ball hits the car, silently while the replay runs
+		EngineLoop.Frame();
+		Assert.Null(audio.sound.clip);
 
 		Assert.True(RunUntil(() => !Singleton<Replay>.Instance.isReplay, 4));
 		Assert.Equal(new Vector3(0, 1, 0), Ball.position);

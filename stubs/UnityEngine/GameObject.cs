@@ -73,6 +73,7 @@ namespace UnityEngine
 
         void Deactivated()
         {
+            foreach (AudioSource source in components.OfType<AudioSource>()) source.Stop();
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
             {
                 mb.Disable();
@@ -111,6 +112,7 @@ namespace UnityEngine
         {
             foreach (Transform child in transform.children.ToList()) child.gameObject.DestroyHierarchy();
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList()) mb.Shutdown();
+            foreach (AudioSource source in components.OfType<AudioSource>()) source.Stop();
             foreach (Component c in components) c.destroyed = true;
             transform.parentT?.children.Remove(transform);
             sceneObjects.Remove(this);

@@ -1,18 +1,20 @@
 // Stand-in for Unity's Resources (engine not available here): no asset exists, so a load gives a blank
 // placeholder object (DESIGN.md rule 2), the same one for the same path. It lives outside the scene, as a prefab;
-// `Resources.Load(name) as AudioClip` is null.
+// a path under `Audio/` gives a blank AudioClip of that name instead.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Resources
     {
-        static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         public static Object Load(string path)
         {
-            if (!loaded.TryGetValue(path, out GameObject asset) || !asset)
-                loaded[path] = asset = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { isAsset = true, isPlaceholder = true };
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            if (!loaded.TryGetValue(path, out Object asset) || !asset)
+                loaded[path] = asset = path.StartsWith("Audio/") ? new AudioClip { name = name }
+                    : new GameObject(name) { isAsset = true, isPlaceholder = true };
             return asset;
         }
 
