@@ -59,6 +59,10 @@ public class ChampionShipWin_final : WindowBase
 			gameView.scoresLable[i*2].text = info[i].score1.ToString();
 			gameView.scoresLable[i*2+1].text = info[i].score2.ToString();
 		}
+		// Each Show starts from the whole bracket: the rounds not yet reached are hidden below.
+		foreach(UILabel label in gameView.scoresLable)
+			label.enabled = true;
+		gameView.lineSprites[1].enabled = gameView.lineSprites[0].enabled = true;
 	
 		if(state < 3)
 		{

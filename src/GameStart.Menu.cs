@@ -5,7 +5,7 @@ public static partial class GameStart
 {
     static void BuildMenu()
     {
-        BuildAudio();
+        BuildAudio().musicSource.clip = Clip("bgm_menu");
         Transform ui = UIRootWithInfo();
         Window<MainWin, MainView>(ui, WindowName.MainWin, v => Head(v.transform));
         Window<ExitWin_final, ExitView_final>(ui, WindowName.ExitWin);
@@ -34,6 +34,8 @@ public static partial class GameStart
         BuildGarage(ui);
         BuildRewards(ui);
         BuildModes(ui);
+        foreach (WindowView view in ui.GetComponentsInChildren<WindowView>(true))
+            view.gameObject.AddComponent<ButtonSound>();
         ui.gameObject.SetActive(true);
         Singleton<UIManager>.Instance.ShowWin(WindowName.MainWin);
     }

@@ -35,6 +35,9 @@ public static partial class GameStart
                 item.chapterIdx = i;
                 item.starNum = Child(bottom, "starNum").AddComponent<UILabel>();
                 item.starPercent = Child(bottom, "starPercent").AddComponent<UILabel>();
+                // The complete label shows only at 15 stars.
+                item.completeItem = Child(tile.transform, "completeItem").AddComponent<UILabel>();
+                item.completeItem.enabled = false;
                 v.chapters[i] = item;
             }
             Head(v.transform);

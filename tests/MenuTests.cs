@@ -135,8 +135,12 @@ public class MenuTests
 	public void SettingsTogglesAreSavedAndCreditsRunsARestore()
 	{
 		TestWorld.BootMenu();
+		AudioManager audio = Singleton<AudioManager>.Instance;
+		Assert.True(audio.musicSource.isPlaying); // the menu's own music
 		EngineLoop.Click("CommonHead/settingBt");
+		Assert.Equal("UI_click", audio.sound.clip.name);
 		EngineLoop.Click("SettingWin/view/music");
+		Assert.False(audio.musicSource.isPlaying);
 		EngineLoop.Click("SettingWin/view/notification");
 		Assert.False(EngineLoop.Find("SettingWin/view/music").GetComponent<UIToggle>().value);
 		Assert.False(GameDataManager.Instance.gameSetting.isMusicOn);
@@ -150,7 +154,7 @@ public class MenuTests
 		Assert.False(EngineLoop.Find("SettingWin/view/music").GetComponent<UIToggle>().value);
 		Assert.True(EngineLoop.Find("SettingWin/view/sfx").GetComponent<UIToggle>().value);
 		Assert.False(EngineLoop.Find("SettingWin/view/notification").GetComponent<UIToggle>().value);
-		AudioManager audio = Singleton<AudioManager>.Instance;
+		audio = Singleton<AudioManager>.Instance;
 		Assert.False(audio.isMusicOn);
 		Assert.True(audio.isSoundOn);
 		EngineLoop.Click("SettingWin/view/sfx");

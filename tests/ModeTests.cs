@@ -110,6 +110,9 @@ public class ModeTests
 		Click("MainWin/view/championBt", "LeagueMenuWin/view/cupBts0");
 		Assert.Equal("1", Label("ChampionShipWin/view/scoresLable0"));
 		Assert.Equal("0", Label("ChampionShipWin/view/scoresLable1"));
+		Data.cup1State = 6; // the final's scores show again after a bracket that hid them
+		Click("ChampionShipWin/view/backBt", "LeagueMenuWin/view/cupBts0");
+		Assert.True(EngineLoop.Find("ChampionShipWin/view/scoresLable12").GetComponent<UILabel>().enabled);
 	}
 
 	[Fact]
@@ -135,6 +138,7 @@ public class ModeTests
 		EngineLoop.RunFrames(1);
 		Click("MainWin/view/storyBt");
 		Assert.Equal("2", Label("StoryModeChapterWin/view/chapter0/Bottom/starNum"));
+		Assert.False(EngineLoop.Find("StoryModeChapterWin/view/chapter0/completeItem").GetComponent<UILabel>().enabled);
 		Click("StoryModeChapterWin/view/chapter0");
 		Assert.Equal("LEVEL 1  2/3", Label("StoryModeLevelWin/view/level0/label"));
 		Assert.Equal("LEVEL 2  0/3", Label("StoryModeLevelWin/view/level1/label"));
