@@ -95,7 +95,7 @@ public class RGKCar_Engine : MonoBehaviour
         {
             dv = -speed * Mathf.Clamp01(handbrake);
         }
-        mRigidbody.velocity = velocity + forward * dv;
+        mRigidbody.velocity = Vector3.ClampMagnitude(velocity + forward * dv, Mathf.Max(limit, velocity.magnitude));
     }
 
     public void Reset()

@@ -84,6 +84,11 @@ public class CarTests
 		Place(car, 10, 30, 90);
 		EngineLoop.RunSeconds(4);
 		Assert.Equal(PitchInfo.SIDE_X, car.mTransform.position.x, 0.1f);
+		Place(car, 55, -20, 75); // held into the side at a slant, it slides along it no faster than its top speed, to the end
+		EngineLoop.RunSeconds(5);
+		Assert.InRange(car.carEngine.SpeedAsKM, car.carSetup.EngineData.LimitSpeedTo - 1, car.carSetup.EngineData.LimitSpeedTo + 0.01f);
+		EngineLoop.RunSeconds(5);
+		Assert.Equal(PitchInfo.DOOR_Z, car.mTransform.position.z, 0.1f);
 		EngineLoop.SetAxis("Vertical", 0);
 	}
 
