@@ -31,6 +31,8 @@ public class Claw_final : MonoBehaviour
 	{
 		// Velocity is zeroed every frame so that only the Translate below moves the claw.
 		rigidbody.velocity = Vector3.zero;
+		if(Singleton<Replay>.Instance.isReplay)
+			return;
 		if(Time.time > spawnTime + lifeTime)
 		{
 			LifeEnd();
@@ -41,7 +43,7 @@ public class Claw_final : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
-		if(!gameObject.active)
+		if(!gameObject.active || Singleton<Replay>.Instance.isReplay)
 		{
 			return;
 		}

@@ -33,6 +33,7 @@ public class SeekMissile_final : MonoBehaviour
             {
                 break;
             }
+            while (Singleton<Replay>.Instance.isReplay) yield return null;
             mTransform.Translate(Vector3.forward * speed * Time.deltaTime);
             yield return null;
         }
@@ -44,6 +45,7 @@ public class SeekMissile_final : MonoBehaviour
         float t = 0f;
         while (!(Time.time > spawnTime + lifeTime))
         {
+            while (Singleton<Replay>.Instance.isReplay) yield return null;
             Vector3 targetPos = target.position;
             targetPos.y += 0.2f;
             Vector3 targetDir = targetPos - mTransform.position;
@@ -57,7 +59,7 @@ public class SeekMissile_final : MonoBehaviour
     }
     void OnCollisionEnter(Collision collision)
     {
-        if (!gameObject.active)
+        if (!gameObject.active || Singleton<Replay>.Instance.isReplay)
         {
             return;
         }

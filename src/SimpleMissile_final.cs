@@ -27,6 +27,10 @@ public class SimpleMissile_final : MonoBehaviour
 
     void Update()
     {
+        if (Singleton<Replay>.Instance.isReplay)
+        {
+            return;
+        }
         if (Time.time > spawnTime + lifeTime)
         {
             LifeEnd();
@@ -37,7 +41,7 @@ public class SimpleMissile_final : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        if (!gameObject.active)
+        if (!gameObject.active || Singleton<Replay>.Instance.isReplay)
         {
             return;
         }
