@@ -29,6 +29,8 @@ public static partial class GameStart
         if (TutorialManager.isInTut)
             BuildTutorial(ui);
         ui.gameObject.SetActive(true);
+        foreach (Ref carFlag in carUIFlag.carFlags)
+            carFlag.gameObject.SetActive(false);
 
         foreach (string pool in new[] { "Particle", "Props", "PropBox" })
         {

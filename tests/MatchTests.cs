@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,6 +40,7 @@ public class MatchTests
 	{
 		StartMatch(GameType.NormalMatch, 1, 2);
 		GameWinView_final view = Game.gameWin.gameView;
+		Assert.Equal(3, Singleton<UIManager>.Instance.info.carUIFlag.carFlags.Count(f => f.gameObject.activeSelf)); // the other cars' flags only
 		EngineLoop.RunSeconds(1);
 		Assert.Equal("1:29", view.time.text);
 
@@ -89,13 +91,20 @@ public class MatchTests
 		Assert.True(RunUntil(() => Singleton<Replay>.Instance.isReplay, 2));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Game.gameWin.gameView.replayView.activeSelf);
+		Singleton<CarManager>.Instance.redTeamC[0].carProps.UseProp(PropType.Missile); // a rival's missile in flight as the replay runs
+		Transform missile = ((Component)UnityEngine.Object.FindObjectOfType(typeof(SimpleMissile_final))).transform;
+		Vector3 missileAt = missile.position;
 		float clock = Session.gameTimeLeft;
 		EngineLoop.RunSeconds(1);
 		Assert.Equal(clock, Session.gameTimeLeft);
+		Assert.Equal(missileAt, missile.position);
 		Assert.True(Player.transform.position.z < goalZ - 5);
 		Ball.position = new Vector3(0, 1, -96);
 		EngineLoop.Frame();
 		Assert.Equal(0, Session.redScores);
+		missile.position = Player.transform.position; // the missile does not hit the car while the replay runs
+		EngineLoop.Frame();
+		Assert.False(Player.isDead);
 		audio.sound.clip = null;
 		Ball.position = Player.transform.position; // the ball hits the car, silently while the replay runs
 		EngineLoop.Frame();
@@ -105,6 +114,7 @@ public class MatchTests
 		Assert.Equal(new Vector3(0, 1, 0), Ball.position);
 		Assert.Equal(Singleton<PitchManager>.Instance.pitchInfo.GetRespawnPos(TeamColor.Blue, 0), Player.transform.position);
 		Assert.True(Game.gameWin.gameView.mainView.activeSelf);
+		Assert.False(Game.gameWin.gameView.dieGo.activeSelf);
 
 		EngineLoop.RunSeconds(1);
 		Ball.position = Player.transform.position + new Vector3(0, 0.7f, 3);
