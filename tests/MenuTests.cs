@@ -159,6 +159,14 @@ public class MenuTests
 		Assert.True(audio.isSoundOn);
 		EngineLoop.Click("SettingWin/view/sfx");
 		Assert.False(audio.isSoundOn);
+
+		// The click that starts a match is handled in the menu, whose sound is off, before the match loads.
+		EngineLoop.Click("SettingWin/view/closeBt");
+		EngineLoop.Click("MainWin/view/quickPlayBt");
+		EngineLoop.Click("QuickPlayWin/view/playBt");
+		EngineLoop.Click("QuickPlayInfoWin/view/nextBt");
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.Null(Singleton<AudioManager>.Instance.sound.clip);
 	}
 
 	[Fact]

@@ -178,11 +178,13 @@ namespace UnityEngine
             return true;
         }
 
+        // Input is handled inside a frame, as Unity does, so a load that it asks for waits until all its handlers ran.
         // A click on an object, as NGUI gives it; false when not found or when its collider is disabled.
         public static bool Click(string path)
         {
             GameObject g = Find(path);
             if (g is null || g.Lookup(typeof(Collider)) is Collider c && !c.enabled) return false;
+            inFrame = true;
             g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
@@ -195,6 +197,7 @@ namespace UnityEngine
         {
             GameObject g = Find(path);
             if (g is null) return false;
+            inFrame = true;
             g.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDrag", new Vector2(dx, 0f), SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
@@ -206,6 +209,7 @@ namespace UnityEngine
         {
             GameObject g = Find(path);
             if (g is null) return false;
+            inFrame = true;
             g.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
