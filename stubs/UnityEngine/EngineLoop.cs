@@ -178,13 +178,14 @@ namespace UnityEngine
             return true;
         }
 
-        // Input is handled inside a frame, as Unity does, so a load that it asks for waits until all its handlers ran.
+        // Input is handled inside a frame, after its Starts, as NGUI does in Update, so a load it asks for waits for all its handlers.
         // A click on an object, as NGUI gives it; false when not found or when its collider is disabled.
         public static bool Click(string path)
         {
             GameObject g = Find(path);
             if (g is null || g.Lookup(typeof(Collider)) is Collider c && !c.enabled) return false;
             inFrame = true;
+            RunStarts();
             g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
@@ -198,6 +199,7 @@ namespace UnityEngine
             GameObject g = Find(path);
             if (g is null) return false;
             inFrame = true;
+            RunStarts();
             g.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDrag", new Vector2(dx, 0f), SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
@@ -210,6 +212,7 @@ namespace UnityEngine
             GameObject g = Find(path);
             if (g is null) return false;
             inFrame = true;
+            RunStarts();
             g.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
