@@ -42,6 +42,7 @@ public class MenuTests
 		Assert.Equal("UIScene", Application.loadedLevelName);
 		Assert.Equal(WindowName.MainWin, Current);
 		Assert.NotNull(EngineLoop.Find("MainWin/view/quickPlayBt"));
+		Assert.Null(EngineLoop.Find("VideoAds/VideoReward")); // the load's Starts ran before the click returned; one of them hides it
 		// The menu's Starts come before the next click's handlers, so it clicks.
 		EngineLoop.Click("MainWin/view/quickPlayBt");
 		Assert.Equal("UI_click", Singleton<AudioManager>.Instance.sound.clip?.name);

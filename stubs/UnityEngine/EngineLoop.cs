@@ -90,8 +90,9 @@ namespace UnityEngine
             List<Object> due = destroys.ToList();
             destroys.Clear();
             foreach (Object obj in due) Object.DestroyImmediate(obj);
-            inFrame = false;
             if (pendingScene >= 0) LoadNow(pendingScene);
+            RunStarts(); // a loaded scene's, so nothing sees it before them; a load they ask for waits for the next frame's end
+            inFrame = false;
             Input.EndFrame();
         }
 
@@ -178,14 +179,13 @@ namespace UnityEngine
             return true;
         }
 
-        // Input is handled inside a frame, after its Starts, as NGUI does in Update, so a load it asks for waits for all its handlers.
+        // Input is handled inside a frame, as NGUI does in Update, so a load it asks for waits for all its handlers.
         // A click on an object, as NGUI gives it; false when not found or when its collider is disabled.
         public static bool Click(string path)
         {
             GameObject g = Find(path);
             if (g is null || g.Lookup(typeof(Collider)) is Collider c && !c.enabled) return false;
             inFrame = true;
-            RunStarts();
             g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
@@ -199,7 +199,6 @@ namespace UnityEngine
             GameObject g = Find(path);
             if (g is null) return false;
             inFrame = true;
-            RunStarts();
             g.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDrag", new Vector2(dx, 0f), SendMessageOptions.DontRequireReceiver);
             g.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
@@ -212,7 +211,6 @@ namespace UnityEngine
             GameObject g = Find(path);
             if (g is null) return false;
             inFrame = true;
-            RunStarts();
             g.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
             Frame();
             return true;
