@@ -288,7 +288,7 @@ public class AICarController : CarBase
 			ballVec2D.x = ballVec3D.x;
 			ballVec2D.y = ballVec3D.z;
 			ballSpeed = ballVec2D.magnitude;
-			ballDir2D = ballVec2D / ballSpeed;
+			ballDir2D = ballVec2D.normalized;
 			carBallDist = (ballPos2D - carPos2D).magnitude;
 			carToBall2D_N = (ballPos2D - carPos2D) / carBallDist;
 			ballToDoor_N = (targetDoorPos - ballPos2D).normalized;
@@ -320,6 +320,7 @@ public class AICarController : CarBase
 		if (targetSpeed < 0.1f)
 		{
 			steerInput = (throttleInput = 0f);
+			return;
 		}
 		Vector2 normalized = (targetPos - carPos2D).normalized;
 		float value = Vector2.Angle(carForward2D, normalized);
@@ -425,6 +426,7 @@ public class AICarController : CarBase
 		pathCurve.p2 += (pathCurve.p1 - pathCurve.p2) * 0.4f;
 		pathCurve.p3 = targetPos;
 		float t = Mathf.Max(0.1f, 1f - carBallDist / 30f);
+		pathCurve.Interpolate(t, out targetPos);
 		targetSpeed = carSetup.EngineData.LimitSpeedTo;
 	}
 

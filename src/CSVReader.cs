@@ -48,7 +48,7 @@ public class CSVReader {
         string[] strs = str.Trim().Split(',');
         float[] num = new float[strs.Length];
         for (int i = 0; i < strs.Length; i++) {
-            num[i] = float.Parse(strs[i]);
+            num[i] = float.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
         }
         return num;
     }
@@ -75,7 +75,7 @@ public class CSVReader {
 
             }
             else {
-                f.SetValue(ob, float.Parse(value));
+                f.SetValue(ob, float.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
         //整型数组
@@ -113,6 +113,7 @@ public class CSVReader {
         Debug.LogError("LoadCsvFile: " + fileName);
         if (!File.Exists(fileName)) {
             Debug.LogError("csv not exists : " + fileName);
+            return null;
         }
 
         StreamReader sr = new StreamReader(fileName);

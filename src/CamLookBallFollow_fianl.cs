@@ -32,6 +32,7 @@ public class CamLookBallFollow_fianl : CameraFollow_fina {
         if (GameManager.instance.gameType == GameType.ShotBallsMatch) {
             CarBase car = Singleton<CarManager>.Instance.playerController;
             Transform ball=Singleton<PitchManager>.Instance.FindNearestBall(car.mTransform,car.teamColor);
+            lookTarget = ball;
             Singleton<CameraManager>.Instance.ChangeLookTarget(ball);
             Singleton<UIManager>.Instance.info.carUIFlag.UseTargetFlag(lookTarget, 5f);
         }

@@ -228,6 +228,7 @@ public class CarBase : MonoBehaviour
         
         if(throttleInput < 0)
         {
+            throttle = 0;
             brake = Mathf.Abs(throttleInput);
         }
 

@@ -119,7 +119,7 @@ public class CarHealth_fianl : MonoBehaviour {
 
         CarDie_Data_fianl dieData = Singleton<EventManager>.Instance.eventData.dieData;
         dieData.deadCar = controller;
-        dieData.hitCar = null;
+        dieData.hitCar = rival;
         Singleton<EventManager>.Instance.SendEvent(GameEvent.Match_CarDie);
  
         blood = 0;

@@ -572,7 +572,7 @@ public class CarManager : Singleton<CarManager> {
 	private int playerIdx = 0;
 	[Obsolete("Change again!")] //用编辑器进行车辆的切换
 	public void ChangeCar() {
-		Singleton<GameDataManager>.Instance.playerData.carID = (playerIdx + 1) % 8;
+		Singleton<GameDataManager>.Instance.playerData.carID = (Singleton<GameDataManager>.Instance.playerData.carID + 1) % 8;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 

@@ -343,7 +343,7 @@ public class CarProps_final : MonoBehaviour {
 		{
 			GameManager.instance.gameWin.SetPropType(currentProp,numberOfProp);
 		}
-		return false;
+		return true;
 	}
 	
 	/// <summary>
@@ -820,6 +820,10 @@ public class CarProps_final : MonoBehaviour {
 				GameManager.instance.gameWin.ShowTimeStop(true);
 			}
 			isTimeStoping=true;
+		}
+		else
+		{
+			StopCoroutine("TimeStopSeq");
 		}
 		
 		StartCoroutine("TimeStopSeq");

@@ -59,9 +59,10 @@ public class EventManager : Singleton<EventManager>
         List<EventDelegate> eList;
         if (dict.TryGetValue((int)e, out eList))
         {
-            for (int i = 0, iend = eList.Count; i < iend; ++i)
+            EventDelegate[] listeners = eList.ToArray();
+            for (int i = 0, iend = listeners.Length; i < iend; ++i)
             {
-                eList[i]();
+                listeners[i]();
             }
         }
     }

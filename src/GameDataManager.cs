@@ -194,7 +194,7 @@ public class GameDataManager : Singleton<GameDataManager>
             PlayerPrefs.SetString("SaleDay", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             return false;
         }
-        bool haveShowToday = DateTime.Parse(time).Day == DateTime.Now.Day;
+        bool haveShowToday = DateTime.Parse(time).Date == DateTime.Now.Date;
         if (!haveShowToday)
             PlayerPrefs.SetString("SaleDay", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
@@ -209,7 +209,7 @@ public class GameDataManager : Singleton<GameDataManager>
             PlayerPrefs.SetString("SaleGarage", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             return false;
         }
-        bool haveShow = DateTime.Parse(time).Day == DateTime.Now.Day;
+        bool haveShow = DateTime.Parse(time).Date == DateTime.Now.Date;
         if (!haveShow)
             PlayerPrefs.SetString("SaleGarage", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 

@@ -279,11 +279,11 @@ public class GameManager : MonoBehaviour
 
     IEnumerator GameOverSeq()
     {
-        Singleton<AudioManager>.Instance.GameOver();
         yield return null;
         if (gameState != GameState.Stop)
         {
             gameState = GameState.Stop;
+            Singleton<AudioManager>.Instance.GameOver();
             Singleton<EventManager>.Instance.SendEvent(GameEvent.Game_Over);
             gameWin.GameOver(ResultWin_final.IsWin());
             yield return Yielder.GetWaitForSeconds(2f);

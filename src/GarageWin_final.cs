@@ -1571,19 +1571,19 @@ public class GarageWin_final : WindowBase
         
         {
 
-          float hpPer3 = (float)(CSVData.instance.decorData[oID].hp - CSVData.instance.decorData[orID].hp);
+          float hpPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].hp : 0) - CSVData.instance.decorData[orID].hp);
 
           gameView.SetSlider(0, currentHP / MAX_HP, hpPer3 / MAX_HP);
 
 
 
-          float vcPer3 = (float)(CSVData.instance.decorData[oID].speed - CSVData.instance.decorData[orID].speed);
+          float vcPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].speed : 0) - CSVData.instance.decorData[orID].speed);
 
           gameView.SetSlider(1, currentV / MAX_V, vcPer3 / MAX_V);
 
 
 
-          float no2Per3 = (float)(CSVData.instance.decorData[oID].max_fuel - CSVData.instance.decorData[orID].max_fuel);
+          float no2Per3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].max_fuel : 0) - CSVData.instance.decorData[orID].max_fuel);
 
           gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per3 / MAX_N2O);
 

@@ -30,6 +30,11 @@ public class ShowFPS : MonoBehaviour
     }
 
 
+    void OnEnable()
+    {
+        Start();
+    }
+
     void Update()
     {
         frames++;

@@ -126,7 +126,7 @@ public class StoryControl02 : MonoBehaviour
     private void ShowLoadRes(bool isTrue = true)
     {
         LoadResObj.SetActive(true);
-        Btn_start.SetActive(true);
+        Btn_start.SetActive(false);
         LoadProcess.fillAmount = 0;
         // Rotates by RotateSpeed degrees per one-second loop. Incremental with -1 loops keeps
         // adding that amount forever, and Linear keeps the speed even, so 100 gives 100 degrees
@@ -143,6 +143,7 @@ public class StoryControl02 : MonoBehaviour
                 SimulateLoad(index);
             }
             a_timer.Start();
+            c_timer.Start();
         }
     }
 

@@ -42,6 +42,10 @@ public class VideoAdBtnOfResult : VideoAdBtn
 
 	public override void OnWatchVideoAdsFinished()
 	{
+		// The manager calls this on every registered button, so a hidden button ignores ads
+		// watched elsewhere.
+		if(!gameObject.active)
+			return;
 		base.OnWatchVideoAdsFinished();
 		VideoAdsManager.Instance.RewardDlg.ShowReward(false, rewardSprite.spriteName, "+" + _resultWin.Reward * num);
 		// For example, Reward 100 at x5 shows +500 but adds 400 coins.

@@ -89,6 +89,13 @@ public class CarTests
 		Assert.InRange(car.carEngine.SpeedAsKM, car.carSetup.EngineData.LimitSpeedTo - 1, car.carSetup.EngineData.LimitSpeedTo + 0.01f);
 		EngineLoop.RunSeconds(5);
 		Assert.Equal(PitchInfo.DOOR_Z, car.mTransform.position.z, 0.1f);
+
+		// the brake after the throttle stops the car and backs it up
+		Place(car, 0, -30);
+		EngineLoop.RunSeconds(2);
+		EngineLoop.SetAxis("Vertical", -1);
+		EngineLoop.RunSeconds(1);
+		Assert.True(car.mRigidbody.velocity.z < 0);
 		EngineLoop.SetAxis("Vertical", 0);
 	}
 
@@ -337,6 +344,27 @@ public class CarTests
 		}
 		Assert.True(nearest < 4);
 		Assert.InRange(keeper.mTransform.position.z, 75f, 100f);
+	}
+
+	[Fact]
+	public void AIKicksBendAroundAStillBallAndNoTargetSpeedStopsTheCar()
+	{
+		CarManager cars = Match(GameType.NormalMatch);
+		AICarController ai = (AICarController)cars.redTeamC[0];
+		Keep(cars, ai);
+		ai.Reset(new Vector3(10, RGKCar_Engine.REST_HEIGHT, 40), new Vector3(0, 180, 0));
+		Singleton<PitchManager>.Instance.pitchInfo.ResetInitPos();
+		EngineLoop.RunSeconds(0.5f); // it reads the still ball
+		ai.CurveKickBall();
+		Assert.False(float.IsNaN(ai.targetPos.x));
+		Vector2 kickPoint = ai.ballPos2D - ai.ballToDoor_N * 2.5f;
+		ai.SideKickBall();
+		Assert.True((ai.targetPos - ai.carPos2D).magnitude < (kickPoint - ai.carPos2D).magnitude - 5); // early on its curve
+
+		Place(ai, 10, 40); // at rest
+		ai.targetSpeed = 0;
+		typeof(AICarController).GetMethod("SetInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ai, null);
+		Assert.Equal(0f, ai.throttleInput);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -58,6 +59,24 @@ public class DataTests
 		for (int i = 0; i < 3; i++)
 			expected[raw[i].tpye - 1] += raw[i].v;
 		Assert.Equal(expected, levels[2].typeValue);
+	}
+
+	[Fact]
+	public void DecimalsReadTheSameUnderACommaLocale()
+	{
+		Directory.SetCurrentDirectory(TestWorld.Root);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			PlayerLevelData[] raw = (PlayerLevelData[])CSVReader.GetObects(typeof(PlayerLevelData), "Assets/csv/playerlevel.csv");
+			Assert.Equal(-0.5f, raw[2].v);
+			Assert.Equal(new[] { 0.5f, 1.25f }, CSVReader.StringToFloats("0.5,1.25"));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

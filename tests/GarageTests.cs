@@ -232,5 +232,12 @@ public class GarageTests
 		Assert.Equal(1050f / 4500, view.slider_yellow[0].value, 4);
 		Assert.Equal(1350f / 4500, view.slider_red[0].value, 4);
 		Assert.Equal(0f, view.slider_blue[0].value);
+
+		// No ornament, with ornament 1 equipped, takes its 50 hp off.
+		Assert.True(EngineLoop.Click("GarageWin/view/smallBt3"));
+		Singleton<UIScene>.Instance.ChangeOrnament(0);
+		Win<GarageWin_final>(WindowName.GarageWin).ShowSlides();
+		Assert.Equal(1300f / 4500, view.slider_yellow[0].value, 4);
+		Assert.Equal(1350f / 4500, view.slider_red[0].value, 4);
 	}
 }

@@ -224,6 +224,33 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void ShootingMatchsLookBallCameraTurnsToTheBallNearestThePlayer()
+	{
+		StartMatch(GameType.ShotBallsMatch, 1, 1);
+		CamLookBallFollow_fianl look = (CamLookBallFollow_fianl)UnityEngine.Object.FindObjectOfType(typeof(CamLookBallFollow_fianl));
+		Assert.True(EngineLoop.Click("GameWin/view/changeCamBt"));
+		Transform other = Singleton<PitchManager>.Instance.pitchInfo.balls.First(b => b != look.lookTarget && b.gameObject.activeSelf);
+		Player.Reset(new Vector3(other.position.x, RGKCar_Engine.REST_HEIGHT, other.position.z - 3), Vector3.zero);
+		Assert.True(EngineLoop.Click("GameWin/view/changeCamBt"));
+		Assert.Equal(other, look.lookTarget);
+	}
+
+	[Fact]
+	public void AListenerLeavingDuringAnEventLetsTheOthersHearIt()
+	{
+		TestWorld.Boot();
+		EventManager events = Singleton<EventManager>.Instance;
+		int heard = 0;
+		EventManager.EventDelegate leaving = null;
+		leaving = () => { heard++; events.UnregisterListener(GameEvent.Game_Over, leaving); };
+		events.RegisterListener(GameEvent.Game_Over, leaving);
+		events.RegisterListener(GameEvent.Game_Over, () => heard += 10);
+		events.SendEvent(GameEvent.Game_Over);
+		events.SendEvent(GameEvent.Game_Over);
+		Assert.Equal(21, heard);
+	}
+
+	[Fact]
 	public void DeathmatchZoneShrinksToItsFloor()
 	{
 		StartMatch(GameType.Deathmatch, 4, 1);

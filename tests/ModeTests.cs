@@ -263,6 +263,8 @@ public class ModeTests
 		int times = int.Parse(Label("ResultWin/view/videoAdBtn/rewardNumLabel"));
 		Click("ResultWin/view/videoAdBtn");
 		Assert.Equal(coins + 220 * (times - 1), Data.coin);
+		VideoAdsManager.Instance.WatchVideoAds(GlobalDefine.VideoAdsRewardType.Gem); // another button's ad pays its own reward only
+		Assert.Equal(coins + 220 * (times - 1), Data.coin);
 
 		LoadMatch(GameMode.QuickPlay);
 		coins = Data.coin;
