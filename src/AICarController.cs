@@ -219,25 +219,25 @@ public class AICarController : CarBase
 	private void InitGoalKeeperState()
 	{
 		fsmSystem = new FSMSystem();
-		GoalKeeperBasicState fSMState = new GoalKeeperBasicState(this);
-		fsmSystem.AddState(fSMState);
+		GoalKeeperBasicState state = new GoalKeeperBasicState(this);
+		fsmSystem.AddState(state);
 	}
 
 	private void InitAttackPlayerState()
 	{
 		fsmSystem = new FSMSystem();
-		AttackPlayerState_final fSMState = new AttackPlayerState_final(this);
-		fsmSystem.AddState(fSMState);
+		AttackPlayerState_final state = new AttackPlayerState_final(this);
+		fsmSystem.AddState(state);
 	}
 
 	public override void OnGoaled(Transform ball)
 	{
 		if (GameManager.instance.gameType == GameType.ShotBallsMatch && ballTrans == ball)
 		{
-			Transform transform = Singleton<PitchManager>.Instance.FindNearestBall(mTransform, teamColor);
-			if ((bool)transform)
+			Transform nearestBall = Singleton<PitchManager>.Instance.FindNearestBall(mTransform, teamColor);
+			if ((bool)nearestBall)
 			{
-				ballTrans = transform;
+				ballTrans = nearestBall;
 				ballRigidbody = ballTrans.GetComponent<Rigidbody>();
 			}
 		}
@@ -322,34 +322,34 @@ public class AICarController : CarBase
 			steerInput = (throttleInput = 0f);
 			return;
 		}
-		Vector2 normalized = (targetPos - carPos2D).normalized;
-		float value = Vector2.Angle(carForward2D, normalized);
-		float num = 1f;
-		if (value > 160f)
+		Vector2 toTarget = (targetPos - carPos2D).normalized;
+		float angle = Vector2.Angle(carForward2D, toTarget);
+		float steerSign = 1f;
+		if (angle > 160f)
 		{
-			num = Mathf.Sign(steerInput);
+			steerSign = Mathf.Sign(steerInput);
 		}
 		else
 		{
-			float num2 = Cross2D(carForward2D, normalized);
-			num = ((!(num2 >= 0f)) ? 1 : (-1));
+			float cross = Cross2D(carForward2D, toTarget);
+			steerSign = ((!(cross >= 0f)) ? 1 : (-1));
 		}
-		if (value > 170f && num * steerInput < 0f)
+		if (angle > 170f && steerSign * steerInput < 0f)
 		{
-			num = 0f - num;
+			steerSign = 0f - steerSign;
 		}
-		steerInput = num * Mathf.Clamp01(value / carSetup.WheelData.MaxSteeringAngle);
-		float num3 = 1f;
-		num3 = ((!(Mathf.Abs(steerInput) > 0.99f)) ? Mathf.Lerp(0.8f, 1f, 1f - Mathf.Abs(steerInput)) : 0.6f);
-		float num4 = carSetup.EngineData.LimitSpeedTo * num3;
-		if (targetSpeed > num4)
+		steerInput = steerSign * Mathf.Clamp01(angle / carSetup.WheelData.MaxSteeringAngle);
+		float speedScale = 1f;
+		speedScale = ((!(Mathf.Abs(steerInput) > 0.99f)) ? Mathf.Lerp(0.8f, 1f, 1f - Mathf.Abs(steerInput)) : 0.6f);
+		float maxSpeed = carSetup.EngineData.LimitSpeedTo * speedScale;
+		if (targetSpeed > maxSpeed)
 		{
-			targetSpeed = num4;
+			targetSpeed = maxSpeed;
 		}
-		float num5 = carEngine.SpeedAsKM - targetSpeed;
-		if (num5 > 0f)
+		float speedDiff = carEngine.SpeedAsKM - targetSpeed;
+		if (speedDiff > 0f)
 		{
-			if (num5 > 10f)
+			if (speedDiff > 10f)
 			{
 				throttleInput = 0f;
 			}
@@ -358,13 +358,13 @@ public class AICarController : CarBase
 				throttleInput = 0.1f;
 			}
 		}
-		else if (num5 < -10f)
+		else if (speedDiff < -10f)
 		{
 			throttleInput = 1f;
 		}
 		else
 		{
-			throttleInput = (10f - num5) / 20f;
+			throttleInput = (10f - speedDiff) / 20f;
 		}
 	}
 
@@ -378,10 +378,10 @@ public class AICarController : CarBase
 		targetSpeed = carSetup.EngineData.LimitSpeedTo;
 		if (carBallDist > 10f && Mathf.Abs(targetPos.y) < 95f)
 		{
-			float num = (carPos2D - targetPos).magnitude;
+			float targetDist = (carPos2D - targetPos).magnitude;
 			pathCurve.p0 = carPos2D;
-			pathCurve.p1 = carPos2D + carForward2D * num * 0.1f;
-			pathCurve.p2 = targetPos + ballDir2D * num * 0.1f;
+			pathCurve.p1 = carPos2D + carForward2D * targetDist * 0.1f;
+			pathCurve.p2 = targetPos + ballDir2D * targetDist * 0.1f;
 			pathCurve.p1 += (pathCurve.p2 - pathCurve.p1) * 0.2f;
 			pathCurve.p3 = targetPos;
 			float t = Mathf.Max(0.1f, 1f - carBallDist / 50f);
@@ -391,38 +391,38 @@ public class AICarController : CarBase
 
 	public float GetBallDoorMDist()
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float dx = 0f;
+		float dy = 0f;
 		if (ballPos2D.x < -18f)
 		{
-			num = -18f - ballPos2D.x;
+			dx = -18f - ballPos2D.x;
 		}
 		else if (ballPos2D.x > 18f)
 		{
-			num = ballPos2D.x - 18f;
+			dx = ballPos2D.x - 18f;
 		}
 		if (myDoorPos.y > 0f)
 		{
 			if (ballPos2D.y < 95f)
 			{
-				num2 = 95f - ballPos2D.y;
+				dy = 95f - ballPos2D.y;
 			}
 		}
 		else if (ballPos2D.y > -95f)
 		{
-			num2 = ballPos2D.y + 95f;
+			dy = ballPos2D.y + 95f;
 		}
-		return Mathf.Sqrt(num * num + num2 * num2);
+		return Mathf.Sqrt(dx * dx + dy * dy);
 	}
 
 	public void SideKickBall()
 	{
 		targetPos = ballPos2D - ballToDoor_N * 2.5f;
 		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
-		float num = Vector2.Dot(right, carToBall2D_N);
+		float side = Vector2.Dot(right, carToBall2D_N);
 		pathCurve.p0 = carPos2D;
-		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(num) * right * 0.5f) * carBallDist * 0.1f;
-		pathCurve.p2 = targetPos - Mathf.Sign(num) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
+		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(side) * right * 0.5f) * carBallDist * 0.1f;
+		pathCurve.p2 = targetPos - Mathf.Sign(side) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
 		pathCurve.p2 += (pathCurve.p1 - pathCurve.p2) * 0.4f;
 		pathCurve.p3 = targetPos;
 		float t = Mathf.Max(0.1f, 1f - carBallDist / 30f);
@@ -433,12 +433,12 @@ public class AICarController : CarBase
 	internal bool MoveToDoor()
 	{
 		targetPos = myDoorPos;
-		float sqrMagnitude = (myDoorPos - carPos2D).sqrMagnitude;
-		if (sqrMagnitude < 1f)
+		float sqrDist = (myDoorPos - carPos2D).sqrMagnitude;
+		if (sqrDist < 1f)
 		{
 			return true;
 		}
-		if (sqrMagnitude >= 100f)
+		if (sqrDist >= 100f)
 		{
 			targetSpeed = 70f;
 		}
@@ -452,45 +452,45 @@ public class AICarController : CarBase
 	internal bool GoalKeeperMoveToDoor()
 	{
 		targetPos = myDoorPos;
-		float num = carPos2D.y - targetPos.y;
-		float num2 = Vector2.Dot(carForward2D, myDoorForward);
-		if (Mathf.Abs(num) < 10f && num2 > 0.3f)
+		float doorOffsetY = carPos2D.y - targetPos.y;
+		float facing = Vector2.Dot(carForward2D, myDoorForward);
+		if (Mathf.Abs(doorOffsetY) < 10f && facing > 0.3f)
 		{
 			goalKeeper = 2;
 			targetSpeed = 0f;
 			return true;
 		}
-		float magnitude = (targetPos - carPos2D).magnitude;
-		Vector2 vector = new Vector2(1f, 0f);
-		Vector2 vector2;
-		Vector2 p;
+		float doorDist = (targetPos - carPos2D).magnitude;
+		Vector2 sideDir = new Vector2(1f, 0f);
+		Vector2 p2;
+		Vector2 p1;
 		if (Mathf.Abs(carPos2D.y) > Mathf.Abs(targetPos.y))
 		{
 			goalKeeper = 3;
-			vector2 = targetPos;
-			vector2.y += 10f * Mathf.Sign(myDoorPos.y);
-			p = carPos2D + carForward2D;
+			p2 = targetPos;
+			p2.y += 10f * Mathf.Sign(myDoorPos.y);
+			p1 = carPos2D + carForward2D;
 		}
 		else
 		{
 			goalKeeper = 4;
 			if (carPos2D.x > 0f)
 			{
-				vector.x = -1f;
+				sideDir.x = -1f;
 			}
-			p = carPos2D;
-			vector2 = targetPos;
-			vector2.y += 10f * Mathf.Sign(myDoorPos.y);
-			vector2 -= vector * magnitude * 0.5f;
+			p1 = carPos2D;
+			p2 = targetPos;
+			p2.y += 10f * Mathf.Sign(myDoorPos.y);
+			p2 -= sideDir * doorDist * 0.5f;
 		}
 		pathCurve.p0 = carPos2D;
-		pathCurve.p1 = p;
-		pathCurve.p2 = vector2;
+		pathCurve.p1 = p1;
+		pathCurve.p2 = p2;
 		pathCurve.p3 = targetPos;
-		float t = Mathf.Max(0.1f, 1f - magnitude / 50f);
+		float t = Mathf.Max(0.1f, 1f - doorDist / 50f);
 		pathCurve.Interpolate(t, out targetPos);
-		float sqrMagnitude = (myDoorPos - carPos2D).sqrMagnitude;
-		if (sqrMagnitude >= 225f)
+		float sqrDist = (myDoorPos - carPos2D).sqrMagnitude;
+		if (sqrDist >= 225f)
 		{
 			targetSpeed = 70f;
 		}
@@ -504,10 +504,10 @@ public class AICarController : CarBase
 	internal void Ready()
 	{
 		PredictBallPos();
-		float magnitude = (myDoorPos - carPos2D).magnitude;
-		targetPos = myDoorPos + (targetPos - myDoorPos).normalized * (magnitude + 3f);
-		magnitude = (carPos2D - targetPos).magnitude;
-		if (magnitude < 1f)
+		float dist = (myDoorPos - carPos2D).magnitude;
+		targetPos = myDoorPos + (targetPos - myDoorPos).normalized * (dist + 3f);
+		dist = (carPos2D - targetPos).magnitude;
+		if (dist < 1f)
 		{
 			targetSpeed = 0f;
 		}
@@ -536,10 +536,10 @@ public class AICarController : CarBase
 	{
 		targetPos = ballPos2D - ballToDoor_N * 2.5f;
 		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
-		float num = Vector2.Dot(right, carToBall2D_N);
+		float side = Vector2.Dot(right, carToBall2D_N);
 		pathCurve.p0 = carPos2D;
-		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(num) * right * 0.5f) * carBallDist * 0.1f;
-		pathCurve.p2 = targetPos - Mathf.Sign(num) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
+		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(side) * right * 0.5f) * carBallDist * 0.1f;
+		pathCurve.p2 = targetPos - Mathf.Sign(side) * right * Mathf.Max(20f, carBallDist * 0.5f) - ballToDoor_N * 20f;
 		pathCurve.p3 = targetPos;
 		float t = Mathf.Max(0.1f, 1f - carBallDist / 30f);
 		pathCurve.Interpolate(t, out targetPos);
@@ -548,11 +548,11 @@ public class AICarController : CarBase
 	internal void AttackHitFromSide()
 	{
 		PredictBallPos();
-		Vector2 vector = -new Vector2(1f, 0f) * Mathf.Sign(carToBall2D_N.x);
-		targetPos += vector * 2.5f;
+		Vector2 sideDir = -new Vector2(1f, 0f) * Mathf.Sign(carToBall2D_N.x);
+		targetPos += sideDir * 2.5f;
 		pathCurve.p0 = carPos2D;
 		pathCurve.p1 = carPos2D + carForward2D * carBallDist * 0.1f;
-		pathCurve.p2 = targetPos + vector * 0.5f * carBallDist;
+		pathCurve.p2 = targetPos + sideDir * 0.5f * carBallDist;
 		pathCurve.p1 += (pathCurve.p2 - pathCurve.p1) * 0.3f;
 		pathCurve.p3 = targetPos;
 		float t = Mathf.Max(0.1f, 1f - carBallDist / 50f);
@@ -584,8 +584,8 @@ public class AICarController : CarBase
 	internal void Defense()
 	{
 		PredictBallPos();
-		Vector2 vector = myDoorPos - targetPos;
-		targetPos += vector * 0.5f;
+		Vector2 toMyDoor = myDoorPos - targetPos;
+		targetPos += toMyDoor * 0.5f;
 		if (ballPos2D.x > 0f && ballPos2D.x - targetPos.x < 15f)
 		{
 			targetPos.x = ballPos2D.x - 15f;
@@ -648,9 +648,9 @@ public class AICarController : CarBase
 
 	private void PredictBallPos()
 	{
-		float num = Vector2.Dot(ballVec2D, -carToBall2D_N);
-		float num2 = carBallDist / (60f - num);
-		targetPos = ballPos2D + ballVec2D * num2;
+		float approachSpeed = Vector2.Dot(ballVec2D, -carToBall2D_N);
+		float reachTime = carBallDist / (60f - approachSpeed);
+		targetPos = ballPos2D + ballVec2D * reachTime;
 	}
 
 	private float Cross2D(Vector2 from, Vector2 to)
@@ -664,17 +664,17 @@ public class AICarController : CarBase
 		{
 			return false;
 		}
-		float num = (myDoorPos.y - ballPos2D.y) / ballVec2D.y;
-		if (num < 0f)
+		float reachTime = (myDoorPos.y - ballPos2D.y) / ballVec2D.y;
+		if (reachTime < 0f)
 		{
 			return false;
 		}
-		float num2 = ballPos2D.x + ballVec2D.x * num;
-		if (Mathf.Abs(num2) > 18f)
+		float goalX = ballPos2D.x + ballVec2D.x * reachTime;
+		if (Mathf.Abs(goalX) > 18f)
 		{
 			return false;
 		}
-		pos.x = num2;
+		pos.x = goalX;
 		pos.y = myDoorPos.y;
 		return true;
 	}
@@ -782,25 +782,25 @@ public class AICarController : CarBase
 			nextGetPropTime = Time.time + getPropGap + Random.Range(0f, 3f);
 			if (carProps.currentProp == PropType.NULL)
 			{
-				int num = 0;
+				int propIdx = 0;
 				PropType propType = PropType.NULL;
 				switch (aiType)
 				{
 				case AIType.Easy:
-					num = Random.Range(0, easyProps.Length);
-					propType = easyProps[num];
+					propIdx = Random.Range(0, easyProps.Length);
+					propType = easyProps[propIdx];
 					break;
 				case AIType.Mid:
-					num = Random.Range(0, midProps.Length);
-					propType = midProps[num];
+					propIdx = Random.Range(0, midProps.Length);
+					propType = midProps[propIdx];
 					break;
 				case AIType.Hard:
-					num = Random.Range(0, hardProps.Length);
-					propType = hardProps[num];
+					propIdx = Random.Range(0, hardProps.Length);
+					propType = hardProps[propIdx];
 					break;
 				case AIType.Hell:
-					num = Random.Range(0, hellProps.Length);
-					propType = hellProps[num];
+					propIdx = Random.Range(0, hellProps.Length);
+					propType = hellProps[propIdx];
 					break;
 				}
 				carProps.OnGetProp(propType);
@@ -811,8 +811,8 @@ public class AICarController : CarBase
 	public void TutMove()
 	{
 		targetPos = new Vector3(0f, 15f);
-		float sqrMagnitude = (carPos2D - targetPos).sqrMagnitude;
-		if (sqrMagnitude > 100f)
+		float sqrDist = (carPos2D - targetPos).sqrMagnitude;
+		if (sqrDist > 100f)
 		{
 			targetSpeed = 70f;
 		}
@@ -820,7 +820,7 @@ public class AICarController : CarBase
 		{
 			targetSpeed = 10f;
 		}
-		if (sqrMagnitude < 1f)
+		if (sqrDist < 1f)
 		{
 			Singleton<TutorialManager>.Instance.FinishedAIMove();
 			isInTut = false;
