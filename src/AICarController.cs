@@ -165,7 +165,7 @@ public class AICarController : CarBase
 			break;
 		case GameType.Deathmatch:
 			targetCar = Singleton<CarManager>.Instance.GetNearestEnemyCar(this);
-			if ((bool)targetCar)
+			if (targetCar)
 			{
 				targetCarController = targetCar.GetComponent<CarBase>();
 			}
@@ -235,7 +235,7 @@ public class AICarController : CarBase
 		if (GameManager.instance.gameType == GameType.ShotBallsMatch && ballTrans == ball)
 		{
 			Transform nearestBall = Singleton<PitchManager>.Instance.FindNearestBall(mTransform, teamColor);
-			if ((bool)nearestBall)
+			if (nearestBall)
 			{
 				ballTrans = nearestBall;
 				ballRigidbody = ballTrans.GetComponent<Rigidbody>();
@@ -319,7 +319,7 @@ public class AICarController : CarBase
 	{
 		if (targetSpeed < 0.1f)
 		{
-			steerInput = (throttleInput = 0f);
+			steerInput = throttleInput = 0f;
 			return;
 		}
 		Vector2 toTarget = (targetPos - carPos2D).normalized;
@@ -332,15 +332,14 @@ public class AICarController : CarBase
 		else
 		{
 			float cross = Cross2D(carForward2D, toTarget);
-			steerSign = ((!(cross >= 0f)) ? 1 : (-1));
+			steerSign = cross >= 0f ? -1 : 1;
 		}
 		if (angle > 170f && steerSign * steerInput < 0f)
 		{
-			steerSign = 0f - steerSign;
+			steerSign = -steerSign;
 		}
 		steerInput = steerSign * Mathf.Clamp01(angle / carSetup.WheelData.MaxSteeringAngle);
-		float speedScale = 1f;
-		speedScale = ((!(Mathf.Abs(steerInput) > 0.99f)) ? Mathf.Lerp(0.8f, 1f, 1f - Mathf.Abs(steerInput)) : 0.6f);
+		float speedScale = Mathf.Abs(steerInput) > 0.99f ? 0.6f : Mathf.Lerp(0.8f, 1f, 1f - Mathf.Abs(steerInput));
 		float maxSpeed = carSetup.EngineData.LimitSpeedTo * speedScale;
 		if (targetSpeed > maxSpeed)
 		{
@@ -418,7 +417,7 @@ public class AICarController : CarBase
 	public void SideKickBall()
 	{
 		targetPos = ballPos2D - ballToDoor_N * 2.5f;
-		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
+		Vector2 right = new Vector2(-ballToDoor_N.y, ballToDoor_N.x);
 		float side = Vector2.Dot(right, carToBall2D_N);
 		pathCurve.p0 = carPos2D;
 		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(side) * right * 0.5f) * carBallDist * 0.1f;
@@ -535,7 +534,7 @@ public class AICarController : CarBase
 	internal void BackKickBall()
 	{
 		targetPos = ballPos2D - ballToDoor_N * 2.5f;
-		Vector2 right = new Vector2(0f - ballToDoor_N.y, ballToDoor_N.x);
+		Vector2 right = new Vector2(-ballToDoor_N.y, ballToDoor_N.x);
 		float side = Vector2.Dot(right, carToBall2D_N);
 		pathCurve.p0 = carPos2D;
 		pathCurve.p1 = carPos2D + (carForward2D * 0.5f - Mathf.Sign(side) * right * 0.5f) * carBallDist * 0.1f;
@@ -681,15 +680,15 @@ public class AICarController : CarBase
 
 	private void UpdateDeathmatch()
 	{
-		if ((bool)targetCar && targetCarController.isDead)
+		if (targetCar && targetCarController.isDead)
 		{
 			targetCar = Singleton<CarManager>.Instance.GetNearestEnemyCar(this);
-			if ((bool)targetCar)
+			if (targetCar)
 			{
 				targetCarController = targetCar.GetComponent<CarBase>();
 			}
 		}
-		if ((bool)targetCar)
+		if (targetCar)
 		{
 			targetPos3D = targetCar.position;
 			MoveToPos(targetCar.position);
