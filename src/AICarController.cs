@@ -204,14 +204,14 @@ public class AICarController : CarBase
 		steerReleaseSpeedOnVel = 0f;
 		if (teamColor == TeamColor.Blue)
 		{
-			targetDoorPos = new Vector2(0f, 95f);
-			myDoorPos = new Vector2(0f, -95f);
+			targetDoorPos = new Vector2(0f, GlobalDefine.Pitch_Length);
+			myDoorPos = new Vector2(0f, -GlobalDefine.Pitch_Length);
 			myDoorForward = new Vector2(0f, 1f);
 		}
 		else
 		{
-			targetDoorPos = new Vector2(0f, -95f);
-			myDoorPos = new Vector2(0f, 95f);
+			targetDoorPos = new Vector2(0f, -GlobalDefine.Pitch_Length);
+			myDoorPos = new Vector2(0f, GlobalDefine.Pitch_Length);
 			myDoorForward = new Vector2(0f, -1f);
 		}
 	}
@@ -375,7 +375,7 @@ public class AICarController : CarBase
 			PredictBallPos();
 		}
 		targetSpeed = carSetup.EngineData.LimitSpeedTo;
-		if (carBallDist > 10f && Mathf.Abs(targetPos.y) < 95f)
+		if (carBallDist > 10f && Mathf.Abs(targetPos.y) < GlobalDefine.Pitch_Length)
 		{
 			float targetDist = (carPos2D - targetPos).magnitude;
 			pathCurve.p0 = carPos2D;
@@ -392,24 +392,24 @@ public class AICarController : CarBase
 	{
 		float dx = 0f;
 		float dy = 0f;
-		if (ballPos2D.x < -18f)
+		if (ballPos2D.x < -GlobalDefine.HalfDoorWidth)
 		{
-			dx = -18f - ballPos2D.x;
+			dx = -GlobalDefine.HalfDoorWidth - ballPos2D.x;
 		}
-		else if (ballPos2D.x > 18f)
+		else if (ballPos2D.x > GlobalDefine.HalfDoorWidth)
 		{
-			dx = ballPos2D.x - 18f;
+			dx = ballPos2D.x - GlobalDefine.HalfDoorWidth;
 		}
 		if (myDoorPos.y > 0f)
 		{
-			if (ballPos2D.y < 95f)
+			if (ballPos2D.y < GlobalDefine.Pitch_Length)
 			{
-				dy = 95f - ballPos2D.y;
+				dy = GlobalDefine.Pitch_Length - ballPos2D.y;
 			}
 		}
-		else if (ballPos2D.y > -95f)
+		else if (ballPos2D.y > -GlobalDefine.Pitch_Length)
 		{
-			dy = ballPos2D.y + 95f;
+			dy = ballPos2D.y + GlobalDefine.Pitch_Length;
 		}
 		return Mathf.Sqrt(dx * dx + dy * dy);
 	}
@@ -669,7 +669,7 @@ public class AICarController : CarBase
 			return false;
 		}
 		float goalX = ballPos2D.x + ballVec2D.x * reachTime;
-		if (Mathf.Abs(goalX) > 18f)
+		if (Mathf.Abs(goalX) > GlobalDefine.HalfDoorWidth)
 		{
 			return false;
 		}
