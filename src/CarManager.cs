@@ -398,12 +398,12 @@ public class CarManager : Singleton<CarManager> {
 		return controller;
 	}
 	public static Transform LoadCarAsset(int idx, string name, Vector3 pos, Vector3 eulerAngles) {
-		UnityEngine.Object RedCar = Resources.Load("Cars/Car0" + (idx + 1));
-		if (RedCar == null) {
+		UnityEngine.Object carPrefab = Resources.Load("Cars/Car0" + (idx + 1));
+		if (carPrefab == null) {
 			Debug.LogError("Load Car Error!" + idx);
 			return null;
 		}
-		GameObject car = Instantiate(RedCar) as GameObject;
+		GameObject car = Instantiate(carPrefab) as GameObject;
 		Transform carTrans = car.transform;
 		car.name = name;
 		carTrans.position = pos;
@@ -572,7 +572,7 @@ public class CarManager : Singleton<CarManager> {
 	private int playerIdx = 0;
 	[Obsolete("Change again!")] //用编辑器进行车辆的切换
 	public void ChangeCar() {
-		Singleton<GameDataManager>.Instance.playerData.carID = (Singleton<GameDataManager>.Instance.playerData.carID + 1) % 8;
+		Singleton<GameDataManager>.Instance.playerData.carID = (Singleton<GameDataManager>.Instance.playerData.carID + 1) % GlobalDefine.TOTAL_CARS;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
