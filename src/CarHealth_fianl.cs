@@ -12,7 +12,7 @@ public class CarHealth_fianl : MonoBehaviour {
 	public void Start () 
     {
         mTransform = transform;
-        controller = GetComponent<CarBase>() as CarBase;
+        controller = GetComponent<CarBase>();
         if(controller == null)
             enabled = false;
         else
