@@ -7,9 +7,9 @@ public class CarUIFlag_final : MonoBehaviour {
 	
 	int idx=0;
 	
-	public void UseTargetFlag(Transform t,float offeset=5)
+	public void UseTargetFlag(Transform t,float offset=5)
 	{
-		targetArrow.Show(t,offeset);
+		targetArrow.Show(t,offset);
 	}
 	
 	public void HideTargetFlag()
