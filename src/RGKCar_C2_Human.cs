@@ -43,11 +43,11 @@ public class RGKCar_C2_Human : CarBase {
 			// This is the flat direction from the other car to this one. Zeroing y after
 			// normalizing can leave it shorter than 1: an offset of (3,0,4) gives (0.6,0,0.8),
 			// which becomes a push of (2.4,0,3.2).
-			Vector3 vector = (mTransform.position - c.rigidbody.transform.position).normalized;
-			vector.y = 0;
-			Vector3 direction1 = vector * 4f;
+			Vector3 awayDir = (mTransform.position - c.rigidbody.transform.position).normalized;
+			awayDir.y = 0;
+			Vector3 direction1 = awayDir * 4f;
 			mTransform.rigidbody.AddForce(direction1, ForceMode.VelocityChange);
-			Vector3 direction2 = -vector * 4f;
+			Vector3 direction2 = -awayDir * 4f;
 			c.rigidbody.AddForce(direction2, ForceMode.VelocityChange);
 			
 			// Clearing this restarts the 0.2 second wait before the next push.
