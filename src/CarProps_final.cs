@@ -568,18 +568,18 @@ public class CarProps_final : MonoBehaviour {
 				continue;
 			if(cars[i].isDead)
 				continue;
-			Vector3 position2=cars[i].mTransform.position;
-			if((position2-position).sqrMagnitude<30*30)
+			Vector3 carPos=cars[i].mTransform.position;
+			if((carPos-position).sqrMagnitude<30*30)
 			{
 				cars[i].carProps.OnPropAttack(PropType.Ice,gameObject);
 			}
 		}
-		BetterList<Transform> PitchBalls=Singleton<PitchManager>.Instance.GetActiveBall();
-		for(int i=0;i<PitchBalls.size;i++)
+		BetterList<Transform> balls=Singleton<PitchManager>.Instance.GetActiveBall();
+		for(int i=0;i<balls.size;i++)
 		{
-			Transform t=PitchBalls.buffer[i];
-			Vector3 position2=t.position;
-			if((position2-position).sqrMagnitude<30*30)
+			Transform t=balls.buffer[i];
+			Vector3 ballPos=t.position;
+			if((ballPos-position).sqrMagnitude<30*30)
 			{
 				t.SendMessage("OnIce",SendMessageOptions.DontRequireReceiver);
 			}
@@ -601,11 +601,11 @@ public class CarProps_final : MonoBehaviour {
 				continue;
 			if(cars[i].isDead)
 				continue;
-			Vector3 position2=cars[i].mTransform.position;
-			float distance=(position2-position).sqrMagnitude;
-			if(distance<30*30)
+			Vector3 carPos=cars[i].mTransform.position;
+			float sqrDist=(carPos-position).sqrMagnitude;
+			if(sqrDist<30*30)
 			{
-				float time=GetWaveDelayTime(distance/(30*30));
+				float time=GetWaveDelayTime(sqrDist/(30*30));
 				StartCoroutine(UseWaveDelay(time,cars[i].carProps));
 			}
 		}
@@ -699,9 +699,9 @@ public class CarProps_final : MonoBehaviour {
 	{
 		Vector3 position = mTransform.position;
 		position.y=1;
-		GameObject Mine=Singleton<PropsSystem>.Instance.GetMine();
-		Mine.transform.position=position;
-		Mine_fianl m = Mine.GetComponent<Mine_fianl>();
+		GameObject mine=Singleton<PropsSystem>.Instance.GetMine();
+		mine.transform.position=position;
+		Mine_fianl m = mine.GetComponent<Mine_fianl>();
 		m.Init(gameObject);
 	}
 	
@@ -750,7 +750,7 @@ public class CarProps_final : MonoBehaviour {
 		
 		CarBase[] cars = Singleton<CarManager>.Instance.GetRivalCars(controller.teamColor);
 		Vector3 position=mTransform.position;
-		float min=10000000;
+		float minSqrDist=10000000;
 		Transform target=null;
 		for(int i=0;i<cars.Length;i++)
 		{
@@ -758,12 +758,12 @@ public class CarProps_final : MonoBehaviour {
 				continue;
 			if(cars[i].isDead)
 				continue;
-			Vector3 position2=cars[i].mTransform.position;
-			float distance=(position2-position).sqrMagnitude;
-			if(distance<min)
+			Vector3 carPos=cars[i].mTransform.position;
+			float sqrDist=(carPos-position).sqrMagnitude;
+			if(sqrDist<minSqrDist)
 			{
 				target=cars[i].mTransform;
-				min=distance;
+				minSqrDist=sqrDist;
 			}
 		}
 		
@@ -778,15 +778,15 @@ public class CarProps_final : MonoBehaviour {
 	/// </summary>
 	public void UseClaw()
 	{
-		GameObject Claw=Singleton<PropsSystem>.Instance.GetClaw();
-		Claw.transform.position= missilePos.position;
+		GameObject claw=Singleton<PropsSystem>.Instance.GetClaw();
+		claw.transform.position= missilePos.position;
 		
 		Vector3 eulerAngle=missilePos.eulerAngles;
 		eulerAngle.z=eulerAngle.x=0;
 		
-		Claw.transform.eulerAngles=eulerAngle;
+		claw.transform.eulerAngles=eulerAngle;
 		
-		Claw_final c = Claw.GetComponent<Claw_final>();
+		Claw_final c = claw.GetComponent<Claw_final>();
 		c.Init(gameObject);
 	}
 	
@@ -854,10 +854,10 @@ public class CarProps_final : MonoBehaviour {
 		UseTimeStop(TeamColor.Blue);
 		
 		//球也要冻结
-		BetterList<Transform> PitchBalls=Singleton<PitchManager>.Instance.GetActiveBall();
-		for(int i=0;i<PitchBalls.size;i++)
+		BetterList<Transform> balls=Singleton<PitchManager>.Instance.GetActiveBall();
+		for(int i=0;i<balls.size;i++)
 		{
-			Transform t=PitchBalls.buffer[i];
+			Transform t=balls.buffer[i];
 			Vector3 position2=t.position;
 			t.SendMessage("OnIce",SendMessageOptions.DontRequireReceiver);
 		}
