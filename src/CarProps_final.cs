@@ -549,7 +549,7 @@ public class CarProps_final : MonoBehaviour {
 		yield return Yielder.GetWaitForSeconds(time);
 		StopIcing();
 		if(controller.isPlayerCar)
-			PoolManager.Pools["Particle"].Spawn("WeaponEffect",transform.position);;
+			PoolManager.Pools["Particle"].Spawn("WeaponEffect",transform.position);
 	}
 	
 	/****冰冻道具相关***/
@@ -858,7 +858,6 @@ public class CarProps_final : MonoBehaviour {
 		for(int i=0;i<balls.size;i++)
 		{
 			Transform t=balls.buffer[i];
-			Vector3 position2=t.position;
 			t.SendMessage("OnIce",SendMessageOptions.DontRequireReceiver);
 		}
 	}
