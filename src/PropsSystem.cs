@@ -129,7 +129,7 @@ public class PropsSystem : Singleton<PropsSystem>
                 break;
         }
 
-        float num = UnityEngine.Random.value;
+        float roll = UnityEngine.Random.value;
         int idx = 0;
 
         float sum = 0.0f;
@@ -139,7 +139,7 @@ public class PropsSystem : Singleton<PropsSystem>
         for (int i = 0; i < 10; ++i)
         {
             sum += probability[i];
-            if (sum >= num)
+            if (sum >= roll)
             {
                 idx = i;
                 break;
@@ -158,8 +158,8 @@ public class PropsSystem : Singleton<PropsSystem>
     {
         string[] propName = { "Prop_Shield", "Prop_Missile", "Prop_Ice", "Prop_Wave", "Prop_Spike", "Prop_Claw", "Prop_SeekMissile", "Prop_Mine", "Prop_SolidDoor", "Prop_TimeStop" };
         int idx = (int)type - 3;
-        var go = PoolManager.Pools["PropBox"].Spawn(propName[idx]);
-        return go;
+        var box = PoolManager.Pools["PropBox"].Spawn(propName[idx]);
+        return box;
     }
 
     public void DestoryPropBox(Transform t)
