@@ -61,13 +61,13 @@ public class CameraManager : Singleton<CameraManager>
             }
             else
             {
-                float c = 1 - (endSmooth - Time.time) / smoothTime;
-                Quaternion q = mTransform.rotation;
-                Vector3 v = mTransform.position;
+                float blend = 1 - (endSmooth - Time.time) / smoothTime;
+                Quaternion newRotation = mTransform.rotation;
+                Vector3 newPosition = mTransform.position;
                 lastCameraFollow.OnUpdate();
                
-                mTransform.rotation = Quaternion.Lerp(mTransform.rotation, q, c);
-                mTransform.position = Vector3.Lerp(mTransform.position, v, c);
+                mTransform.rotation = Quaternion.Lerp(mTransform.rotation, newRotation, blend);
+                mTransform.position = Vector3.Lerp(mTransform.position, newPosition, blend);
             }
         }
 
