@@ -79,8 +79,8 @@ public class GameWinView_final : WindowView
         if (num > 9)
         {
             int tens = num / 10;
-            int index = num % 10;
-            redNumSprites[0].spriteName = redNumSpriteName[index];
+            int ones = num % 10;
+            redNumSprites[0].spriteName = redNumSpriteName[ones];
             redNumSprites[1].enabled = true;
             redNumSprites[1].spriteName = redNumSpriteName[tens];
         }
@@ -132,8 +132,8 @@ public class GameWinView_final : WindowView
         if (num > 9)
         {
             int tens = num / 10;
-            int index = num % 10;
-            blueNumSprites[0].spriteName = blueNumSpriteName[index];
+            int ones = num % 10;
+            blueNumSprites[0].spriteName = blueNumSpriteName[ones];
             blueNumSprites[1].enabled = true;
             blueNumSprites[1].spriteName = blueNumSpriteName[tens];
         }
