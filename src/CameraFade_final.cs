@@ -6,7 +6,7 @@ public class CameraFade_final : MonoBehaviour {
 	private UISprite fadeTexture;
 	public bool isRunning;
 	private float endTime;
-	private bool fade2;
+	private bool thenFadeToLight;
 	private bool alphaAdd = true;
 	private float time = 1f;
 
@@ -22,7 +22,7 @@ public class CameraFade_final : MonoBehaviour {
 		}
 		if(alphaAdd){
 			if(fadeTexture.alpha > 0.99f){
-				if(fade2){
+				if(thenFadeToLight){
 					FadeToLight(time);
 					return;
 				}
@@ -37,14 +37,14 @@ public class CameraFade_final : MonoBehaviour {
 				isRunning = false;
 				enabled = false;
 				fadeTexture.enabled = false;
-				fade2 = false;
+				thenFadeToLight = false;
 			}
 			fadeTexture.alpha = Mathf.Lerp(0f, 1f, (endTime - Time.time) / time);
 		}
 	}
 
 	public void FadeBlackThenLight(float t = 1f){
-		fade2 = true;
+		thenFadeToLight = true;
 		FadeToBlack(t*0.5f);
 	}          
 
