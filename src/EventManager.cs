@@ -13,13 +13,13 @@ public class EventManager : Singleton<EventManager>
     Dictionary<int, List<EventDelegate>> dict = new Dictionary<int, List<EventDelegate>>();
     void Awake()
     {
-        for (int i = 0, count = 13; i < count; ++i)
+        for (int i = 0, count = (int)GameEvent.EventCount; i < count; ++i)
         {
             dict[i] = new List<EventDelegate>(4);
         }
         eventData = new GlobalEventData();
     }
-    public void RegisterListener(GameEvent e, EventDelegate doing)
+    public void RegisterListener(GameEvent e, EventDelegate listener)
     {
         List<EventDelegate> eList;
                 
@@ -29,16 +29,16 @@ public class EventManager : Singleton<EventManager>
             dict[(int)e] = eList;
         }
 
-        if (eList.Contains(doing))
+        if (eList.Contains(listener))
         {
             Debug.LogError("Already registered!");
         }
         else
         {
-            eList.Add(doing);
+            eList.Add(listener);
         }
     }
-    public void UnregisterListener(GameEvent e, EventDelegate doing)
+    public void UnregisterListener(GameEvent e, EventDelegate listener)
     {
         List<EventDelegate> listeners = null;
         if (dict.TryGetValue((int)e, out listeners))
@@ -46,7 +46,7 @@ public class EventManager : Singleton<EventManager>
             int count = listeners.Count;
             for (int i = 0; i <count; i++)
             {
-                if (listeners[i] == doing)
+                if (listeners[i] == listener)
                 {
                     listeners.RemoveAt(i);
                     break;
