@@ -31,8 +31,8 @@ public class GameSession_final : MonoBehaviour
         }
     }
 
-    public void AddScores(TeamColor ememyTeamColor) {
-        if (ememyTeamColor == TeamColor.Blue)
+    public void AddScores(TeamColor scoringTeam) {
+        if (scoringTeam == TeamColor.Blue)
         {
             blueScores++;
             if (OnScoresChange != null)
