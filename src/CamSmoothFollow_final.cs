@@ -39,16 +39,13 @@ public class CamSmoothFollow_final : CameraFollow_fina {
 	public override void OnUpdate(){
 		if(target){
 			Vector3 targetPos = target.position;
-            Vector3 eulerAng = target.eulerAngles;
-            float eulerAngle = eulerAng.y;
+            float wantedAngle = target.eulerAngles.y;
 			float wantedHeight = targetPos.y + height;
 
-            Vector3 angle = m_transform.eulerAngles;
-			float currentAngle = angle.y;
-            Vector3 pos = m_transform.position;
-			float currentHeight = pos.y;
+			float currentAngle = m_transform.eulerAngles.y;
+			float currentHeight = m_transform.position.y;
 
-			currentAngle = Mathf.LerpAngle(currentAngle, eulerAngle, rotationDamping * Time.deltaTime);
+			currentAngle = Mathf.LerpAngle(currentAngle, wantedAngle, rotationDamping * Time.deltaTime);
 			currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
 			Quaternion currentRotaion = Quaternion.Euler(0, currentAngle, 0);
