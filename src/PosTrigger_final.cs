@@ -11,7 +11,6 @@ public class PosTrigger_final : MonoBehaviour
     {
         if (gameObject.active)
         {
-            Rigidbody rigi = other.attachedRigidbody;
             transform.parent.gameObject.SetActiveRecursively(false);
             Singleton<TutorialManager>.Instance.FinishedMove();
         }
