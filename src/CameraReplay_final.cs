@@ -32,9 +32,9 @@ public class CameraReplay_final : CameraFollow_fina {
     {
         target = t;
         if(Singleton<EventManager>.Instance.eventData.goalData.door_team==TeamColor.Blue)
-            doorPos = new Vector3(0, 10, 95);
+            doorPos = new Vector3(0, 10, PitchInfo.DOOR_Z);
         else
-            doorPos = new Vector3(0, 10, -95);
+            doorPos = new Vector3(0, 10, -PitchInfo.DOOR_Z);
         currentTargetPos = ballPos;
         GetTargetPos(ballPos);
         mTransform.position = cameraPos;
