@@ -197,7 +197,7 @@ public class GameWinView_final : WindowView
     {
         UISprite sp = null;
 
-        if ((int)e > 2) { sp = uiStateSprite2; }
+        if (e > GameStateEvent.Three) { sp = uiStateSprite2; }
         else { sp = uiStateSprite; }
 
         sp.spriteName = uiStateSpriteName[(int)e];
