@@ -197,7 +197,7 @@ public class GameWin_final : WindowBase
             gameView.SetBoostValue(lastBoostNum);
     }
 
-    public void SetPropType(PropType type, int num = 1)
+    public void SetPropType(PropType type, int count = 1)
     {
         if (currentProp == PropType.Missile || currentProp == PropType.Claw)
         {
@@ -214,7 +214,7 @@ public class GameWin_final : WindowBase
         currentProp = type;
         gameView.SetPropIcon(type);
 
-        if (num > 0)
+        if (count > 0)
         {
             DisableCD();
         }
