@@ -1460,19 +1460,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer = (float)(CSVData.instance.carItemData[cID].hp - CSVData.instance.carItemData[carID].hp);
+        float hpPer = CSVData.instance.carItemData[cID].hp - CSVData.instance.carItemData[carID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer / MAX_HP);
 
 
 
-        float vcPer = (float)(CSVData.instance.carItemData[cID].speed - CSVData.instance.carItemData[carID].speed);
+        float vcPer = CSVData.instance.carItemData[cID].speed - CSVData.instance.carItemData[carID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer / MAX_V);
 
 
 
-        float no2Per = (float)(CSVData.instance.carItemData[cID].max_fuel - CSVData.instance.carItemData[carID].max_fuel);
+        float no2Per = CSVData.instance.carItemData[cID].max_fuel - CSVData.instance.carItemData[carID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per / MAX_N2O);
 
@@ -1492,19 +1492,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer1 = (float)(CSVData.instance.rocketData[vID].hp - CSVData.instance.rocketData[ventID].hp);
+        float hpPer1 = CSVData.instance.rocketData[vID].hp - CSVData.instance.rocketData[ventID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer1 / MAX_HP);
 
 
 
-        float vcPer1 = (float)(CSVData.instance.rocketData[vID].speed - CSVData.instance.rocketData[ventID].speed);
+        float vcPer1 = CSVData.instance.rocketData[vID].speed - CSVData.instance.rocketData[ventID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer1 / MAX_V);
 
 
 
-        float no2Per1 = (float)(CSVData.instance.rocketData[vID].max_fuel - CSVData.instance.rocketData[ventID].max_fuel);
+        float no2Per1 = CSVData.instance.rocketData[vID].max_fuel - CSVData.instance.rocketData[ventID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per1 / MAX_N2O);
 
@@ -1524,19 +1524,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer2 = (float)(CSVData.instance.tyreData[wID].hp - CSVData.instance.tyreData[wheelID].hp);
+        float hpPer2 = CSVData.instance.tyreData[wID].hp - CSVData.instance.tyreData[wheelID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer2 / MAX_HP);
 
 
 
-        float vcPer2 = (float)(CSVData.instance.tyreData[wID].speed - CSVData.instance.tyreData[wheelID].speed);
+        float vcPer2 = CSVData.instance.tyreData[wID].speed - CSVData.instance.tyreData[wheelID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer2 / MAX_V);
 
 
 
-        float no2Per2 = (float)(CSVData.instance.tyreData[wID].max_fuel - CSVData.instance.tyreData[wheelID].max_fuel);
+        float no2Per2 = CSVData.instance.tyreData[wID].max_fuel - CSVData.instance.tyreData[wheelID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per2 / MAX_N2O);
 
@@ -1571,19 +1571,19 @@ public class GarageWin_final : WindowBase
         
         {
 
-          float hpPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].hp : 0) - CSVData.instance.decorData[orID].hp);
+          float hpPer3 = (oID >= 0 ? CSVData.instance.decorData[oID].hp : 0) - CSVData.instance.decorData[orID].hp;
 
           gameView.SetSlider(0, currentHP / MAX_HP, hpPer3 / MAX_HP);
 
 
 
-          float vcPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].speed : 0) - CSVData.instance.decorData[orID].speed);
+          float vcPer3 = (oID >= 0 ? CSVData.instance.decorData[oID].speed : 0) - CSVData.instance.decorData[orID].speed;
 
           gameView.SetSlider(1, currentV / MAX_V, vcPer3 / MAX_V);
 
 
 
-          float no2Per3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].max_fuel : 0) - CSVData.instance.decorData[orID].max_fuel);
+          float no2Per3 = (oID >= 0 ? CSVData.instance.decorData[oID].max_fuel : 0) - CSVData.instance.decorData[orID].max_fuel;
 
           gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per3 / MAX_N2O);
 
@@ -1592,19 +1592,19 @@ public class GarageWin_final : WindowBase
         
         {
 
-          float hpPer3 = (float)(CSVData.instance.decorData[oID].hp);
+          float hpPer3 = CSVData.instance.decorData[oID].hp;
 
           gameView.SetSlider(0, currentHP / MAX_HP, hpPer3 / MAX_HP);
 
 
 
-          float vcPer3 = (float)(CSVData.instance.decorData[oID].speed);
+          float vcPer3 = CSVData.instance.decorData[oID].speed;
 
           gameView.SetSlider(1, currentV / MAX_V, vcPer3 / MAX_V);
 
 
 
-          float no2Per3 = (float)(CSVData.instance.decorData[oID].max_fuel);
+          float no2Per3 = CSVData.instance.decorData[oID].max_fuel;
 
           gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per3 / MAX_N2O);
 
