@@ -78,7 +78,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = 3;
+      currentTab = (int)GarageTab.ornaments;
 
       
 
@@ -325,7 +325,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        if (currentTab <= 3 && currentTab >= 1)
+        if (currentTab <= (int)GarageTab.ornaments && currentTab >= (int)GarageTab.rockets)
         
         {
 
@@ -351,7 +351,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        if (currentTab <= 3 && currentTab >= 1)
+        if (currentTab <= (int)GarageTab.ornaments && currentTab >= (int)GarageTab.rockets)
         
         {
 
@@ -536,7 +536,7 @@ public class GarageWin_final : WindowBase
       
       {
 
-        case 0:
+        case (int)GarageTab.cars:
 
           
 
@@ -554,7 +554,7 @@ public class GarageWin_final : WindowBase
 
           
 
-        case 1:
+        case (int)GarageTab.rockets:
 
           
 
@@ -574,7 +574,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        case 2:
+        case (int)GarageTab.wheels:
 
 
 
@@ -594,7 +594,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        case 3:
+        case (int)GarageTab.ornaments:
 
 
 
@@ -1274,7 +1274,7 @@ public class GarageWin_final : WindowBase
 
       GetCarBP();
       
-      if (currentTab == 0)
+      if (currentTab == (int)GarageTab.cars)
       {
         Singleton<AudioManager>.Instance.PlayUnlock();
       }
@@ -1299,7 +1299,7 @@ public class GarageWin_final : WindowBase
   
   {
 
-    if (currentTab == 0)
+    if (currentTab == (int)GarageTab.cars)
     
     {
 
@@ -1307,7 +1307,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 1)
+    else if (currentTab == (int)GarageTab.rockets)
     
     {
 
@@ -1315,7 +1315,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 2)
+    else if (currentTab == (int)GarageTab.wheels)
     
     {
 
@@ -1323,7 +1323,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 3)
+    else if (currentTab == (int)GarageTab.ornaments)
     
     {
 
@@ -1331,7 +1331,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 4)
+    else if (currentTab == (int)GarageTab.fires)
     
     {
 
@@ -1339,7 +1339,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 5)
+    else if (currentTab == (int)GarageTab.weapon)
     
     {
 
@@ -1450,7 +1450,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      case 0:
+      case (int)GarageTab.cars:
 
 
 
@@ -1482,7 +1482,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 1:
+      case (int)GarageTab.rockets:
 
 
 
@@ -1514,7 +1514,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 2:
+      case (int)GarageTab.wheels:
 
 
 
@@ -1546,7 +1546,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 3:
+      case (int)GarageTab.ornaments:
 
 
 
@@ -1639,7 +1639,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.cars);
+      currentTab = (int)GarageTab.cars;
 
       return idx;
 
@@ -1655,7 +1655,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.rockets);
+      currentTab = (int)GarageTab.rockets;
 
       return idx;
 
@@ -1671,7 +1671,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.wheels);
+      currentTab = (int)GarageTab.wheels;
 
       return idx;
 
