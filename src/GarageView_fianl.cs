@@ -56,28 +56,28 @@ public class GarageView_fianl : WindowView
     }
 
 
-    public void ShowBuy(int type, int num)
+    public void ShowBuy(int unit, int cost)
     {
-        buyNumTxt.text = num.ToString();
+        buyNumTxt.text = cost.ToString();
 
         for (int i = 0, imax = unitGO.Length; i < imax; ++i)
         {
-            if (i == type) { unitGO[i].SetActiveRecursively(true); }
+            if (i == unit) { unitGO[i].SetActiveRecursively(true); }
             else { unitGO[i].SetActiveRecursively(false); }
         }
     }
 
-    public void SetSlider(int idx, float cur, float d)
+    public void SetSlider(int idx, float cur, float delta)
     {
-        if (d >= 0)
+        if (delta >= 0)
         {
             slider_yellow[idx].value = cur;
-            slider_blue[idx].value = cur + d;
+            slider_blue[idx].value = cur + delta;
             slider_red[idx].value = 0;
         }
-        else if (d < 0)
+        else if (delta < 0)
         {
-            slider_yellow[idx].value = cur + d;
+            slider_yellow[idx].value = cur + delta;
             slider_blue[idx].value = 0;
             slider_red[idx].value = cur;
         }

@@ -755,7 +755,7 @@ public class GarageWin_final : WindowBase
 
 
 
-  public void ShowBuy(int type, int num)
+  public void ShowBuy(int unit, int cost)
   
   {
 
@@ -775,7 +775,7 @@ public class GarageWin_final : WindowBase
 
     
 
-    gameView.ShowBuy(type, num);
+    gameView.ShowBuy(unit, cost);
 
   }
 
