@@ -50,9 +50,9 @@ public class CarRotation_fianl : MonoBehaviour {
 			break;
 		case UICarState.RotateToTarget:
 			Vector3 angle=mTransform.localEulerAngles;
-			float x=Mathf.SmoothDampAngle(angle.y,targetAngleY,ref dampRotationSpeed,0.3f);
-			mTransform.SetLocalEulerY(x);
-			if(Mathf.Abs(x-targetAngleY)<0.5f)
+			float angleY=Mathf.SmoothDampAngle(angle.y,targetAngleY,ref dampRotationSpeed,0.3f);
+			mTransform.SetLocalEulerY(angleY);
+			if(Mathf.Abs(angleY-targetAngleY)<0.5f)
 			{
 				carState=UICarState.Wait;
 			}

@@ -54,10 +54,10 @@ public class ShopItemsCollect_final : MonoBehaviour
         for (int i = 0; i < n; i++)
         {  
         	ShopItem_final boxItem = carItems[i];
-            int idid = boxItem.idx;
-            if (hasBought[idid])
+            int itemID = boxItem.idx;
+            if (hasBought[itemID])
             {
-                if (carItemID == idid)
+                if (carItemID == itemID)
                 {
                     boxItem.SetStates(CarItemStatus.Equiped);
                 }
@@ -70,7 +70,7 @@ public class ShopItemsCollect_final : MonoBehaviour
             {
                 boxItem.SetStates(CarItemStatus.NotBuy);
             }
-        	if(idid == idx)
+        	if(itemID == idx)
         	{
         		boxItem.ShowSelected(true); 
         	}

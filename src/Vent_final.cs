@@ -10,20 +10,20 @@ public class Vent_final : MonoBehaviour
 
 	public Transform fire2Root;
 
-	public void SetOnFire(Transform f1, Transform f2)
+	public void SetOnFire(Transform fire1, Transform fire2)
 	{
-		if(f1)
+		if(fire1)
 		{
-			f1.parent = fire1Root;
-			f1.localPosition = Vector3.zero;
-			f1.localRotation = Quaternion.identity;
+			fire1.parent = fire1Root;
+			fire1.localPosition = Vector3.zero;
+			fire1.localRotation = Quaternion.identity;
 		}
 		
-		if(f2)
+		if(fire2)
 		{
-			f2.parent = fire2Root;
-			f2.localPosition = Vector3.zero;
-			f2.localRotation = Quaternion.identity;
+			fire2.parent = fire2Root;
+			fire2.localPosition = Vector3.zero;
+			fire2.localRotation = Quaternion.identity;
 		}
 	}
 }
