@@ -19,18 +19,18 @@ public class SelectItemWin_final : WindowBase
     {
         base.Show();
 
-        Transform firstItem = gameView.firstItem.parent;
+        Transform list = gameView.firstItem.parent;
     	if(gameView.weaponItems == null)
     	{
-            gameView.weaponItems = new BoostItem_final[6];
+            gameView.weaponItems = new BoostItem_final[GlobalDefine.TOTAL_BOOST];
             gameView.weaponItems[0] = gameView.firstItem.GetComponent<BoostItem_final>();
-    		for (int i = 1; i < 6; i++)
+    		for (int i = 1; i < GlobalDefine.TOTAL_BOOST; i++)
     		{
-                Transform carItem = Instantiate(gameView.firstItem) as Transform;
-    			carItem.parent = firstItem;
-                carItem.localPosition = new Vector3(0, -88 * (i+1), 0);
-                carItem.localScale = Vector3.one;
-                gameView.weaponItems[i] = carItem.GetComponent<BoostItem_final>();
+                Transform row = Instantiate(gameView.firstItem) as Transform;
+    			row.parent = list;
+                row.localPosition = new Vector3(0, -88 * (i+1), 0);
+                row.localScale = Vector3.one;
+                gameView.weaponItems[i] = row.GetComponent<BoostItem_final>();
     		}
     	}
     	UpdateChild();
@@ -38,7 +38,7 @@ public class SelectItemWin_final : WindowBase
        
     private void UpdateChild()
     {
-    	int n = 6;
+    	int n = GlobalDefine.TOTAL_BOOST;
         for (int i = 0; i < n; i++)
         {
         	gameView.weaponItems[i].Init(i);
@@ -60,7 +60,7 @@ public class SelectItemWin_final : WindowBase
         Debug.Log("aaaa");
         MyAdAndPayTool.ShowVideo(MyAdAndPayTool.AdShowType.VideoAd04, () =>
         {
-            int idx = UnityEngine.Random.Range(0, 6);
+            int idx = UnityEngine.Random.Range(0, GlobalDefine.TOTAL_BOOST);
             gameView.weaponItems[idx].Buy(null);
             VideoAdsManager.Instance.RewardDlg.ShowReward(false, gameView.weaponItems[idx].propSprite.spriteName, "+" + 1);
         }, null);

@@ -18,18 +18,18 @@ public class SelectWeaponWin_final : WindowBase
     public override void Show()
     {
         base.Show();
-        Transform firstItem = gameView.firstItem.parent;
+        Transform list = gameView.firstItem.parent;
     	if(gameView.weaponItems == null)
     	{
-            gameView.weaponItems = new WeaponItem_final[10];
+            gameView.weaponItems = new WeaponItem_final[GlobalDefine.TOTAL_WEAPONS];
             gameView.weaponItems[0] = gameView.firstItem.GetComponent<WeaponItem_final>();
-    		for (int i = 1; i < 10; i++)
+    		for (int i = 1; i < GlobalDefine.TOTAL_WEAPONS; i++)
     		{
-                Transform carItem = Instantiate(gameView.firstItem) as Transform;
-    			carItem.parent = firstItem;
-                carItem.localPosition = new Vector3(0, -88 * i, 0);
-                carItem.localScale = Vector3.one;
-                gameView.weaponItems[i] = carItem.GetComponent<WeaponItem_final>();
+                Transform row = Instantiate(gameView.firstItem) as Transform;
+    			row.parent = list;
+                row.localPosition = new Vector3(0, -88 * i, 0);
+                row.localScale = Vector3.one;
+                gameView.weaponItems[i] = row.GetComponent<WeaponItem_final>();
     		}
     	}
     	UpdateChild();
@@ -37,7 +37,7 @@ public class SelectWeaponWin_final : WindowBase
        
     private void UpdateChild()
     {
-    	int n = 10;
+    	int n = GlobalDefine.TOTAL_WEAPONS;
         for (int i = 0; i < n; i++)
         {
         	gameView.weaponItems[i].Init(i);
