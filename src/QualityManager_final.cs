@@ -1,7 +1,7 @@
 /*
  * Picks a graphics tier from system RAM the first time CurrentQuality is read, then applies shader
  * LOD, texture resolution, anti-aliasing and skinning bone count for that tier. GetGMemoryQuality
- * rates by video memory instead, and P rates by screen width. Neither of them applies any
+ * rates by video memory instead, and DetectScreenQuality rates by screen width. Neither of them applies any
  * settings.
  */
 using UnityEngine;
@@ -88,7 +88,7 @@ public class QualityManager_final {
     /// Only overwrites currentQuality and does not call SetQuality. If it runs after init, the
     /// getter returns the new tier while the old settings stay in force.
     /// </summary>
-    public static void P()
+    public static void DetectScreenQuality()
     {
         if (Screen.width < 800)
             currentQuality = Quality.Low;
