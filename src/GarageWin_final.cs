@@ -78,7 +78,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = 3;
+      currentTab = (int)GarageTab.ornaments;
 
       
 
@@ -325,7 +325,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        if (currentTab <= 3 && currentTab >= 1)
+        if (currentTab <= (int)GarageTab.ornaments && currentTab >= (int)GarageTab.rockets)
         
         {
 
@@ -351,7 +351,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        if (currentTab <= 3 && currentTab >= 1)
+        if (currentTab <= (int)GarageTab.ornaments && currentTab >= (int)GarageTab.rockets)
         
         {
 
@@ -536,7 +536,7 @@ public class GarageWin_final : WindowBase
       
       {
 
-        case 0:
+        case (int)GarageTab.cars:
 
           
 
@@ -554,7 +554,7 @@ public class GarageWin_final : WindowBase
 
           
 
-        case 1:
+        case (int)GarageTab.rockets:
 
           
 
@@ -574,7 +574,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        case 2:
+        case (int)GarageTab.wheels:
 
 
 
@@ -594,7 +594,7 @@ public class GarageWin_final : WindowBase
 
 
 
-        case 3:
+        case (int)GarageTab.ornaments:
 
 
 
@@ -755,7 +755,7 @@ public class GarageWin_final : WindowBase
 
 
 
-  public void ShowBuy(int type, int num)
+  public void ShowBuy(int unit, int cost)
   
   {
 
@@ -775,7 +775,7 @@ public class GarageWin_final : WindowBase
 
     
 
-    gameView.ShowBuy(type, num);
+    gameView.ShowBuy(unit, cost);
 
   }
 
@@ -1274,7 +1274,7 @@ public class GarageWin_final : WindowBase
 
       GetCarBP();
       
-      if (currentTab == 0)
+      if (currentTab == (int)GarageTab.cars)
       {
         Singleton<AudioManager>.Instance.PlayUnlock();
       }
@@ -1299,7 +1299,7 @@ public class GarageWin_final : WindowBase
   
   {
 
-    if (currentTab == 0)
+    if (currentTab == (int)GarageTab.cars)
     
     {
 
@@ -1307,7 +1307,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 1)
+    else if (currentTab == (int)GarageTab.rockets)
     
     {
 
@@ -1315,7 +1315,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 2)
+    else if (currentTab == (int)GarageTab.wheels)
     
     {
 
@@ -1323,7 +1323,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 3)
+    else if (currentTab == (int)GarageTab.ornaments)
     
     {
 
@@ -1331,7 +1331,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 4)
+    else if (currentTab == (int)GarageTab.fires)
     
     {
 
@@ -1339,7 +1339,7 @@ public class GarageWin_final : WindowBase
 
     }
     
-    else if (currentTab == 5)
+    else if (currentTab == (int)GarageTab.weapon)
     
     {
 
@@ -1450,7 +1450,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      case 0:
+      case (int)GarageTab.cars:
 
 
 
@@ -1460,19 +1460,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer = (float)(CSVData.instance.carItemData[cID].hp - CSVData.instance.carItemData[carID].hp);
+        float hpPer = CSVData.instance.carItemData[cID].hp - CSVData.instance.carItemData[carID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer / MAX_HP);
 
 
 
-        float vcPer = (float)(CSVData.instance.carItemData[cID].speed - CSVData.instance.carItemData[carID].speed);
+        float vcPer = CSVData.instance.carItemData[cID].speed - CSVData.instance.carItemData[carID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer / MAX_V);
 
 
 
-        float no2Per = (float)(CSVData.instance.carItemData[cID].max_fuel - CSVData.instance.carItemData[carID].max_fuel);
+        float no2Per = CSVData.instance.carItemData[cID].max_fuel - CSVData.instance.carItemData[carID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per / MAX_N2O);
 
@@ -1482,7 +1482,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 1:
+      case (int)GarageTab.rockets:
 
 
 
@@ -1492,19 +1492,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer1 = (float)(CSVData.instance.rocketData[vID].hp - CSVData.instance.rocketData[ventID].hp);
+        float hpPer1 = CSVData.instance.rocketData[vID].hp - CSVData.instance.rocketData[ventID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer1 / MAX_HP);
 
 
 
-        float vcPer1 = (float)(CSVData.instance.rocketData[vID].speed - CSVData.instance.rocketData[ventID].speed);
+        float vcPer1 = CSVData.instance.rocketData[vID].speed - CSVData.instance.rocketData[ventID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer1 / MAX_V);
 
 
 
-        float no2Per1 = (float)(CSVData.instance.rocketData[vID].max_fuel - CSVData.instance.rocketData[ventID].max_fuel);
+        float no2Per1 = CSVData.instance.rocketData[vID].max_fuel - CSVData.instance.rocketData[ventID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per1 / MAX_N2O);
 
@@ -1514,7 +1514,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 2:
+      case (int)GarageTab.wheels:
 
 
 
@@ -1524,19 +1524,19 @@ public class GarageWin_final : WindowBase
 
 
 
-        float hpPer2 = (float)(CSVData.instance.tyreData[wID].hp - CSVData.instance.tyreData[wheelID].hp);
+        float hpPer2 = CSVData.instance.tyreData[wID].hp - CSVData.instance.tyreData[wheelID].hp;
 
         gameView.SetSlider(0, currentHP / MAX_HP, hpPer2 / MAX_HP);
 
 
 
-        float vcPer2 = (float)(CSVData.instance.tyreData[wID].speed - CSVData.instance.tyreData[wheelID].speed);
+        float vcPer2 = CSVData.instance.tyreData[wID].speed - CSVData.instance.tyreData[wheelID].speed;
 
         gameView.SetSlider(1, currentV / MAX_V, vcPer2 / MAX_V);
 
 
 
-        float no2Per2 = (float)(CSVData.instance.tyreData[wID].max_fuel - CSVData.instance.tyreData[wheelID].max_fuel);
+        float no2Per2 = CSVData.instance.tyreData[wID].max_fuel - CSVData.instance.tyreData[wheelID].max_fuel;
 
         gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per2 / MAX_N2O);
 
@@ -1546,7 +1546,7 @@ public class GarageWin_final : WindowBase
 
 
 
-      case 3:
+      case (int)GarageTab.ornaments:
 
 
 
@@ -1571,19 +1571,19 @@ public class GarageWin_final : WindowBase
         
         {
 
-          float hpPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].hp : 0) - CSVData.instance.decorData[orID].hp);
+          float hpPer3 = (oID >= 0 ? CSVData.instance.decorData[oID].hp : 0) - CSVData.instance.decorData[orID].hp;
 
           gameView.SetSlider(0, currentHP / MAX_HP, hpPer3 / MAX_HP);
 
 
 
-          float vcPer3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].speed : 0) - CSVData.instance.decorData[orID].speed);
+          float vcPer3 = (oID >= 0 ? CSVData.instance.decorData[oID].speed : 0) - CSVData.instance.decorData[orID].speed;
 
           gameView.SetSlider(1, currentV / MAX_V, vcPer3 / MAX_V);
 
 
 
-          float no2Per3 = (float)((oID >= 0 ? CSVData.instance.decorData[oID].max_fuel : 0) - CSVData.instance.decorData[orID].max_fuel);
+          float no2Per3 = (oID >= 0 ? CSVData.instance.decorData[oID].max_fuel : 0) - CSVData.instance.decorData[orID].max_fuel;
 
           gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per3 / MAX_N2O);
 
@@ -1592,19 +1592,19 @@ public class GarageWin_final : WindowBase
         
         {
 
-          float hpPer3 = (float)(CSVData.instance.decorData[oID].hp);
+          float hpPer3 = CSVData.instance.decorData[oID].hp;
 
           gameView.SetSlider(0, currentHP / MAX_HP, hpPer3 / MAX_HP);
 
 
 
-          float vcPer3 = (float)(CSVData.instance.decorData[oID].speed);
+          float vcPer3 = CSVData.instance.decorData[oID].speed;
 
           gameView.SetSlider(1, currentV / MAX_V, vcPer3 / MAX_V);
 
 
 
-          float no2Per3 = (float)(CSVData.instance.decorData[oID].max_fuel);
+          float no2Per3 = CSVData.instance.decorData[oID].max_fuel;
 
           gameView.SetSlider(2, currentNo2 / MAX_N2O, no2Per3 / MAX_N2O);
 
@@ -1639,7 +1639,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.cars);
+      currentTab = (int)GarageTab.cars;
 
       return idx;
 
@@ -1655,7 +1655,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.rockets);
+      currentTab = (int)GarageTab.rockets;
 
       return idx;
 
@@ -1671,7 +1671,7 @@ public class GarageWin_final : WindowBase
     
     {
 
-      currentTab = (int)(GarageTab.wheels);
+      currentTab = (int)GarageTab.wheels;
 
       return idx;
 
