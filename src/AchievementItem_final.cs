@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class AchievementItem_final : MonoBehaviour
@@ -44,60 +43,60 @@ public class AchievementItem_final : MonoBehaviour
 		AchievementData achievementData = CSVData.instance.achievementData[idx];
 		AchievementTypeData achievementTypeData = CSVData.instance.achievementTypeData[idx];
 		int achievementNum = GetAchievementNum(idx);
-		int num = 0;
-		int num2 = 0;
-		int btStype = 0;
+		int target = 0;
+		int starCount = 0;
+		int btState = 0;
 		switch (playerData.achievementState[idx])
 		{
 		case 0:
-			num = achievementData.v1;
+			target = achievementData.v1;
 			rewardNum = achievementData.r1;
 			break;
 		case 1:
-			num = achievementData.v2;
-			num2 = 1;
+			target = achievementData.v2;
+			starCount = 1;
 			rewardNum = achievementData.r2;
 			break;
 		case 2:
-			num = achievementData.v3;
+			target = achievementData.v3;
 			rewardNum = achievementData.r3;
-			num2 = 2;
+			starCount = 2;
 			break;
 		default:
-			num = achievementData.v3;
-			achievementNum = num;
-			num2 = 3;
-			btStype = 2;
+			target = achievementData.v3;
+			achievementNum = target;
+			starCount = 3;
+			btState = 2;
 			break;
 		}
-		if (btStype == 0 && num <= achievementNum)
+		if (btState == 0 && target <= achievementNum)
 		{
-			btStype = 1;
+			btState = 1;
 		}
-		SetSlide(achievementNum, num);
-		SetStar(num2);
-		SetContent(achievementTypeData.type, num);
+		SetSlide(achievementNum, target);
+		SetStar(starCount);
+		SetContent(achievementTypeData.type, target);
 		SetLogo(achievementTypeData.category - 1);
-		SetButton(btStype, achievementData.unit, rewardNum);
+		SetButton(btState, achievementData.unit, rewardNum);
 	}
 
 	public static bool IsAchievementFinished()
 	{
-		bool result = false;
-		for (int i = 0; i < 21; i++)
+		bool isFinished = false;
+		for (int i = 0; i < GlobalDefine.TOTAL_ACHIEVEMENTS; i++)
 		{
 			if (IsFinished(i))
 			{
-				result = true;
+				isFinished = true;
 				break;
 			}
 		}
-		return result;
+		return isFinished;
 	}
 
 	public static int GetFirstAchievementFinished()
 	{
-		for (int i = 0; i < 21; i++)
+		for (int i = 0; i < GlobalDefine.TOTAL_ACHIEVEMENTS; i++)
 		{
 			if (IsFinished(i))
 			{
@@ -112,22 +111,22 @@ public class AchievementItem_final : MonoBehaviour
 		PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
 		AchievementData achievementData = CSVData.instance.achievementData[idx];
 		int achievementNum = GetAchievementNum(idx);
-		int num = 0;
+		int target = 0;
 		switch (playerData.achievementState[idx])
 		{
 		case 0:
-			num = achievementData.v1;
+			target = achievementData.v1;
 			break;
 		case 1:
-			num = achievementData.v2;
+			target = achievementData.v2;
 			break;
 		case 2:
-			num = achievementData.v3;
+			target = achievementData.v3;
 			break;
 		default:
 			return false;
 		}
-		if (num <= achievementNum)
+		if (target <= achievementNum)
 		{
 			return true;
 		}
@@ -161,12 +160,12 @@ public class AchievementItem_final : MonoBehaviour
 			return playerData.cup2;
 		case 10:
 		{
-			int num = 0;
-			for (int i = 0; i < 10; i++)
+			int totalStars = 0;
+			for (int i = 0; i < GlobalDefine.TOTAL_CHAPTERS; i++)
 			{
-				num += playerData.chapterStar[i];
+				totalStars += playerData.chapterStar[i];
 			}
-			return num;
+			return totalStars;
 		}
 		case 11:
 			return playerData.currentLevel;
@@ -193,10 +192,10 @@ public class AchievementItem_final : MonoBehaviour
 		}
 	}
 
-	public void SetSlide(int v1, int v2)
+	public void SetSlide(int progress, int target)
 	{
-		progressSlider.value = (float)v1 / (float)v2;
-		progressLabel.text = v1 + "/" + v2;
+		progressSlider.value = (float)progress / target;
+		progressLabel.text = progress + "/" + target;
 	}
 
 	public void SetStar(int starsNum)
@@ -216,9 +215,9 @@ public class AchievementItem_final : MonoBehaviour
 		}
 	}
 
-	public void SetContent(string fstr, int v)
+	public void SetContent(string format, int target)
 	{
-		contentLabel.text = string.Format(fstr, v);
+		contentLabel.text = string.Format(format, target);
 	}
 
 	public void SetLogo(int type)
@@ -226,15 +225,15 @@ public class AchievementItem_final : MonoBehaviour
 		logo.spriteName = logoName[type];
 	}
 
-	public void SetButton(int st, int unit = 0, int num = 0)
+	public void SetButton(int state, int unit = 0, int amount = 0)
 	{
-		switch (st)
+		switch (state)
 		{
 		case 0:
 			completeLabelObj.active = false;
-			rewardUnitSprite.spriteName = ((unit != 0) ? "zhuanshi" : "luoshi");
+			rewardUnitSprite.spriteName = unit != 0 ? "zhuanshi" : "luoshi";
 			GameTools.AdjustSprite(rewardUnitSprite, 800f);
-			rewardNumLabel.text = num.ToString();
+			rewardNumLabel.text = amount.ToString();
 			btCollider.enabled = false;
 			btScale.enabled = false;
 			btSprite.spriteName = "biankuang1_yellow";
@@ -243,18 +242,18 @@ public class AchievementItem_final : MonoBehaviour
 		case 1:
 		{
 			completeLabelObj.active = false;
-			rewardUnitSprite.spriteName = ((unit != 0) ? "zhuanshi" : "luoshi");
+			rewardUnitSprite.spriteName = unit != 0 ? "zhuanshi" : "luoshi";
 			GameTools.AdjustSprite(rewardUnitSprite, 800f);
-			rewardNumLabel.text = num.ToString();
+			rewardNumLabel.text = amount.ToString();
 			btCollider.enabled = true;
 			btScale.enabled = true;
 			btSprite.spriteName = "biankuang1_lan";
 			selectObj.active = true;
-			UIEventListener uIEventListener = rewardBt.GetComponent<UIEventListener>();
-			if (uIEventListener == null)
+			UIEventListener listener = rewardBt.GetComponent<UIEventListener>();
+			if (listener == null)
 			{
-				uIEventListener = rewardBt.AddComponent<UIEventListener>();
-				uIEventListener.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(uIEventListener.onClick, new UIEventListener.VoidDelegate(GetAchieveReward));
+				listener = rewardBt.AddComponent<UIEventListener>();
+				listener.onClick += GetAchieveReward;
 			}
 			break;
 		}
@@ -273,8 +272,7 @@ public class AchievementItem_final : MonoBehaviour
 	private void GetAchieveReward(GameObject go)
 	{
 		PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
-		int num = currentIdx;
-		AchievementData achievementData = CSVData.instance.achievementData[num];
+		AchievementData achievementData = CSVData.instance.achievementData[currentIdx];
 		playerData.achievementState[currentIdx]++;
 		if (achievementData.unit == 0)
 		{
@@ -286,7 +284,7 @@ public class AchievementItem_final : MonoBehaviour
 			Singleton<AudioManager>.Instance.GetGem();
 			Singleton<GameDataManager>.Instance.GemNum += rewardNum;
 		}
-		Init(num);
+		Init(currentIdx);
 		Singleton<UIManager>.Instance.GetWindowByName(WindowName.AchievementWin).Show();
 	}
 }
