@@ -25,9 +25,9 @@ public class AchievementWin_final : WindowBase
 			
 			// The items are built once and kept on the view, so later Show calls reuse the same
 			// 21; item i sits at x = 180*i, so item 5 is at 900.
-			gameView.achievementItem = new AchievementItem_final[21];
+			gameView.achievementItem = new AchievementItem_final[GlobalDefine.TOTAL_ACHIEVEMENTS];
 			gameView.achievementItem[0] = gameView.firstItem;
-			for (int i = 1; i < 21; i++)
+			for (int i = 1; i < GlobalDefine.TOTAL_ACHIEVEMENTS; i++)
 			{
 				Transform trans = Instantiate(gameView.firstItem.transform) as Transform;
 				trans.parent = itemParent;
@@ -36,7 +36,7 @@ public class AchievementWin_final : WindowBase
 				gameView.achievementItem[i]= trans.GetComponent<AchievementItem_final>();
 			}
 		}
-		for (int i = 0; i < 21; i++)
+		for (int i = 0; i < GlobalDefine.TOTAL_ACHIEVEMENTS; i++)
 		{
 			gameView.achievementItem[i].Init(i);
 		}
