@@ -17,16 +17,16 @@ public class PlayerInfoWin_final : WindowBase
     public override void Show()
     {
         base.Show();
-        Transform UIGrid = gameView.firstItem.parent;
+        Transform grid = gameView.firstItem.parent;
         // The rows are cloned only on the first Show; later calls reuse them and only re-run Init.
         if (gameView.lvItems == null)
         {
-            gameView.lvItems = new PlayerLevelItem_fianl[25];
+            gameView.lvItems = new PlayerLevelItem_fianl[GlobalDefine.TOTAL_PLAYERLV];
             gameView.lvItems[0] = gameView.firstItem.GetComponent<PlayerLevelItem_fianl>();
-            for (int i = 1; i < 25; i++)
+            for (int i = 1; i < GlobalDefine.TOTAL_PLAYERLV; i++)
             {
-                Transform trans = (Transform)(Instantiate(gameView.firstItem) as Transform);
-                trans.parent = UIGrid;
+                Transform trans = Instantiate(gameView.firstItem) as Transform;
+                trans.parent = grid;
                 // Rows sit under the same grid as firstItem, 44 units apart; row 3 lands at y =
                 // -132.
                 trans.localPosition = new Vector3(0, -44 * i, 0);
@@ -35,7 +35,7 @@ public class PlayerInfoWin_final : WindowBase
             }
         }
 
-        for (int i = 0; i < 25; i++)
+        for (int i = 0; i < GlobalDefine.TOTAL_PLAYERLV; i++)
         {
             gameView.lvItems[i].Init(i);
         }
