@@ -25,7 +25,7 @@ public class PlayerInfoView_fianl : WindowView
         expLabel.text=string.Format("EXP  {0}/{1}",exp.ToString(),totalNeed.ToString());
         // The bar is filled to exp/totalNeed, so 30 of 120 gives 0.25; a totalNeed of 0 gives an
         // infinite or NaN value.
-        lvBar.value = (float)exp / (float)totalNeed;
+        lvBar.value = (float)exp / totalNeed;
     }
     public void SetName(string name)
     {
