@@ -1,7 +1,7 @@
 /*
  * Draws one quest row in one of three states: in progress, claimable or done, by switching the
- * reward, claim button and done marker on or off. num keeps the coin amount that QuestWin grants
- * when this row's getBt is clicked.
+ * reward, claim button and done marker on or off. claimCoins keeps the coin amount that QuestWin
+ * grants when this row's getBt is clicked.
  */
 using UnityEngine;
 
@@ -16,12 +16,12 @@ public class QuestItem_final : MonoBehaviour {
 	
 	public UILabel progressLabel;
 
-    internal int num;
+    internal int claimCoins;
 	
 	/// <summary>
 	/// A type of 0 means in progress and shows the reward, 1 means claimable and stores the value
-	/// in num, and any other value means done. The object is reactivated first because SetGrowQuest
-	/// may have hidden it.
+	/// in claimCoins, and any other value means done. The object is reactivated first because
+	/// SetGrowQuest may have hidden it.
 	/// </summary>
 	public void ShowContent(string content, int type, int value = 0, string progressTxt = "")
 	{
@@ -41,7 +41,7 @@ public class QuestItem_final : MonoBehaviour {
 			break;
 		case 1:
 			contentLabel.color = new Color(40f/255f, 139f/255f, 237f/255f, 1);
-			num = value;
+			claimCoins = value;
             getNum.text = "x" + value;
 			rewardObj.SetActiveRecursively(false);
 			doneObj.SetActiveRecursively(false);

@@ -77,18 +77,17 @@ public class QuestWin_final : WindowBase
     {
         PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
 
-        string dailyevertime = null;
-        dailyevertime = playerData.dailyQuestTime;
+        string dailyTime = playerData.dailyQuestTime;
 
         DateTime beforeTime;
-        if (string.IsNullOrEmpty(dailyevertime))
+        if (string.IsNullOrEmpty(dailyTime))
         {
             beforeTime = System.DateTime.Now.Date;
             playerData.dailyQuestTime = beforeTime.ToString("yyyy-MM-dd");
         }
         else
         {
-            beforeTime = DateTime.Parse(dailyevertime);
+            beforeTime = DateTime.Parse(dailyTime);
         }
 
         if (System.DateTime.Now.Date >= beforeTime)
@@ -99,19 +98,19 @@ public class QuestWin_final : WindowBase
             for (int i = 0; i < 3; ) //生成3条每日任务 ，以免rand时出现重复
             {
                 int randIndex = UnityEngine.Random.Range(0, questNum);
-                bool isRand = false;
+                bool isDrawn = false;
                 // Only the slots already filled this round (j < i) are compared, so old entries in
                 // later slots do not block a draw.
                 for (int j = 0; j < i; j++)
                 {
                     if (playerData.dailyQuestType[j] == randIndex)
                     {
-                        isRand = true;
+                        isDrawn = true;
                         break;
                     }
                 }
 
-                if (!isRand)
+                if (!isDrawn)
                 {
                     playerData.dailyQuestType[i] = randIndex;
                     playerData.dailyQuestNum[i] = 0;
@@ -132,18 +131,17 @@ public class QuestWin_final : WindowBase
     {
         PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
 
-        string wekelyevertime = null;
-        wekelyevertime = playerData.weeklyQuestTime;
+        string weeklyTime = playerData.weeklyQuestTime;
 
         DateTime beforeTime;
-        if (string.IsNullOrEmpty(wekelyevertime))
+        if (string.IsNullOrEmpty(weeklyTime))
         {
             beforeTime = System.DateTime.Now.Date;
             playerData.weeklyQuestTime = beforeTime.ToString("yyyy-MM-dd");
         }
         else
         {
-            beforeTime = DateTime.Parse(wekelyevertime);
+            beforeTime = DateTime.Parse(weeklyTime);
         }
 
         if (System.DateTime.Now.Date >= beforeTime)
@@ -152,17 +150,17 @@ public class QuestWin_final : WindowBase
             for (int i = 0; i < 3; ) //生成3条每周任务 ，以免rand时出现重复
             {
                 int randIndex = UnityEngine.Random.Range(0, questNum);
-                bool isRand = false;
+                bool isDrawn = false;
                 for (int j = 0; j < i; j++)
                 {
                     if (playerData.weeklyQuestType[j] == randIndex)
                     {
-                        isRand = true;
+                        isDrawn = true;
                         break;
                     }
                 }
 
-                if (!isRand)
+                if (!isDrawn)
                 {
                     playerData.weeklyQuestType[i] = randIndex;
                     playerData.weeklyQuestNum[i] = 0;
@@ -191,8 +189,8 @@ public class QuestWin_final : WindowBase
         if (index < 0)
             return;
 
-        // num was set by ShowContent when the row was drawn as claimable.
-        Singleton<GameDataManager>.Instance.CoinNum += gameView.questItem[index].num;
+        // claimCoins was set by ShowContent when the row was drawn as claimable.
+        Singleton<GameDataManager>.Instance.CoinNum += gameView.questItem[index].claimCoins;
         Singleton<AudioManager>.Instance.GetScrew();
 
         // On the growth tab, row 0 is the level milestone and row 1 the chapter milestone.
@@ -323,7 +321,7 @@ public class QuestWin_final : WindowBase
 
         int itemIdx = 0;
 
-        if (playerData.currentRewardLevel <= 50)
+        if (playerData.currentRewardLevel <= GlobalDefine.TOTAL_LEVELS)
         {
             string progress = "Up to Level "+playerData.currentRewardLevel;
 
@@ -338,12 +336,12 @@ public class QuestWin_final : WindowBase
         }
         else
         {
-            string progress = "Up to Level " + 50;
+            string progress = "Up to Level " + GlobalDefine.TOTAL_LEVELS;
             gameView.questItem[itemIdx].ShowContent(progress, 2, 0, string.Empty);
         }
 
         itemIdx++;
-        if (playerData.currentRewardChapter <= 10)
+        if (playerData.currentRewardChapter <= GlobalDefine.TOTAL_CHAPTERS)
         {
             string progress = "Finish Chapter " + playerData.currentRewardChapter;
             if (playerData.currentChapter >= playerData.currentRewardChapter)
@@ -357,7 +355,7 @@ public class QuestWin_final : WindowBase
         }
         else
         {
-            string progress = "Finish Chapter " + 10;
+            string progress = "Finish Chapter " + GlobalDefine.TOTAL_CHAPTERS;
             gameView.questItem[itemIdx].ShowContent(progress, 2, 0, string.Empty);
         }
 
@@ -456,11 +454,11 @@ public class QuestWin_final : WindowBase
         PlayerData playerData = Singleton<GameDataManager>.Instance.playerData;
         bool isFinished = false;
 
-        if (playerData.currentRewardLevel <= 50 && playerData.currentLevel >= playerData.currentRewardLevel)
+        if (playerData.currentRewardLevel <= GlobalDefine.TOTAL_LEVELS && playerData.currentLevel >= playerData.currentRewardLevel)
         {
             isFinished = true;
         }
-        if (playerData.currentRewardChapter <= 10 && playerData.currentChapter >= playerData.currentRewardChapter)
+        if (playerData.currentRewardChapter <= GlobalDefine.TOTAL_CHAPTERS && playerData.currentChapter >= playerData.currentRewardChapter)
         {
             isFinished = true;
         }
