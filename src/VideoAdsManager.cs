@@ -230,9 +230,9 @@ public class VideoAdsManager : MonoBehaviour
 					return 500;
 				}
 			case GlobalDefine.VideoAdsRewardType.Spin:
-				return 1;
+				return GlobalDefine.VIDEO_ADS_REWARD_SPIN_NUM;
 			case GlobalDefine.VideoAdsRewardType.Double:
-				return 2;
+				return GlobalDefine.VIDEO_ADS_REWARD_DOUBLE_NUM;
 			default:
 				return 0;
 			}
@@ -271,9 +271,9 @@ public class VideoAdsManager : MonoBehaviour
 		{
 			if(type == GlobalDefine.VideoAdsRewardType.Coin || type == GlobalDefine.VideoAdsRewardType.Gem)
 			{
-				bool isCoin = Singleton<GameDataManager>.Instance.gameSetting.watchVideoCntToday < 6;
+				bool isGem = Singleton<GameDataManager>.Instance.gameSetting.watchVideoCntToday < 6;
 				
-				if(isCoin)
+				if(isGem)
 				{
 					type = GlobalDefine.VideoAdsRewardType.Gem;
 				}
@@ -357,11 +357,11 @@ public class VideoAdsManager : MonoBehaviour
 		switch (type)
 		{
 		case GlobalDefine.VideoAdsRewardType.Coin:
-			rewardNum = 200;
+			rewardNum = GlobalDefine.VIDEO_ADS_REWARD_COIN_NUM;
 			Singleton<GameDataManager>.Instance.CoinNum += rewardNum;
 			break;
 		case GlobalDefine.VideoAdsRewardType.Gem:
-			rewardNum = 2;
+			rewardNum = GlobalDefine.VIDEO_ADS_REWARD_GEM_NUM;
 			Singleton<GameDataManager>.Instance.GemNum += rewardNum;
 			break;
 		case GlobalDefine.VideoAdsRewardType.Spin:
