@@ -11,7 +11,7 @@ public class VideoAdBtnOfResult : VideoAdBtn
 
 	public UILabel addLabel;
 
-	private int num = 2;
+	private int multiplier = 2;
 
 	protected override void Start()
 	{
@@ -22,22 +22,22 @@ public class VideoAdBtnOfResult : VideoAdBtn
 		VideoAdsManager.Instance.RegisterBtn(this);
 		UpdateUi();
         // Range(0, 10) yields 0 to 9, so 5 to 9 give x2 and 0 to 4 give x5, even odds.
-        num = UnityEngine.Random.Range(0, 10) >= 5 ? 2 : 5;
+        multiplier = UnityEngine.Random.Range(0, 10) >= 5 ? 2 : 5;
 		addLabel.text = "x";
-		rewardNumLabel.text = num.ToString();
+		rewardNumLabel.text = multiplier.ToString();
 		
 	}
 
 	private void OnEnable()
 	{
-		rewardNumLabel.text = num.ToString();
+		rewardNumLabel.text = multiplier.ToString();
 	}
 
 	private void Update()
 	{
 		// Rewrites the multiplier every frame because base UpdateUi puts the manager's reward
 		// number into the same label.
-		rewardNumLabel.text = num.ToString();
+		rewardNumLabel.text = multiplier.ToString();
 	}
 
 	public override void OnWatchVideoAdsFinished()
@@ -47,9 +47,9 @@ public class VideoAdBtnOfResult : VideoAdBtn
 		if(!gameObject.active)
 			return;
 		base.OnWatchVideoAdsFinished();
-		VideoAdsManager.Instance.RewardDlg.ShowReward(false, rewardSprite.spriteName, "+" + _resultWin.Reward * num);
+		VideoAdsManager.Instance.RewardDlg.ShowReward(false, rewardSprite.spriteName, "+" + _resultWin.Reward * multiplier);
 		// For example, Reward 100 at x5 shows +500 but adds 400 coins.
-		Singleton<GameDataManager>.Instance.CoinNum += _resultWin.Reward * (num - 1);
+		Singleton<GameDataManager>.Instance.CoinNum += _resultWin.Reward * (multiplier - 1);
 		gameObject.SetActiveRecursively(false);
 	}
 }
