@@ -118,9 +118,9 @@ public class UIManager : Singleton<UIManager>
 
     public void PopWinBack(WindowBase win)
     {
-        WindowBase callerWin = currentWin;
+        WindowBase childWin = currentWin;
         currentWin = win;
-        win.ChildWinBack(callerWin);
+        win.ChildWinBack(childWin);
     }
 
     public void ChangeToNextWin(WindowBase nextWin)
@@ -155,8 +155,8 @@ public class UIManager : Singleton<UIManager>
     #region T3win123
     public GameObject LoadUI(string path)
     {
-        var pre = Resources.Load(path) as GameObject;
-        return NGUITools.AddChild(this.gameObject, pre);
+        var prefab = Resources.Load(path) as GameObject;
+        return NGUITools.AddChild(this.gameObject, prefab);
     }
     #endregion
 
