@@ -41,7 +41,7 @@ public class ShowFPS : MonoBehaviour
         float timeNow = Time.realtimeSinceStartup;
         if (timeNow > lastInterval + updateInterval)
         {
-            float fps = frames / (float)(timeNow - lastInterval);
+            float fps = frames / (timeNow - lastInterval);
 
             gui.text = fps.ToString("f2");
             if (fps < 20.0f)
