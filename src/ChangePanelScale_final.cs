@@ -10,12 +10,12 @@ public class ChangePanelScale_final : MonoBehaviour
 	
 	private void Awake()
 	{
-		Vector3 v3 = Vector3.one;
-		float f = (float) Screen.width / (float) Screen.height / 1.6666666f;
-		v3.x = f;
-		v3.y = f;
-		v3.z = f;
-		transform.localScale = v3;
+		Vector3 scale = Vector3.one;
+		float factor = (float) Screen.width / Screen.height / GlobalDefine.STANDARD_SCREEN_ASPECT;
+		scale.x = factor;
+		scale.y = factor;
+		scale.z = factor;
+		transform.localScale = scale;
 	}
 
 }
