@@ -186,10 +186,10 @@ public class AudioManager : Singleton<AudioManager>
 
 	
 	//Cars
-	public void HitBall(float volumn = 0.6f)
+	public void HitBall(float volume = 0.6f)
 	{
 		if (!Replay.Instance.isReplay)
-			PlaySfx(ballHit, volumn);
+			PlaySfx(ballHit, volume);
 	}
 
 	//CountDown 3,2,1
