@@ -96,9 +96,9 @@ public class VideoAdBtn : MonoBehaviour
         // Every child label, inactive ones included, turns green when an ad is ready and gray
         // otherwise.
         UILabel[] labels = GetComponentsInChildren<UILabel>(true);
-        foreach (UILabel l in labels)
+        foreach (UILabel label in labels)
         {
-            l.color = isVideoAdsReady ? Green : Gray;
+            label.color = isVideoAdsReady ? Green : Gray;
         }
 	}
 	
