@@ -123,7 +123,7 @@ public class StoryControl02 : MonoBehaviour
         PlayerPrefs.SetInt("openallmodes", 1);
     }
 
-    private void ShowLoadRes(bool isTrue = true)
+    private void ShowLoadRes(bool startLoading = true)
     {
         LoadResObj.SetActive(true);
         Btn_start.SetActive(false);
@@ -135,12 +135,12 @@ public class StoryControl02 : MonoBehaviour
             .SetEase(Ease.Linear);
         // Throws if LoadTipsList has no entry at _curTipIndex.
         LoadText.text = LoadTipsList[_curTipIndex];
-        if(isTrue == true)
+        if(startLoading == true)
         {
-            RandomLoad index = GetData();
-            if (index != null)
+            RandomLoad step = GetData();
+            if (step != null)
             {
-                SimulateLoad(index);
+                SimulateLoad(step);
             }
             a_timer.Start();
             c_timer.Start();
@@ -173,22 +173,22 @@ public class StoryControl02 : MonoBehaviour
         if (randomLoad.addProcess <= 0)
         {
             //如果没有进度，设置最大值
-            float finalProcess1 = randomLoad.duration;
+            float duration = randomLoad.duration;
             DOTween
                 .To(() => { return LoadProcess.fillAmount; }, x =>
                 {
                     LoadProcess.fillAmount = x;
                     // The f2 format gives two decimals, e.g. a fill of 0.375 shows 37.50%.
                     LoadText.text = (x * 100).ToString("f2") + "%";
-                }, LoadProcess.fillAmount, finalProcess1)
+                }, LoadProcess.fillAmount, duration)
                 .OnComplete(() =>
                 {
                     // Chaining from OnComplete makes steps run strictly one after another, and a
                     // null from GetData ends the chain.
-                    RandomLoad nextTime = GetData();
-                    if (nextTime != null)
+                    RandomLoad nextStep = GetData();
+                    if (nextStep != null)
                     {
-                        SimulateLoad(nextTime);
+                        SimulateLoad(nextStep);
                     }
                     else
                     {
@@ -222,10 +222,10 @@ public class StoryControl02 : MonoBehaviour
                 }, finalProcess, duration)
                 .OnComplete(() =>
                 {
-                    RandomLoad nextTime = GetData();
-                    if (nextTime != null)
+                    RandomLoad nextStep = GetData();
+                    if (nextStep != null)
                     {
-                        SimulateLoad(nextTime);
+                        SimulateLoad(nextStep);
                     }
                     else
                     {
@@ -413,10 +413,10 @@ public class StoryControl02 : MonoBehaviour
             LoadTipText02.text = LoadTipsList02[UnityEngine.Random.Range(0, tipCount)];
         }
         {
-            RandomLoad index = GetData02();
-            if (index != null)
+            RandomLoad step = GetData02();
+            if (step != null)
             {
-                SimulateLoad02(index);
+                SimulateLoad02(step);
             }
         }
         c_timer.Start();
@@ -430,19 +430,19 @@ public class StoryControl02 : MonoBehaviour
         if (randomLoad.addProcess <= 0)
         {
             //如果没有进度，设置最大值
-            float finalProcess1 = randomLoad.duration;
+            float duration = randomLoad.duration;
             DOTween
                 .To(() => { return LoadProcess02.fillAmount; }, x =>
                 {
                     LoadProcess02.fillAmount = x;
                     LoadProcessText02.text = (x * 100).ToString("f2") + "%";
-                }, LoadProcess02.fillAmount, finalProcess1)
+                }, LoadProcess02.fillAmount, duration)
                 .OnComplete(() =>
                 {
-                    RandomLoad nextTime = GetData02();
-                    if (nextTime != null)
+                    RandomLoad nextStep = GetData02();
+                    if (nextStep != null)
                     {
-                        SimulateLoad02(nextTime);
+                        SimulateLoad02(nextStep);
                     }
                     else
                     {
@@ -472,10 +472,10 @@ public class StoryControl02 : MonoBehaviour
                 }, finalProcess, duration)
                 .OnComplete(() =>
                 {
-                    RandomLoad nextTime = GetData02();
-                    if (nextTime != null)
+                    RandomLoad nextStep = GetData02();
+                    if (nextStep != null)
                     {
-                        SimulateLoad02(nextTime);
+                        SimulateLoad02(nextStep);
                     }
                     else
                     {
