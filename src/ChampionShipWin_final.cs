@@ -180,23 +180,23 @@ public class ChampionShipWin_final : WindowBase
 	
 	/// <summary>
 	/// Shuffles team indices 0-9 with a Fisher-Yates pass and takes the first seven: -1 (the
-	/// player) faces a[0] in match 0, and a[1] to a[6] fill matches 1-3. Later rounds get their
+	/// player) faces teamOrder[0] in match 0, and teamOrder[1] to teamOrder[6] fill matches 1-3. Later rounds get their
 	/// teams as rounds finish, so only their scores are cleared here.
 	/// </summary>
 	public void ResetMatchInfo(MatchInfo[] matchInfo)
 	{
-		int[] a = new int[10];
+		int[] teamOrder = new int[10];
 		for(int i = 0; i < 10; i++)
 		{
-			a[i] = i;
+			teamOrder[i] = i;
 		}
 		for (int i = 0; i < 9; i++)
         {
-            int temp = a[i];
+            int temp = teamOrder[i];
             // The int overload excludes 10, so each slot swaps with itself or a later one.
             int randomIndex = Random.Range(i, 10);
-            a[i] = a[randomIndex];
-            a[randomIndex] = temp;
+            teamOrder[i] = teamOrder[randomIndex];
+            teamOrder[randomIndex] = temp;
         }
 		
 		int idx = 0;
@@ -206,11 +206,11 @@ public class ChampionShipWin_final : WindowBase
 			if(i == 0)
 			{
 				matchInfo[0].teamIdx1 = -1;
-				matchInfo[0].teamIdx2 = a[idx++];
+				matchInfo[0].teamIdx2 = teamOrder[idx++];
 			}else
 			{
-				matchInfo[i].teamIdx1 = a[idx++];
-				matchInfo[i].teamIdx2 = a[idx++];
+				matchInfo[i].teamIdx1 = teamOrder[idx++];
+				matchInfo[i].teamIdx2 = teamOrder[idx++];
 			}
 		}
 		
@@ -241,20 +241,20 @@ public class ChampionShipWin_final : WindowBase
 			info = data.deathCup;
 		}
 		
-		bool isWin2 = false;
+		bool roundDecided = false;
 		
 		if(state < 3)
 		{
 			if(isWin)
 			{
 				if( ++ info[0].score1 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}else
 			{
 				if(++ info[0].score2 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}
-			if(isWin2)
+			if(roundDecided)
 			{
 				FakeResult_8to4_full(info);
 				state = 3;
@@ -269,13 +269,13 @@ public class ChampionShipWin_final : WindowBase
 			if(isWin)
 			{
 				if(++info[4].score1 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}else
 			{
 				if(++info[4].score2 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}
-			if(isWin2)
+			if(roundDecided)
 			{
 				TeamUp2(info);
 				state = 6;
@@ -290,15 +290,15 @@ public class ChampionShipWin_final : WindowBase
 			if(isWin)
 			{
 				if( ++ info[6].score1 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}else
 			{
 				if(++info[6].score2 == 2)
-					isWin2 = true;
+					roundDecided = true;
 			}
 			// A decided final sets state 9 whichever side won; Show reads the winner from the
 			// scores.
-			if(isWin2)
+			if(roundDecided)
 				state = 9;
 			else state ++;
 		}
