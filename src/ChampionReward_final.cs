@@ -6,12 +6,12 @@ public class ChampionReward_final : MonoBehaviour {
 	public UISprite rewardCup;
 	public GameObject bgBt;
 
-	public void ShowRankReward(int rk,int exp,int screws)
+	public void ShowRankReward(int rank,int exp,int screws)
 	{
 		gameObject.SetActiveRecursively(true);
 		expLabel.text="x"+exp;
 		screwsLabel.text="x"+screws;
-		rewardCup.spriteName=rk==1?"jiangbei2":"jiangbei3"; 
+		rewardCup.spriteName=rank==1?"jiangbei2":"jiangbei3"; 
 	}
 	
 	public void Start()

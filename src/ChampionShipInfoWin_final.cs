@@ -28,22 +28,22 @@ public class ChampionShipInfoWin_final : WindowBase
 	        matchInfo = data.deathCup;
 		}
 		
-		int idx = 0;
+		int opponentIdx = 0;
 		// State 0-2 is the quarter-final, 3-5 the semi-final and 6 upward the final. The player
 		// always sits in teamIdx1 of matches 0, 4 and 6, so teamIdx2 is the opponent.
 		if(cupState < 3)
 		{
-			idx = matchInfo[0].teamIdx2;
+			opponentIdx = matchInfo[0].teamIdx2;
 		}else if(cupState < 6)
 		{
-			idx = matchInfo[4].teamIdx2;
+			opponentIdx = matchInfo[4].teamIdx2;
 		}else
 		{
-			idx = matchInfo[6].teamIdx2;
+			opponentIdx = matchInfo[6].teamIdx2;
 		}
 		
 		gameView.myLogo.spriteName = "m" + (data.myTeamIdx + 1).ToString();
-		gameView.opLogo.spriteName = (idx + 1).ToString();
+		gameView.opLogo.spriteName = (opponentIdx + 1).ToString();
 		if(GlobalData.gameType == GameType.NormalMatch)
 			gameView.ruleTxt.text = "Regular Match";
 		else
