@@ -1,7 +1,7 @@
 /*
  * Drives the first-run team choice: a team grid, an expanded view of the picked team, and a timed
  * fake loading screen, after which the tutorial continues through
- * TutorialManager.FinishedShowTeam. st records the phase: 0 before the grid, 1 with the grid
+ * TutorialManager.FinishedShowTeam. phase records the step: 0 before the grid, 1 with the grid
  * shown, 2 with one team expanded, and taps act by phase. Paths that skip choosing assign a random
  * team.
  */
@@ -23,7 +23,7 @@ public class ChooseTeam_final : MonoBehaviour
 	public GameObject loadingRoot;
 	public GameObject loadingBg;
 	int currentIdx;
-	int st;//0:not show team
+	int phase;//0:not show team
 
 	public void Awake()
 	{
@@ -58,13 +58,13 @@ public class ChooseTeam_final : MonoBehaviour
 		gameObject.SetActiveRecursively(false);
 	}
 	
-	private IEnumerator ChangeSt()
+	private IEnumerator ChangePhase()
 	{
 		TweenAlpha.Begin(content,2f,0f);
 		yield return Yielder.GetWaitForSeconds(2f);
 		// If the grid was opened during the fade, the player is choosing, so no random team is
 		// set.
-		if(st != 1)
+		if(phase != 1)
 		{
 			RandomSelectTeam();
 			loadingRoot.SetActiveRecursively(true);
@@ -80,7 +80,7 @@ public class ChooseTeam_final : MonoBehaviour
 
 	private void ShowTeam()
 	{
-		st = 1;
+		phase = 1;
 		content.active = false;
 		teamRoot.SetActiveRecursively(true);
 		TweenAlpha.Begin(teamRoot, 0.8f, 1f);
@@ -89,15 +89,15 @@ public class ChooseTeam_final : MonoBehaviour
 	
 	private void bgClick(GameObject go)
 	{
-		if(st == 0)
+		if(phase == 0)
 			ShowTeam();
-		else if(st == 2)
+		else if(phase == 2)
 		Back(null);
 	}
 	
 	public void TeamClick(GameObject go)
 	{
-		if(st == 1){
+		if(phase == 1){
 			int i =0 ,n = teams.Length;
 			// Linear search for the tapped team; a sender not in teams leaves i == n and is
 			// ignored.
@@ -109,7 +109,7 @@ public class ChooseTeam_final : MonoBehaviour
 				teams[i].GetComponent<UITexture>().depth = 10;
 				twAlpha.gameObject.SetActiveRecursively(true);
 				twAlpha.PlayForward();
-				st = 2;
+				phase = 2;
 				for(int j =0 ;j < n; j ++)
 				{
 					if(j != i)
@@ -117,7 +117,7 @@ public class ChooseTeam_final : MonoBehaviour
 				}
 			}
 		}
-		else if(st == 2)
+		else if(phase == 2)
 			Back(null);
 	}
 
@@ -159,6 +159,6 @@ public class ChooseTeam_final : MonoBehaviour
 		teams[currentIdx].SendMessage("PlayReverse");
 		twAlpha.PlayReverse();
 		teams[currentIdx].GetComponent<UITexture>().depth = 2;
-		st = 1;
+		phase = 1;
 	}
 }
