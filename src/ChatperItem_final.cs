@@ -42,35 +42,35 @@ public class ChatperItem_final : MonoBehaviour
 
 		if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
 		{
-			UIScrollView ct = panel.GetComponent<UIScrollView>();
+			UIScrollView scrollView = panel.GetComponent<UIScrollView>();
 	
 			// Negating the item's position in panel space gives the panel offset that brings the
 			// item to the panel's origin. Axes the scroll view cannot move keep their current
 			// value.
 			Vector3 pos = -panel.cachedTransform.InverseTransformPoint(transform.position);
 									
-			if (ct.canMoveHorizontally == false)
+			if (scrollView.canMoveHorizontally == false)
 				pos.x = panel.cachedTransform.localPosition.x;
 			
-			if (ct.canMoveVertically == false)
+			if (scrollView.canMoveVertically == false)
 				pos.y = panel.cachedTransform.localPosition.y;
 				
 			SpringPanel.Begin(panel.cachedGameObject, pos, 6f);
 		}
 	}
 	
-	private void SetStar(int num)
+	private void SetStar(int stars)
 	{
 		// 15 stars counts as complete. Otherwise the percent uses integer division, so 7 stars
 		// gives 700 / 15 = 46%.
-		if(num == 15)
+		if(stars == 15)
 		{
 			completeItem.enabled = true;
 			starNum.transform.parent.gameObject.SetActiveRecursively(false);
 			return;
 		}
-		starNum.text = num.ToString();
-		starPercent.text = (num * 100 / 15).ToString() + "%";
+		starNum.text = stars.ToString();
+		starPercent.text = (stars * 100 / 15).ToString() + "%";
 	}
 	
 	public void EnableBt()
