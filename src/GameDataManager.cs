@@ -104,31 +104,31 @@ public class GameDataManager : Singleton<GameDataManager>
 
     public void CheckQuest(int questID, int num)
     {
-        PlayerData d = playerData;
-        int[] type = d.dailyQuestType;
+        PlayerData data = playerData;
+        int[] type = data.dailyQuestType;
         //check daily
         for (int i = 0; i < type.Length; ++i)
         {
             QuestDailyData qd = CSVData.instance.questDailyData[type[i]];
-            if (qd.value > d.dailyQuestNum[i]) {
+            if (qd.value > data.dailyQuestNum[i]) {
                 if (qd.type == questID) {
-                    d.dailyQuestNum[i] += num;
-                    if (qd.value < d.dailyQuestNum[i]) {
-                        d.dailyQuestNum[i] = qd.value;
+                    data.dailyQuestNum[i] += num;
+                    if (qd.value < data.dailyQuestNum[i]) {
+                        data.dailyQuestNum[i] = qd.value;
                     }
                     break;
                 }
             }
         }
-        type = d.weeklyQuestType;
+        type = data.weeklyQuestType;
         for (int i = 0; i < type.Length; ++i)
         {
             QuestWeeklyData qd = CSVData.instance.questWeeklyData[type[i]];
-            if (qd.value > d.weeklyQuestNum[i]) {
+            if (qd.value > data.weeklyQuestNum[i]) {
                 if (qd.type == questID) {
-                    d.weeklyQuestNum[i] += num;
-                    if (qd.value < d.weeklyQuestNum[i]) {
-                        d.weeklyQuestNum[i] = qd.value;
+                    data.weeklyQuestNum[i] += num;
+                    if (qd.value < data.weeklyQuestNum[i]) {
+                        data.weeklyQuestNum[i] = qd.value;
                     }
                 }
             }
@@ -303,18 +303,18 @@ public class GameDataManager : Singleton<GameDataManager>
         }
     }
 
-    public bool AddExp(int v) {
-        if (v == 0)
+    public bool AddExp(int exp) {
+        if (exp == 0)
         {
             return false;
         }
-        if (playerData.playerLevel == 25)
+        if (playerData.playerLevel == GlobalDefine.TOTAL_PLAYERLV)
         {
             //max level;
             return false;
         }
         bool getNewLevel = false;
-        playerData.exp += v;
+        playerData.exp += exp;
         int levelId = playerData.playerLevel;
         int nextExp = CSVData.instance.playerLevelData[levelId].next_exp;
         if (playerData.exp >= nextExp)
