@@ -37,7 +37,7 @@ public class GlobalData
   
   {
 
-    return level / 5;
+    return level / StoryModeLevelWin_final.LEVELS_PER_CHAPTER;
 
   }
 
