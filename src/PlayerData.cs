@@ -29,13 +29,13 @@ public class PlayerData
     public int orID = -1;
     public int boostID = -1;
     //-------物品购买--------
-    public bool[] hasBoughtCar = new bool[8];
+    public bool[] hasBoughtCar = new bool[GlobalDefine.TOTAL_CARS];
     public bool[] hasBoughtVent = new bool[7];
     public bool[] hasBoughtOrnament = new bool[11];
     public bool[] hasBoughtWheel = new bool[7];
     public bool[] hasBoughtFire = new bool[11];
     public bool[] hasBoughtWeapon = new bool[11];
-    public int[] boostNum = new int[6];
+    public int[] boostNum = new int[GlobalDefine.TOTAL_BOOST];
     //-------每日、每周、成长 任务--------
     public int[] dailyQuestType = new int[3];
     public int[] dailyQuestNum = new int[3];
@@ -50,9 +50,9 @@ public class PlayerData
     public int currentRewardChapter = 1;
     public int currentRewardLevel = 1;
     public int lastFirstPlayLevel;
-    public int[] levelStar = new int[50];
-    public int[] chapterStar = new int[10];
-    public bool[] hasGetChapterBox = new bool[10];
+    public int[] levelStar = new int[GlobalDefine.TOTAL_LEVELS];
+    public int[] chapterStar = new int[GlobalDefine.TOTAL_CHAPTERS];
+    public bool[] hasGetChapterBox = new bool[GlobalDefine.TOTAL_CHAPTERS];
     //-------杯赛、死亡竞赛、成就--------
     public int cup1, cup2;//普通杯，死亡杯的进度
     public bool hasGetReward1, hasGetReward2;
@@ -85,7 +85,7 @@ public class PlayerData
     //-------每日任务、成就--------
     public int dailyTaskFinished;
     public int boostUsed;
-    public int[] achievementState = new int[21];
+    public int[] achievementState = new int[GlobalDefine.TOTAL_ACHIEVEMENTS];
 
     public bool[] hasTut = new bool[4];
     /// <summary>
