@@ -6,27 +6,27 @@ using System.IO;
 public class CSVReader {
 
     public static Array GetObects(Type t, string fileName) {
-        string c = LoadCsvFile(fileName);
-        if (c == null) {
+        string csvText = LoadCsvFile(fileName);
+        if (csvText == null) {
              Debug.LogError(fileName + " File is empty!");
              return null;
         }
-        string[] lines = c.Trim().Split('\n');
+        string[] lines = csvText.Trim().Split('\n');
         Array objs = Array.CreateInstance(t, lines.Length - 1);
-        string[] ssArray = AddNewDataLine(lines[0].Trim());
-        System.Reflection.FieldInfo[] fields = new System.Reflection.FieldInfo[ssArray.Length];
-        for (int i = 0; i < ssArray.Length; i++) {
-            fields[i] = t.GetField(ssArray[i].Trim());
+        string[] cells = AddNewDataLine(lines[0].Trim());
+        System.Reflection.FieldInfo[] fields = new System.Reflection.FieldInfo[cells.Length];
+        for (int i = 0; i < cells.Length; i++) {
+            fields[i] = t.GetField(cells[i].Trim());
             if (fields[i] == null)
-                Debug.Log(ssArray[i].Trim() + " no such field!");
+                Debug.Log(cells[i].Trim() + " no such field!");
         }
 
         for (int i = 1; i < lines.Length; i++) {
-            ssArray = AddNewDataLine(lines[i].Trim());
+            cells = AddNewDataLine(lines[i].Trim());
             objs.SetValue(t.Assembly.CreateInstance(t.Name), i - 1);
-            for (int j = 0; j < ssArray.Length; j++) {
+            for (int j = 0; j < cells.Length; j++) {
                 if (fields[j] != null)
-                    SetValue(fields[j], objs.GetValue(i - 1), ssArray[j].Trim());
+                    SetValue(fields[j], objs.GetValue(i - 1), cells[j].Trim());
             }
         }
         return objs;
@@ -35,22 +35,22 @@ public class CSVReader {
     /// 解析逗号文本为int数组
     public static int[] StringToInts(string str) {
         string[] strs = str.Trim().Split(',');
-        int[] num = new int[strs.Length];
+        int[] values = new int[strs.Length];
         for (int i = 0; i < strs.Length; i++) {
-            num[i] = int.Parse(strs[i]);
+            values[i] = int.Parse(strs[i]);
         }
-        return num;
+        return values;
     }
 
 
     /// 解析逗号文本为float数组
     public static float[] StringToFloats(string str) {
         string[] strs = str.Trim().Split(',');
-        float[] num = new float[strs.Length];
+        float[] values = new float[strs.Length];
         for (int i = 0; i < strs.Length; i++) {
-            num[i] = float.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
+            values[i] = float.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
         }
-        return num;
+        return values;
     }
 
 
