@@ -12,7 +12,6 @@ public class QuestDailyData {
 
     public static QuestDailyData[] LoadData()
     {
-        QuestDailyData[] datas = (QuestDailyData[])CSVReader.GetObects(typeof(QuestDailyData), @"Assets/csv/quest-daily.csv");
-        return datas;
+        return (QuestDailyData[])CSVReader.GetObects(typeof(QuestDailyData), @"Assets/csv/quest-daily.csv");
     }
 }

@@ -11,7 +11,6 @@ public class QuestTypeData {
 
     public static QuestTypeData[] LoadData()
     {
-        QuestTypeData[] datas = (QuestTypeData[])CSVReader.GetObects(typeof(QuestTypeData), @"Assets/csv/quest-class.csv");
-        return datas;
+        return (QuestTypeData[])CSVReader.GetObects(typeof(QuestTypeData), @"Assets/csv/quest-class.csv");
     }
 }

@@ -12,7 +12,6 @@ public class QuestWeeklyData {
 
     public static QuestWeeklyData[] LoadData()
     {
-        QuestWeeklyData[] datas = (QuestWeeklyData[])CSVReader.GetObects(typeof(QuestWeeklyData), @"Assets/csv/quest-weekly.csv");
-        return datas;
+        return (QuestWeeklyData[])CSVReader.GetObects(typeof(QuestWeeklyData), @"Assets/csv/quest-weekly.csv");
     }
 }
