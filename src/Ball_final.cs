@@ -96,7 +96,7 @@ public class Ball_final : MonoBehaviour
             }
         }
         Goal_Data goalData = Singleton<EventManager>.Instance.eventData.goalData;
-        goalData.door_team = scorer;
+        goalData.scoringTeam = scorer;
         goalData.ballPos = mTransform.position;
         goalData.ball = mTransform;
         Singleton<AudioManager>.Instance.BallExplosion();

@@ -31,7 +31,7 @@ public class CameraReplay_final : CameraFollow_fina {
     public void Init(Transform t, Vector3 ballPos)
     {
         target = t;
-        if(Singleton<EventManager>.Instance.eventData.goalData.door_team==TeamColor.Blue)
+        if(Singleton<EventManager>.Instance.eventData.goalData.scoringTeam==TeamColor.Blue)
             doorPos = new Vector3(0, 10, PitchInfo.DOOR_Z);
         else
             doorPos = new Vector3(0, 10, -PitchInfo.DOOR_Z);

@@ -478,7 +478,7 @@ public class CarManager : Singleton<CarManager> {
 	public void Goal() {
 		//给所有车辆通知进球了，进球的一方车辆播放炸球效果
 		Goal_Data goalData = Singleton<EventManager>.Instance.eventData.goalData;
-		if (goalData.door_team == TeamColor.Blue) {//蓝队进球
+		if (goalData.scoringTeam == TeamColor.Blue) {//蓝队进球
 			for (int k = 0; k < blueTeamC.Length; k++) {
 				if (blueTeamC[k]) {
 					blueTeamC[k].Explosion(goalData.ballPos);

@@ -22,7 +22,7 @@ public class GameSession_final : MonoBehaviour
         if (!Singleton<Replay>.Instance.isReplay && GameManager.instance.gameState != GameState.Stop)
         {
             Goal_Data gd = Singleton<EventManager>.Instance.eventData.goalData;
-            AddScores(gd.door_team);
+            AddScores(gd.scoringTeam);
             if (TutorialManager.isInTut)
             {
                 Singleton<TutorialManager>.Instance.FinishedLevel();

@@ -7,7 +7,7 @@ public class Goal_Data
 
 {
 
-  public TeamColor door_team;
+  public TeamColor scoringTeam;
 
   public Vector3 ballPos;
 
